@@ -1,0 +1,16 @@
+using System.Net.Sockets;
+
+using CIRPub;
+using CIRData;
+
+namespace CIRComm {
+    /// <summary>
+    /// Reply record for 2711. It holds only the outcome and its message.
+    /// </summary>
+    public class RecvInfo2711 {
+        public ERetCode XYM;
+        public string retmsg;
+        public void clear() {
+        }
+    }
+}

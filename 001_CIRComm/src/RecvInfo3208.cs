@@ -1,0 +1,12 @@
+namespace CIRComm
+{
+    public class RecvInfo3208
+    {
+        public ERetCode XYM;                //响应码
+        public string retmsg;               //返回信息
+      
+        public void clear()
+        {
+        }
+    }
+}

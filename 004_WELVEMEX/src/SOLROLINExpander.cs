@@ -1,0 +1,14 @@
+using System.Windows.Controls;
+
+namespace WELVEMEX
+{
+    /// <summary>
+    /// Adds no behaviour of its own yet.
+    /// </summary>
+    public class SOLROLINExpander : Expander
+    {
+        public SOLROLINExpander()
+        {            
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using CIR.Job.Designer;
+using AvalonDock;
+using CIR.Job.Designer.Widget;
+using System.Windows;
+using CIR.Job.Resources;
+
+namespace Designer
+{
+    public class ResourceTreeSelectedNodeExpandCommand : DesignerCommand
+    {
+        public override void Run()
+        {
+            // This expands every node in the resource tree, not only the selected one.
+            Global.MainForm.MAvalonDockCtl.MDockableContentResourceTree.MUserControlResourceTree.ExpandAll();
+        }
+
+    }
+}

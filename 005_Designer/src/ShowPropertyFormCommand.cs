@@ -1,0 +1,23 @@
+using CIRData;
+
+namespace Designer
+{
+    public class ShowPropertyFormCommand : DesignerCommand
+    {
+        CData_Job FindSelectedJob()
+        {
+            CData_Job job = null;
+            return job;
+        }
+        public override void Run()
+        {
+            // The return value is not used; the property form is shown either way.
+            FindSelectedJob();
+
+            Global.MainForm.MAvalonDockCtl.ShowPropertyForm();
+
+         }
+
+        
+    }
+}

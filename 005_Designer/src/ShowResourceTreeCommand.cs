@@ -1,0 +1,16 @@
+using CIR.Job.Designer;
+using AvalonDock;
+using CIR.Job.Designer.Widget;
+using CIR.Job.Resources;
+
+namespace Designer
+{
+    public class ShowResourceTreeCommand : WELVEMEX.AbstractCommand
+    {
+        public override void Run()
+        {
+            // This opens the resource tree on the main window's dock control.
+            Global.MainForm.MAvalonDockCtl.ShowResourceTree();
+        }
+    }
+}

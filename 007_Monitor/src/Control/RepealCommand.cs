@@ -1,0 +1,12 @@
+namespace Monitor.Control
+{
+    class RepealCommand : MonitorCommand
+    {
+        /// <summary>
+        /// Does nothing when run.
+        /// </summary>
+        public override void Run()
+        {
+        }
+    }
+}

@@ -1,0 +1,18 @@
+using System.Windows.Forms;
+using CIRPub;
+using CIRData;
+using CIRComm;
+
+namespace Monitor.Control
+{
+    /// <summary>
+    /// Run does nothing, so invoking this command has no effect.
+    /// </summary>
+    class ToSmallCommand : MonitorCommand
+    {
+        public override void Run()
+        {
+            
+        }
+    }
+}

@@ -1,0 +1,74 @@
+using System.Windows;
+using System.Windows.Forms;
+using WELVEMEX;
+using CIRResources;
+using Monitor.Control;
+
+namespace Monitor
+{
+    /// <summary>
+    /// Main toolbar holding the new-monitor drop-down and the flow start, stop, pause, unpause,
+    /// reload and reset buttons.
+    /// </summary>
+    public class MonitorToolBar1 : CIRMainToolBar
+    {
+        void MoniButton()
+        {
+            // Leading spacing before the first button.
+            AddBlank(3);
+
+            MenuButton button = CreateNewMoni();
+            AddChild(button);
+            AddChild(new UserControlSeparator());
+
+            // Buttons appear in the order they are added, and separators divide them into
+            // start/stop, pause/unpause and reload/reset pairs.
+            this.AddCMDButton(Commands.CMDFlowStart, ECommonICON.N102_1, "启动", MainWindowCommandBinding.Common);
+            this.AddCMDButton(Commands.CMDFlowStop, ECommonICON.N103_1, "停止", MainWindowCommandBinding.Common);
+            AddChild(new UserControlSeparator());
+            this.AddCMDButton(Commands.CMDFlowPause, ECommonICON.N104_1, "暂停", MainWindowCommandBinding.Common);
+            this.AddCMDButton(Commands.CMDFlowUnPause, ECommonICON.N105_1, "暂停取消", MainWindowCommandBinding.Common);
+            AddChild(new UserControlSeparator());
+            this.AddCMDButton(Commands.CMDFlowReload, ECommonICON.N106_1, "重载", MainWindowCommandBinding.Common);
+            this.AddCMDButton(Commands.CMDFlowReset, ECommonICON.N107_1, "重置", MainWindowCommandBinding.Common);
+        }
+
+        MenuButton CreateNewMoni()
+        {
+            // Splitters group the drop-down entries into application and flow, module, tag and
+            // graph, then job views.
+            CIRContextMenu menu = new CIRContextMenu();
+            menu.Items.Add(new CIRMenuItem("工程监控", Commands.CMDNewAppMoni, ECommonICON.N93_1, MainWindowCommandBinding.CTRL_P));
+            menu.Items.Add(new CIRMenuItem("流程监控", Commands.CMDNewFlowMoni, ECommonICON.N158_1, MainWindowCommandBinding.CTRL_L));
+            menu.Items.Add(new CIRMenuSplider());
+            menu.Items.Add(new CIRMenuItem("模块监控", Commands.CMDNewModulMoni, ECommonICON.N158_1, MainWindowCommandBinding.CTRL_M));
+            menu.Items.Add(new CIRMenuItem("标签监控", Commands.CMDNewMoniTitleMoni, ECommonICON.N96_1, MainWindowCommandBinding.CTRL_T));
+            menu.Items.Add(new CIRMenuItem("图形监控", Commands.CMDNewGraphMoni, ECommonICON.N97_1, MainWindowCommandBinding.CTRL_G));
+            menu.Items.Add(new CIRMenuSplider());
+            menu.Items.Add(new CIRMenuItem("任务监控", Commands.CMDNewJobMoni, ECommonICON.N158_1, MainWindowCommandBinding.CTRL_J));
+
+            // Clicking the button itself runs the from-tree command, while the attached menu
+            // offers the specific monitor types.
+            MenuButton button = new MenuButton("新建监控", Commands.CMDNewMoniFromTree, ECommonICON.N92_1, MainWindowCommandBinding.CTRL_N)
+            {
+                Menu = menu
+            };
+            return button;
+        }
+
+        void InitToolBar()
+        {
+            this.Name = "MonitorToolBar1";
+            // The toolbar places itself in row 1, column 0 of its parent grid.
+            this.SetValue(System.Windows.Controls.Grid.RowProperty, 1);
+            this.SetValue(System.Windows.Controls.Grid.ColumnProperty, 0);
+
+            MoniButton();
+        }
+
+        public MonitorToolBar1()
+        {
+            InitToolBar();
+        }
+    }
+}

@@ -1,0 +1,71 @@
+using Monitor.UI;
+using CIRData;
+using WELVEMEX;
+using WPF.MDI;
+
+namespace Monitor
+{
+    /// <summary>
+    /// Opens a job monitoring window scoped to the node selected on the resource query page.
+    /// </summary>
+    public class NewJobMoniFromCIRContextMenuResourceQueryPageCommand : MonitorCommand
+    {
+        protected override void RunWithReport()
+        {
+            UserControlJobMoni page = CreateMdiWindowFromCIRContextMenuResourceQueryPage();
+
+            if (page != null)
+            {
+                Global.MainForm.MMdiManager.AddMoniWind(page);
+            }
+        }
+
+        private UserControlJobMoni CreateMdiWindowFromCIRContextMenuResourceQueryPage()
+        {
+            UserControlJobMoni page = null;
+
+            MdiChild mdiChild = Global.MainForm.MMdiManager.CurrMidChild;
+            // Only works from a resource query page; any other active window gives null.
+            if (mdiChild.Content.GetType() != typeof(UserControlResourceQuery)) return null;
+
+            UserControlResourceQuery mResourcetree = mdiChild.Content as UserControlResourceQuery;
+            if (mResourcetree == null) return null;
+
+            if (mResourcetree.SelectItem == null) return null;
+
+            if (mResourcetree.SelectItem.Tag is CData_App)
+            {
+                page = new UserControlJobMoni();
+                // For an app node the app name is taken from the tree item's Name, not from the
+                // data object.
+                page.AppName = mResourcetree.SelectItem.Name;
+            }
+            else if (mResourcetree.SelectItem.Tag is CData_Flow)
+            {
+                CData_Flow flowInfo = mResourcetree.SelectItem.Tag as CData_Flow;
+                if (flowInfo == null) return null;
+
+                page = new UserControlJobMoni();
+                page.AppName = flowInfo.AppName;
+                page.FlowName = flowInfo.FlowName;
+            }
+            else if (mResourcetree.SelectItem.Tag is CData_Modul)
+            {
+                CData_Modul modulinfo = mResourcetree.SelectItem.Tag as CData_Modul;
+                if (modulinfo == null) return null;
+
+                page = new UserControlJobMoni();
+                page.AppName = modulinfo.AppName;
+                page.FlowName = modulinfo.FlowName;
+                page.ModulName = modulinfo.ModulName;
+            }
+
+            // Keeps the main resource tree in step with the node the window was opened for.
+            if (page != null)
+                Global.MainForm.MResourceTree.SelectedItem = mResourcetree.SelectItem.Tag;
+
+            return page;
+
+        }
+    }
+}

@@ -1,0 +1,31 @@
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Media;
+using CIRData;
+using CIRResources;
+using WELVEMEX;
+using System.Windows.Media.Animation;
+using Monitor.Control;
+
+namespace Monitor.UI
+{
+    /// <summary>
+    /// Status bar with a dark blue-grey background, RGB 41, 57, 85.
+    /// </summary>
+    public class MonitorStatusBar : UserControl
+    {
+
+       
+
+        public MonitorStatusBar()
+        {
+            // Starts from Black only for its alpha of 255, then sets each channel.
+            Color test1 = Colors.Black;
+            test1.R = 41;
+            test1.G = 57;
+            test1.B = 85;
+            this.Background = new SolidColorBrush(test1);
+
+        }
+    }
+}

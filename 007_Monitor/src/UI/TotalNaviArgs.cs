@@ -1,0 +1,9 @@
+namespace Monitor.UI
+{
+    /// <summary>
+    /// 委托
+    /// </summary>
+    /// <param name="sender"></param>
+    /// <param name="e"></param>
+    public delegate void TotalNaviEventHandler(object sender, MoniJobStateArgs e);
+}

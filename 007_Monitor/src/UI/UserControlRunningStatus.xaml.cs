@@ -1,0 +1,37 @@
+using System.Windows;
+using System.Windows.Controls;
+
+using WELVEMEX;
+using CIRData;
+
+
+namespace Monitor.UI
+{
+    /// <summary>
+    /// UserControlRunningStatus.xaml 的交互逻辑
+    /// </summary>
+    public partial class UserControlRunningStatus : UserControl
+    {
+        private CData_Job mCDataJob;
+
+        /// <summary>
+        /// Stores the job before loading so the text boxes are filled at construction.
+        /// </summary>
+        public UserControlRunningStatus(CData_Job mCDataJob)
+        {
+            InitializeComponent();
+            this.mCDataJob = mCDataJob;
+            LoadData();
+        }
+
+        /// <summary>
+        /// Closes whatever window hosts this control, so it must already be placed in a window.
+        /// </summary>
+        private void CIRButton_Click(object sender, RoutedEventArgs e)
+        {
+            DependencyObject dependency = this;
+            Window wCurWindow = Window.GetWindow(dependency);
+            wCurWindow.Close();
+        }
+    }
+}

@@ -42,7 +42,7 @@ namespace CIRResources
 
         /// <summary>
         /// Gives how many slots a list fills: indices run from 0 to this value minus one. For
-        /// ECommonICON, 159 means indices 0 to 158. A type with no entry gives 0, so its loop loads
+        /// ECommonICON, endvalue means indices 0 to endvalue - 1. A type with no entry gives 0, so its loop loads
         /// nothing.
         /// </summary>
         private int GetEnumMaxValue(EEnumType enumtype)
@@ -52,7 +52,7 @@ namespace CIRResources
                 case EEnumType.EImageSize: return 3;
                 case EEnumType.EJobNodeImageType: return 9;
                 case EEnumType.EJobImageState: return 10;
-                case EEnumType.ECommonICON: return 159;            
+                case EEnumType.ECommonICON: return (int)ECommonICON.endvalue;            
                 case EEnumType.EWelcomePicture: return 3;
                 case EEnumType.ECtlNode: return 8;
                 default: break;
@@ -332,7 +332,7 @@ namespace CIRResources
         private void InitCommonICON()
         {
             string path = mCIRImagePath + "/Image/Image/CommonICON/";
-            // The array length equals the loop bound, so every slot from 0 to 158 holds a non-null
+            // The array length equals the loop bound, so every slot below endvalue holds a non-null
             // Image.
             CommonICONList = new System.Windows.Controls.Image[GetEnumMaxValue(EEnumType.ECommonICON)];
             for (int i = 0; i < GetEnumMaxValue(EEnumType.ECommonICON); i++)

@@ -711,9 +711,9 @@ namespace CIRResources
         /// </summary>
         NULLICON = 158,   
         /// <summary>
-        /// endvalue is one past the last real member, so it equals their count, 159. A member added
-        /// before it with the next number, 159, needs endvalue raised to 160 to keep that true.
+        /// endvalue is one past the last real member, so it equals their count. Members added
+        /// after NULLICON take the next numbers, and endvalue follows them.
         /// </summary>
-        endvalue=159
+        endvalue
     }
 }

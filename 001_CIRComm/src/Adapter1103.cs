@@ -38,7 +38,7 @@ namespace CIRComm {
                     info.workdateparaname = PubBase.base_GetValue(item, '|', 5);
                     // Field 6 is skipped. Every flow starts out as noactive, whatever the server
                     // sent.
-                    info.ctlstate = EFlowState.noactive;
+                    info.ctlstate = EFlowState.fstQuit;
                     info.remark = PubBase.base_GetValue(item, '|', 7);
                     info.runningnum = (PubBase.base_GetValue(item, '|', 8));
                     info.appid = int.Parse(PubBase.base_GetValue(item, '|', 9));

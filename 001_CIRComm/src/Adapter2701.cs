@@ -44,7 +44,7 @@ namespace CIRComm
             // modifytype becomes 0 none, 1 delete or 2 update; unlisted values are also sent as 0.
             int iModifyType = 0;
 
-            if (CommInfo.mSendInfo2701.modifytype == EModiType.none)
+            if (CommInfo.mSendInfo2701.modifytype == EModiType.add)
             {
                 iModifyType = 0;
             }

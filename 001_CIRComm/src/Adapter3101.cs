@@ -18,7 +18,7 @@ namespace CIRComm
                 // read from the reply.
                 CommInfo.mRecvInfo3101.XYM = ERetCode.success;
                 CommInfo.mRecvInfo3101.retmsg = SocketComm.RetMsg;
-                CommInfo.mRecvInfo3101.flowstate = CIRData.EFlowState.WEB_RUNNING;
+                CommInfo.mRecvInfo3101.flowstate = CIRData.EFlowState.fstRunning;
             }
             else
             {

@@ -24,11 +24,11 @@ namespace CIRComm {
                     // -1 and any positive value both map to running, and 0 maps to noactive. Other
                     // negative values leave flowstate unchanged.
                     if (iflag == -1) {
-                        CommInfo.mRecvInfo3102.flowstate = EFlowState.running;
+                        CommInfo.mRecvInfo3102.flowstate = EFlowState.fstRunning;
                     } else if (iflag == 0) {
-                        CommInfo.mRecvInfo3102.flowstate = EFlowState.noactive;
+                        CommInfo.mRecvInfo3102.flowstate = EFlowState.fstQuit;
                     } else if (iflag > 0) {
-                        CommInfo.mRecvInfo3102.flowstate = EFlowState.running;
+                        CommInfo.mRecvInfo3102.flowstate = EFlowState.fstRunning;
                     }
                 }
             } else {

@@ -15,14 +15,14 @@ namespace CIRComm {
             base.GetRemotoRecvInfo();
             if (SocketComm.RetCode == 0) {
                 CommInfo.mRecvInfo3103.XYM = ERetCode.success;
-                // opflag 0 means suspend and 1 means cancel the suspension. Any other value still
+                // opflag 1 means suspend and 0 means cancel the suspension. Any other value still
                 // succeeds but leaves retmsg and flowstate unchanged.
-                if (CommInfo.mSendInfo3103.opflag == 0) {
+                if (CommInfo.mSendInfo3103.opflag == 1) {
                     CommInfo.mRecvInfo3103.retmsg = "暂停成功";
-                    CommInfo.mRecvInfo3103.flowstate = EFlowState.supened;
-                } else if (CommInfo.mSendInfo3103.opflag == 1) {
+                    CommInfo.mRecvInfo3103.flowstate = EFlowState.fstPause;
+                } else if (CommInfo.mSendInfo3103.opflag == 0) {
                     CommInfo.mRecvInfo3103.retmsg = "取消暂停成功";
-                    CommInfo.mRecvInfo3103.flowstate = EFlowState.cancelsuped;
+                    CommInfo.mRecvInfo3103.flowstate = EFlowState.fstRunning;
                 }
             } else {
                 CommInfo.mRecvInfo3103.XYM = ERetCode.failed;

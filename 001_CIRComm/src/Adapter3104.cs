@@ -16,7 +16,7 @@ namespace CIRComm {
             base.GetRemotoRecvInfo();
             if (SocketComm.RetCode == 0) {
                 CommInfo.mRecvInfo3104.XYM = ERetCode.success;
-                CommInfo.mRecvInfo3104.flowstate = EFlowState.started;
+                CommInfo.mRecvInfo3104.flowstate = EFlowState.fstBeginning;
             } else {
                 CommInfo.mRecvInfo3104.XYM = ERetCode.failed;
                 CommInfo.mRecvInfo3104.retmsg = SocketComm.RetMsg;

@@ -43,15 +43,15 @@ namespace CIRComm
             StringBuilder sb = new StringBuilder();
             // System type is sent as 1, 2 or 3; any other value sends an empty field before the
             // separator.
-            if (CommInfo.mSendInfo8030.systype == CIRData.CIRSysType.cir)
+            if (CommInfo.mSendInfo8030.systype == CIRData.CIRSysType.Manager)
             {
                 sb.Append(1);
             }
-            else if (CommInfo.mSendInfo8030.systype == CIRData.CIRSysType.pro)
+            else if (CommInfo.mSendInfo8030.systype == CIRData.CIRSysType.Designer)
             {
                 sb.Append(2);
             }
-            else if (CommInfo.mSendInfo8030.systype == CIRData.CIRSysType.mav)
+            else if (CommInfo.mSendInfo8030.systype == CIRData.CIRSysType.Monitor)
             {
                 sb.Append(3);
             }

@@ -339,7 +339,7 @@ namespace CIRComm
         public int svrid;
         public int appid;
         public int flowid;
-        //0 为查询，1为尝试启动,2,尝试停止
+        //1 为暂停，0 为恢复
         public int opflag;
 
         protected int JYM = 3103;
@@ -543,7 +543,7 @@ namespace CIRComm
             // A new Random is created on each call and seeded from the clock, so calls made very
             // close together can produce the same number.
             Random ranNum = new Random();
-            string uniqueid = System.DateTime.Today.ToString("yyyyMMddhh24mmss") + ranNum.Next(99999).ToString().PadLeft(10, '0');
+            string uniqueid = System.DateTime.Now.ToString("yyyyMMddHHmmss") + ranNum.Next(99999).ToString().PadLeft(10, '0');
             return uniqueid;
         }
 

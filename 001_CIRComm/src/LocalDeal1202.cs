@@ -51,11 +51,10 @@ namespace CIRComm
                         sb.Append((int)job.RunState);
                         sb.Append("|");
                         sb.Append("|");
-                        // "hh24" is not a .NET specifier: hh is 12-hour, and "2" and "4" are
-                        // copied as literals, so 14:05:09 on 2024-03-01 gives "2024030102240509".
-                        sb.Append(job.StartTime.ToString("yyyyMMddhh24mmss"));
+                        // 24-hour times, e.g. 14:05:09 on 2024-03-01 gives "20240301140509".
+                        sb.Append(job.StartTime.ToString("yyyyMMddHHmmss"));
                         sb.Append("|");
-                        sb.Append(job.EndTime.ToString("yyyyMMddhh24mmss"));
+                        sb.Append(job.EndTime.ToString("yyyyMMddHHmmss"));
                         sb.Append("|");
                         sb.Append("|");
                         sb.Append("|");

@@ -26,7 +26,7 @@ namespace CIRComm
             string myflow = LocalDealGlobal.CIRData.ParFlowFile.ConvertToXML(flow);
 
             // 发送CIRSource时，CIRExec要告知是否编译有警告或错误
-            if (LocalDealGlobal.MCIRSysType == CIRSysType.CIRSource)
+            if (LocalDealGlobal.MCIRSysType == CIRSysType.Designer)
             {
                 // Old compile messages are cleared first; otherwise errors from an earlier flow
                 // would block this one.
@@ -34,7 +34,7 @@ namespace CIRComm
                 LocalDealGlobal.CIRData.CIRCompile.CompileFlow(flow);
                 // Warnings block loading just as errors do; only a flow that compiles with neither
                 // is returned.
-                if (LocalDealGlobal.CIRData.DataContainer_CompileErrInfo.List.Exists(c => c.InfoType == EComileInfoType.error || c.InfoType == EComileInfoType.warning))
+                if (LocalDealGlobal.CIRData.DataContainer_CompileErrInfo.List.Exists(c => c.InfoType == EComileInfoType.Error || c.InfoType == EComileInfoType.Warnning))
                 {
                     CommInfo.mRecvInfo1203.XYM = ERetCode.noloadflow;
                     CommInfo.mRecvInfo1203.retmsg = "流程包含有警告或者错误,不能加载";

@@ -8,11 +8,11 @@ namespace CIRComm
     public class LocalDeal2602 : ILocalDeal
     {
         /// <summary>
-        /// Does no query; always reports success, and writes to the 2601 reply, not a 2602 one.
+        /// Does no query; always reports success.
         /// </summary>
         public void run()
         {
-            CommInfo.mRecvInfo2601.XYM = ERetCode.success;
+            CommInfo.mRecvInfo2602.XYM = ERetCode.success;
         }
     }
 }

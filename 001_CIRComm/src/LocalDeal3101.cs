@@ -37,23 +37,23 @@ namespace CIRComm
                     && flowcmd.flowid == LocalDealGlobal.SimulateCtl.MLocalCmdManager.mFlow[i].flowid)
                 {
                     //锁定
-                    if (flowdata.State == CIRData.EFlowState.Lock)
+                    if (flowdata.State == CIRData.EFlowState.fstLock)
                     {
                         CommInfo.mRecvInfo3101.XYM = ERetCode.failed;
                         CommInfo.mRecvInfo3101.retmsg = "流程" + flowcmd.flowname + "已经锁定,请解锁";
                         return;
                     }
                     //挂起
-                    if (flowdata.State == CIRData.EFlowState.Hang)
+                    if (flowdata.State == CIRData.EFlowState.fstPause)
                     {
                         CommInfo.mRecvInfo3101.XYM = ERetCode.failed;
                         CommInfo.mRecvInfo3101.retmsg = "流程" + flowcmd.flowname + "已经暂停，请恢复";
                         return;
                     }
                     //运行
-                    if (flowdata.State != CIRData.EFlowState.Initial
-                        && flowdata.State != CIRData.EFlowState.NoLoad
-                        && flowdata.State != CIRData.EFlowState.NoHave)
+                    if (flowdata.State != CIRData.EFlowState.fstInit
+                        && flowdata.State != CIRData.EFlowState.fstQuit
+                        && flowdata.State != CIRData.EFlowState.fstIdle)
                     {
                         CommInfo.mRecvInfo3101.XYM = ERetCode.failed;
                         CommInfo.mRecvInfo3101.retmsg = "流程" + flowcmd.flowname + "已经启动";
@@ -67,8 +67,8 @@ namespace CIRComm
             CommInfo.mRecvInfo3101.retmsg = "流程" + flowcmd.flowname + "启动成功";
 
             //设置流程运行
-            flowdata.State = CIRData.EFlowState.Run;
-            CommInfo.mRecvInfo3101.flowstate = CIRData.EFlowState.Run;
+            flowdata.State = CIRData.EFlowState.fstRunning;
+            CommInfo.mRecvInfo3101.flowstate = CIRData.EFlowState.fstRunning;
         }
         #endregion
     }

@@ -42,13 +42,13 @@ namespace CIRComm
                 if (cmd.appid == LocalDealGlobal.SimulateCtl.MLocalCmdManager.mFlow[i].appid &&
                     cmd.flowid == LocalDealGlobal.SimulateCtl.MLocalCmdManager.mFlow[i].flowid)
                 {
-                    if (flow.State == EFlowState.stoping)
+                    if (flow.State == EFlowState.fstQuitting)
                     {
                         CommInfo.mRecvInfo3102.XYM = ERetCode.failed;
                         CommInfo.mRecvInfo3102.retmsg = "流程" + cmd.flowname + "正在停止";
                         return;
                     }
-                    else if (flow.State == EFlowState.stoped)
+                    else if (flow.State == EFlowState.fstQuit)
                     {
                         CommInfo.mRecvInfo3102.XYM = ERetCode.failed;
                         CommInfo.mRecvInfo3102.retmsg = "流程" + cmd.flowname + "已经停止";
@@ -65,7 +65,7 @@ namespace CIRComm
             CommInfo.mRecvInfo3102.retmsg = "流程" + cmd.flowname + "停止成功";
 
             // The state is set after the reply, then read back by name into the reply.
-            flow.State = EFlowState.stopreq;
+            flow.State = EFlowState.fstQuitting;
             CommInfo.mRecvInfo3102.flowstate = app.DataContainer_Flow.GetByName(cmd.flowname).State;
         }
     }

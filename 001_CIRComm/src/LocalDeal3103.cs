@@ -40,7 +40,7 @@ namespace CIRComm
             cmd.flowname = flow.FlowName;
 
             // Resume is allowed only from pause; every other state is refused here.
-            if (CommInfo.mSendInfo3103.opflag == 0 && flow.State != EFlowState.pause)
+            if (CommInfo.mSendInfo3103.opflag == 0 && flow.State != EFlowState.fstPause)
             {
                 CommInfo.mRecvInfo3103.XYM = ERetCode.failed;
                 CommInfo.mRecvInfo3103.retmsg = "流程" + cmd.flowname + "不处于暂停状态，无法执行恢复操作";
@@ -54,25 +54,25 @@ namespace CIRComm
                     cmd.flowid == LocalDealGlobal.SimulateCtl.MLocalCmdManager.mFlow[i].flowid &&
                     CommInfo.mSendInfo3103.opflag == 1)
                 {
-                    if (flow.State == EFlowState.pause)
+                    if (flow.State == EFlowState.fstPause)
                     {
                         CommInfo.mRecvInfo3103.XYM = ERetCode.failed;
                         CommInfo.mRecvInfo3103.retmsg = "流程" + cmd.flowname + "已经暂停";
                         return;
                     }
-                    else if (flow.State == EFlowState.stoping)
+                    else if (flow.State == EFlowState.fstQuitting)
                     {
                         CommInfo.mRecvInfo3103.XYM = ERetCode.failed;
                         CommInfo.mRecvInfo3103.retmsg = "流程" + cmd.flowname + "正在停止";
                         return;
                     }
-                    else if (flow.State == EFlowState.stop)
+                    else if (flow.State == EFlowState.fstQuit)
                     {
                         CommInfo.mRecvInfo3103.XYM = ERetCode.failed;
                         CommInfo.mRecvInfo3103.retmsg = "流程" + cmd.flowname + "已经停止";
                         return;
                     }
-                    else if (flow.State == EFlowState.locked)
+                    else if (flow.State == EFlowState.fstLock)
                     {
                         CommInfo.mRecvInfo3103.XYM = ERetCode.failed;
                         CommInfo.mRecvInfo3103.retmsg = "流程" + cmd.flowname + "已经锁定";
@@ -96,7 +96,7 @@ namespace CIRComm
             // resumed flow is reported as paused.
             CommInfo.mRecvInfo3103.retmsg = "流程" + cmd.flowname + "暂停成功";
 
-            app.DataContainer_Flow.GetByName(cmd.flowname).State = EFlowState.pause;
+            app.DataContainer_Flow.GetByName(cmd.flowname).State = EFlowState.fstPause;
 
             CommInfo.mRecvInfo3103.flowstate = app.DataContainer_Flow.GetByName(cmd.flowname).State;
 

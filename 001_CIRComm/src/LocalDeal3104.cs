@@ -10,6 +10,7 @@ namespace CIRComm
             FlowCmd cmd = new FlowCmd();
             cmd.appid = CommInfo.mSendInfo3104.appid;
             cmd.flowid = CommInfo.mSendInfo3104.flowid;
+            cmd.cmd = EFlowCtlCmd.reset;
             CData_App app = LocalDealGlobal.CIRData.DataContainer_App.GetByID(cmd.appid);
             if (app == null)
             {
@@ -43,7 +44,7 @@ namespace CIRComm
 
             // The state is set to init only after the command is queued; the reply reports the
             // state read back from the container.
-            app.DataContainer_Flow.GetByName(cmd.flowname).State = EFlowState.init;
+            app.DataContainer_Flow.GetByName(cmd.flowname).State = EFlowState.fstInit;
 
             CommInfo.mRecvInfo3104.flowstate = app.DataContainer_Flow.GetByName(cmd.flowname).State;
         }

@@ -14,7 +14,7 @@ namespace CIRComm
             CData_App app = LocalDealGlobal.CIRData.DataContainer_App.GetByID(CommInfo.mSendInfo3203.appid);
             CData_Flow flow = app.DataContainer_Flow.GetByID(CommInfo.mSendInfo3203.flowid);
             // 检查流程是否处于运行状态
-            if (flow.State != EFlowState.run)
+            if (flow.State != EFlowState.fstRunning)
             {
                 CommInfo.mRecvInfo3203.retmsg = string.Format("其流程{0}未运行,不能重做该任务", flow.FlowName);
                 CommInfo.mRecvInfo3203.XYM = ERetCode.failed;
@@ -24,7 +24,7 @@ namespace CIRComm
             CData_Job job = flow.DataContainer_Modul.GetByName(CommInfo.mSendInfo3203.modulname).DataContainer_Job.GetByName(CommInfo.mSendInfo3203.jobname);
             // The job is set to wait so it runs again; the module or job lookup throws if the name
             // is unknown.
-            job.RunState = EJobRunState.wait;
+            job.RunState = EJobRunState.jrsINIT;
             CommInfo.mRecvInfo3203.XYM = ERetCode.success;
         }
     }

@@ -18,13 +18,13 @@ namespace CIRComm
 
             // Setting a job that already succeeded is refused so the caller learns nothing
             // changed.
-            if (job.RunState == EJobRunState.success)
+            if (job.RunState == EJobRunState.jrsSUCCESS)
             {
                 CommInfo.mRecvInfo3204.XYM = ERetCode.failed;
                 CommInfo.mRecvInfo3204.retmsg = "该任务已成功执行,无需设置";
                 return;
             }
-            job.RunState = EJobRunState.success;
+            job.RunState = EJobRunState.jrsSUCCESS;
 
             CommInfo.mRecvInfo3204.XYM = ERetCode.success;
         }

@@ -10,10 +10,8 @@ namespace CIRComm
         /// </summary>
         public void run()
         {
-            // This fills the 8043 reply record, not one for 8010, so callers read the result from
-            // mRecvInfo8043.
-            CommInfo.mRecvInfo8043.XYM = ERetCode.success;
-            CommInfo.mRecvInfo8043.retmsg = "";
+            CommInfo.mRecvInfo8010.XYM = ERetCode.success;
+            CommInfo.mRecvInfo8010.retmsg = "";
         }
     }
 }

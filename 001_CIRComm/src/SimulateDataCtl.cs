@@ -93,12 +93,12 @@ namespace CIRComm
                 List<CData_Flow> tmpFlowList = mCIRData.GetAllCData_Flow();
                 foreach (CData_Flow mFlow in tmpFlowList)
                 {
-                    mFlow.State = EFlowState.Wait;
+                    mFlow.State = EFlowState.fstIdle;
                 }
                 List<CData_Job> tmpJobList = mCIRData.GetAllCData_Job();
                 foreach (CData_Job mJob in tmpJobList)
                 {
-                    mJob.RunState = EJobRunState.Wait;
+                    mJob.RunState = EJobRunState.jrsINIT;
                 }
             }
             else if (mCIRSysType == CIRSysType.ClientServer)
@@ -117,7 +117,7 @@ namespace CIRComm
                 for (int i = 0; i < mLocalCmd.List.Count; i++)
                 {
                     FlowCmd mFlovCmd = mLocalCmd.List[i];
-                    mFlovCmd.state = EFlowState.RuningBc;
+                    mFlovCmd.state = EFlowState.fstBeginning;
                     mFlovCmd.starttime = System.DateTime.Now;
                     mLocalCmd.mFlow.Add(mFlovCmd);
                     mLocalCmd.Delete(mFlovCmd);
@@ -127,27 +127,27 @@ namespace CIRComm
                     FlowCmd tmpCmd = mLocalCmd.mFlow[i];
                     // A start command already at DayEnd is routed to the day rollover instead of
                     // being run again.
-                    if (tmpCmd.cmd == EFlowCtlCmd.start && tmpCmd.state != EFlowState.DayEnd)
+                    if (tmpCmd.cmd == EFlowCtlCmd.start && tmpCmd.state != EFlowState.fstEnd)
                     {
                         StartFlow(tmpCmd);
                     }
-                    else if (tmpCmd.cmd == EFlowCtlCmd.start && tmpCmd.state == EFlowState.DayEnd)
+                    else if (tmpCmd.cmd == EFlowCtlCmd.start && tmpCmd.state == EFlowState.fstEnd)
                     {
                         PassDayFlow(tmpCmd);
                     }
-                    else if (tmpCmd.cmd == EFlowCtlCmd.stop && tmpCmd.state != EFlowState.Stop)
+                    else if (tmpCmd.cmd == EFlowCtlCmd.stop && tmpCmd.state != EFlowState.fstQuit)
                     {
                         StopFlow(tmpCmd);
                     }
-                    else if (tmpCmd.cmd == EFlowCtlCmd.pause && tmpCmd.state != EFlowState.Pause)
+                    else if (tmpCmd.cmd == EFlowCtlCmd.pause && tmpCmd.state != EFlowState.fstPause)
                     {
                         PauseFlow(tmpCmd);
                     }
-                    else if (tmpCmd.cmd == EFlowCtlCmd.recovery && tmpCmd.state != EFlowState.DayEnd)
+                    else if (tmpCmd.cmd == EFlowCtlCmd.recovery && tmpCmd.state != EFlowState.fstEnd)
                     {
                         RecoveryFlow(tmpCmd);
                     }
-                    else if (tmpCmd.cmd == EFlowCtlCmd.reset && tmpCmd.state != EFlowState.DayEnd)
+                    else if (tmpCmd.cmd == EFlowCtlCmd.reset && tmpCmd.state != EFlowState.fstEnd)
                     {
                         ResetFlow(tmpCmd);
                     }
@@ -161,7 +161,7 @@ namespace CIRComm
         /// <param name="job"></param>
         private void DealOneJob(CData_Job job)
         {
-            if (job.RunState == EJobRunState.Wait)
+            if (job.RunState == EJobRunState.jrsINIT)
             {
                 bool candispatch = true;
                 if (!String.IsNullOrEmpty(job.GXLean))
@@ -175,7 +175,7 @@ namespace CIRComm
                         {
                             int perid = int.Parse(parentjobid[k]);
                             //先看任务的父任务是否已经运行成功了
-                            if (job.Parent.GetByID(perid).RunState != EJobRunState.Success)
+                            if (job.Parent.GetByID(perid).RunState != EJobRunState.jrsSUCCESS)
                             {
                                 candispatch = false;
                                 break;
@@ -186,19 +186,19 @@ namespace CIRComm
                 if (candispatch)//如果可以调度
                 {
                     //将任务加入到运行队列
-                    job.RunState = EJobRunState.Runing;
+                    job.RunState = EJobRunState.jrsRUNNING;
                     job.StartTime = System.DateTime.Now;
                     LocalIOControl.Log("流程: " + job.FlowName + " 模块: [" + job.ModulName + "] JOB: [" + job.Name + "] 开始运行");
                 }
             }
-            else if (job.RunState == EJobRunState.Runing && job.TypeName != "include")
+            else if (job.RunState == EJobRunState.jrsRUNNING && job.TypeName != "include")
             {
                 //保留位置 检柜是否已经超时
                 TimeSpan time = System.DateTime.Now - job.StartTime;
                 //运行超过20秒即视为运行成功
-                if (time.Seconds > 20)
+                if (time.TotalSeconds > 20)
                 {
-                    job.RunState = EJobRunState.Success;
+                    job.RunState = EJobRunState.jrsSUCCESS;
                     job.EndTime = System.DateTime.Now;
                     LocalIOControl.Log("流程: " + job.FlowName + " 模块: [" + job.ModulName + "] JOB: [" + job.Name + "] 运行成功 启动时间为: " + job.StartTime.ToString() + " 结束时间为: " + job.EndTime.ToString());
 
@@ -215,7 +215,7 @@ namespace CIRComm
                 // is handled only while that job is Runing.
                 lastjob = modul.LastModul.DataContainer_Job.GetByName(modul.ModulName);
                 //如果上一个模块中对应的任务不在运行中 那么当前模块不处理
-                if (lastjob.RunState != EJobRunState.Runing)
+                if (lastjob.RunState != EJobRunState.jrsRUNNING)
                 {
                     return;
                 }
@@ -224,7 +224,7 @@ namespace CIRComm
             bool bsuccess = true;
             for (int j = 0; j < joblist.Count; j++)
             {
-                if (joblist[j].RunState != EJobRunState.Success)
+                if (joblist[j].RunState != EJobRunState.jrsSUCCESS)
                 {
                     bsuccess = false;
                     DealOneJob(joblist[j]);
@@ -233,7 +233,7 @@ namespace CIRComm
             //如果上一个模块存在 且job全部运行成功 则改上一个模块
             if (bsuccess && lastjob != null)
             {
-                lastjob.RunState = EJobRunState.Success;
+                lastjob.RunState = EJobRunState.jrsSUCCESS;
                 lastjob.EndTime = System.DateTime.Now;
             }
         }
@@ -246,7 +246,7 @@ namespace CIRComm
                 return;
             }
             // These states freeze progress; the command stays queued and is retried each tick.
-            if (flow.State == EFlowState.DayEndBegin || flow.State == EFlowState.Pause || flow.State == EFlowState.Stoping)
+            if (flow.State == EFlowState.fstEndding || flow.State == EFlowState.fstPause || flow.State == EFlowState.fstQuitting)
             {
                 return;
             }
@@ -264,15 +264,15 @@ namespace CIRComm
             }
             CTreeListNode<CData_Job> firstjob = flow.StartModul.DataContainer_Job.FirstChildNode(rootjob);
             CTreeListNode<CData_Job> tailjob = flow.StartModul.DataContainer_Job.TailChildNode(rootjob);
-            if (firstjob.Data.RunState != EJobRunState.Wait)
+            if (firstjob.Data.RunState != EJobRunState.jrsINIT)
             {
-                flow.State = EFlowState.Runing;
+                flow.State = EFlowState.fstRunning;
             }
-            if (tailjob.Data.RunState == EJobRunState.Success)
+            if (tailjob.Data.RunState == EJobRunState.jrsSUCCESS)
             {
-                flow.State = EFlowState.DayEnd;
+                flow.State = EFlowState.fstEnd;
                 LocalIOControl.Log("===================流程： " + flow.FlowName + "运行结束=====================");
-                FCMD.state = EFlowState.DayEnd;
+                FCMD.state = EFlowState.fstEnd;
                 FCMD.endtime = System.DateTime.Now;
                 mLocalCmd.Update(FCMD);
             }
@@ -285,19 +285,19 @@ namespace CIRComm
             {
                 return;
             }
-            if (flow.State != EFlowState.Stoping)
+            if (flow.State != EFlowState.fstQuitting)
             {
-                flow.State = EFlowState.Stoping;
+                flow.State = EFlowState.fstQuitting;
                 LocalIOControl.Log("流程: " + flow.FlowName + " 正在停止..............");
             }
             //如果命令被处理已经超时的话 那么把相应的流程设置为stop 并把操作命令的结果返回
-            if ((System.DateTime.Now - FCMD.starttime).Seconds > 10)
+            if ((System.DateTime.Now - FCMD.starttime).TotalSeconds > 10)
             {
-                FCMD.state = EFlowState.Stop;
+                FCMD.state = EFlowState.fstQuit;
                 FCMD.endtime = System.DateTime.Now;
                 mLocalCmd.Update(FCMD);
 
-                flow.State = EFlowState.Stop;
+                flow.State = EFlowState.fstQuit;
                 LocalIOControl.Log("流程: " + flow.FlowName + " 停止成功");
                 //清空其他相关的命令
                 FlowCmd cmd = new FlowCmd();
@@ -322,11 +322,11 @@ namespace CIRComm
                 return;
             }
             //如果命令被处理已经超时的话 那么把相应的流程设置为pause 并把操作命令的结果返回
-            if ((System.DateTime.Now - FCMD.starttime).Seconds > 10)
+            if ((System.DateTime.Now - FCMD.starttime).TotalSeconds > 10)
             {
-                flow.State = EFlowState.Pause;
+                flow.State = EFlowState.fstPause;
                 LocalIOControl.Log("流程: " + flow.FlowName + " 暂停成功");
-                FCMD.state = EFlowState.Pause;
+                FCMD.state = EFlowState.fstPause;
                 FCMD.endtime = System.DateTime.Now;
                 mLocalCmd.Update(FCMD);
             }
@@ -340,11 +340,11 @@ namespace CIRComm
                 return;
             }
             // A recovered command is set to DayEnd, not Runing.
-            if ((System.DateTime.Now - FCMD.starttime).Seconds > 5)
+            if ((System.DateTime.Now - FCMD.starttime).TotalSeconds > 5)
             {
-                flow.State = EFlowState.Runing;
+                flow.State = EFlowState.fstRunning;
                 LocalIOControl.Log("流程: " + flow.FlowName + " 恢复成功");
-                FCMD.state = EFlowState.DayEnd;
+                FCMD.state = EFlowState.fstEnd;
                 FCMD.endtime = System.DateTime.Now;
                 mLocalCmd.Update(FCMD);
             }
@@ -361,7 +361,7 @@ namespace CIRComm
             // itself DayEnd.
             ResetFlowInfo(flow);
             //清空其他相关的命令
-            flow.State = EFlowState.Stop;
+            flow.State = EFlowState.fstQuit;
             FlowCmd flowcmd = new FlowCmd();
             flowcmd.appname = FCMD.appname;
             flowcmd.flowname = FCMD.flowname;
@@ -376,23 +376,23 @@ namespace CIRComm
             flowcmd.cmd = EFlowCtlCmd.stop;
             mLocalCmd.DeleteByCmd(flowcmd);
             FCMD.endtime = System.DateTime.Now;
-            FCMD.state = EFlowState.DayEnd;
+            FCMD.state = EFlowState.fstEnd;
             mLocalCmd.Update(FCMD);
             LocalIOControl.Log("流程: " + FCMD.flowname + " 重置成功");
         }
         /// <param name="FCMD"></param>
         private void PassDayFlow(FlowCmd FCMD)
         {
-            // The rollover waits 20 s (seconds component) after the command's end time, then
+            // The rollover waits 20 s after the command's end time, then
             // resets the jobs and puts the command back to Wait so start runs again. flow is not
             // null-checked.
-            if ((System.DateTime.Now - FCMD.endtime).Seconds > 20)
+            if ((System.DateTime.Now - FCMD.endtime).TotalSeconds > 20)
             {
                 LocalIOControl.Log("流程: " + FCMD.flowname + " 翻牌成功!!! ");
                 CData_Flow flow = LocalDealGlobal.CIRData.GetDataObject_Flow(FCMD.appname, FCMD.flowname);
                 //清空节点的状态
                 ResetFlowInfo(flow);
-                FCMD.state = EFlowState.Wait;
+                FCMD.state = EFlowState.fstIdle;
                 FCMD.starttime = System.DateTime.Now;
                 mLocalCmd.Update(FCMD);
             }
@@ -401,13 +401,13 @@ namespace CIRComm
         private void ResetFlowInfo(CData_Flow flow)
         {
             // Sets every job in every module back to Wait. Modules themselves are left unchanged.
-            flow.State = EFlowState.Wait;
+            flow.State = EFlowState.fstIdle;
             for (int j = 0; j < flow.DataContainer_Modul.List.Count; j++)
             {
                 for (int k = 0; k < flow.DataContainer_Modul.List[j].DataContainer_Job.ToListNode().Count; k++)
                 {
                     CData_Job jtmp = flow.DataContainer_Modul.List[j].DataContainer_Job.ToListNode()[k];
-                    jtmp.RunState = EJobRunState.Wait;
+                    jtmp.RunState = EJobRunState.jrsINIT;
                 }
             }
         }

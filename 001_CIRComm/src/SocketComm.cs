@@ -495,6 +495,7 @@ namespace CIRComm
         /// </summary>
         public static bool SendToSocket(bool isneedreport)
         {
+            mRetCode = SocketDefine.M_RET_FAILURE;
             //进度条处理
             if (isneedreport)
             {

@@ -49,8 +49,8 @@ namespace CIRComm
         private static string mSendBody = ""; //请求报文体
         private static string mRecvBody = ""; //响应报文体
         /// <summary>
-        /// Set only after a reply has been fully received and parsed. A failed exchange leaves the
-        /// value from the previous call in place, so read it only after SendToSocket returns true.
+        /// Set only after a reply has been fully received and parsed. Each exchange starts it at
+        /// M_RET_FAILURE, so a failed exchange reads as a failure.
         /// </summary>
         private static int mRetCode = -1; //远程响应处理码　0,成功；-1,失败
         private static string mRetMsg = ""; //远程响应信息
@@ -435,6 +435,7 @@ namespace CIRComm
 
         public static bool SendToSocket()
         {
+            mRetCode = SocketDefine.M_RET_FAILURE;
             if (!SocketConnect())
             {
                 return false;

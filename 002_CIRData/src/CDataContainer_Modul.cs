@@ -377,7 +377,7 @@ namespace CIRData
         {
             // Loading happens only while the state is ostNone. The constructor starts at ostOpen,
             // so a second call just returns the current list.
-            if (mOptionState == EOptionState.ostNone)
+            if (mOptionState == EOptionState.ostClose)
             {
                 // Clearing first means the sample modules replace whatever was there instead of
                 // colliding with existing names in Add.

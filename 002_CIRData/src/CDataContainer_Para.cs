@@ -114,7 +114,7 @@ namespace CIRData
 
         public  List<CData_Para> Open()
         {
-            if (mOptionState == EOptionState.ostInit)
+            if (mOptionState == EOptionState.ostClose)
             {
                 AddTestData();
                 mOptionState = EOptionState.ostOpen;

@@ -73,5 +73,18 @@ namespace CIRData
         {
             Add(string.Empty, info,delay);
         }
+
+        /// <summary>
+        /// A message given with its kind rather than a delay is shown at once.
+        /// </summary>
+        public void Add(string flowname, string info, EComileInfoType type)
+        {
+            Add(flowname, info, 0);
+        }
+
+        public void Add(string info, EComileInfoType type)
+        {
+            Add(string.Empty, info, 0);
+        }
     }
 }

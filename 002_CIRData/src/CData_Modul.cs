@@ -142,7 +142,7 @@ namespace CIRData
                         return;
                     }
                 }
-                CIRData.EventModulFieldValueChangeArgs e
+                EventModulFieldValueChangeArgs e
                     = new EventModulFieldValueChangeArgs();
                 e.ModulFieldID = EModulFieldID.ModulName;
                 e.NewValue = modulname;
@@ -179,7 +179,7 @@ namespace CIRData
                     if (desc.Length > 100)
                         return;
                 }
-                CIRData.EventModulFieldValueChangeArgs e
+                EventModulFieldValueChangeArgs e
                     = new EventModulFieldValueChangeArgs();
                 e.ModulFieldID = EModulFieldID.Desc;
                 e.NewValue = desc;
@@ -294,7 +294,7 @@ namespace CIRData
                     // raised.
                     if (!string.IsNullOrEmpty(mXMLString))
                     {
-                        CIRData.EventModulFieldValueChangeArgs e
+                        EventModulFieldValueChangeArgs e
                             = new EventModulFieldValueChangeArgs();
                         e.ModulFieldID = EModulFieldID.XMLString;
                         e.NewValue = value;

@@ -121,7 +121,7 @@ namespace CIRData
         {
             // Containers load lazily: each lookup opens its container on first use while it is
             // still in the ostInit state.
-            if (mDataContainer_JobType.OptionState == EOptionState.ostInit)
+            if (mDataContainer_JobType.OptionState == EOptionState.ostClose)
             {
                 mDataContainer_JobType.Open();
             }
@@ -130,7 +130,7 @@ namespace CIRData
 
         public CData_CtlNode GetDataObject_CtlNode(string name)
         {
-            if (mDataContainer_CtlNode.OptionState == EOptionState.ostInit)
+            if (mDataContainer_CtlNode.OptionState == EOptionState.ostClose)
             {
                 mDataContainer_CtlNode.Open();
             }
@@ -139,7 +139,7 @@ namespace CIRData
 
         public CData_App GetDataObject_App(string name)
         {
-            if (DataContainer_App.OptionState == EOptionState.ostInit)
+            if (DataContainer_App.OptionState == EOptionState.ostClose)
             {
                 DataContainer_App.Open();
             }
@@ -159,7 +159,7 @@ namespace CIRData
             {
                 return null;
             }
-            if (objApp.DataContainer_Flow.OptionState == EOptionState.ostInit)
+            if (objApp.DataContainer_Flow.OptionState == EOptionState.ostClose)
             {
                 objApp.DataContainer_Flow.Open();
             }
@@ -174,7 +174,7 @@ namespace CIRData
             {
                 return null;
             }
-            if (objFlow.DataContainer_Modul.OptionState == EOptionState.ostInit)
+            if (objFlow.DataContainer_Modul.OptionState == EOptionState.ostClose)
             {
                 objFlow.DataContainer_Modul.Open();
             }
@@ -188,7 +188,7 @@ namespace CIRData
             {
                 return null;
             }
-            if (objModul.DataContainer_Job.OptionState == EOptionState.ostInit)
+            if (objModul.DataContainer_Job.OptionState == EOptionState.ostClose)
             {
                 objModul.DataContainer_Job.Open();
             }

@@ -123,7 +123,7 @@ namespace CIRData
         {
             // The constructor sets ostOpen, so this block runs only after the state has been set
             // to ostInit. The sample apps go straight into the list without passing through Add.
-            if (mOptionState == EOptionState.ostInit)
+            if (mOptionState == EOptionState.ostClose)
             {
                 mList.Clear();
                 //测试数据

@@ -511,7 +511,7 @@ namespace CIRData
             List<CData_Job> lmods = modul.DataContainer_Job.ToListNode();
             foreach (CData_Job m in lmods)
             {
-                if (m.NodeAttr == ENodeAttribute.jnaGX)
+                if (m.NodeAttr == EJobNodeAttr.jnaJobNode)
                 {
                     jGroup = new CDrawNodeInfo();
                     jGroup.jobid = m.NodeID;

@@ -31,7 +31,7 @@ namespace CIRData
             {
                 return 0;
             }
-            if (NodeTmp.Data.NodeAttr == EJobNodeAttr.ndaLeaf)
+            if (NodeTmp.Data.NodeAttr == EJobNodeAttr.jnaJobNode)
             {
                 mLeanString = mLeanString + NodeTmp.Data.NodeID.ToString() + ",";
                 return 1;
@@ -59,7 +59,7 @@ namespace CIRData
             int kk = 0;
             while (NodeTmp != null)
             {
-                if (NodeTmp.Data.NodeAttr == EJobNodeAttr.ndaLeaf)
+                if (NodeTmp.Data.NodeAttr == EJobNodeAttr.jnaJobNode)
                 {
                     mLeanString = mLeanString + NodeTmp.Data.NodeID.ToString() + ",";
                     kk = 1;
@@ -95,7 +95,7 @@ namespace CIRData
             {
                 return 0;
             }
-            if (NodeTmp.Data.NodeAttr == EJobNodeAttr.ndaLeaf)
+            if (NodeTmp.Data.NodeAttr == EJobNodeAttr.jnaJobNode)
             {
                 mLeanString = mLeanString + NodeTmp.Data.NodeID.ToString() + ",";
                 return 1;
@@ -149,7 +149,7 @@ namespace CIRData
             {
                 return;
             }
-            if ((jobtreenode as CTreeListNode<CData_Job>).Data.NodeAttr == EJobNodeAttr.ndaLeaf)
+            if ((jobtreenode as CTreeListNode<CData_Job>).Data.NodeAttr == EJobNodeAttr.jnaJobNode)
             {
                 // Reset for each leaf, so GXLean only holds that leaf's own predecessors.
                 mLeanString = "";

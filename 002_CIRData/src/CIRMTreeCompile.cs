@@ -208,7 +208,8 @@ namespace CIRData
             int len = (int)mstream.Length;
             byte[] buffer = new byte[len];
             mstream.Read(buffer, 0, len);
-            return Encoding.UTF8.GetString(buffer, 0, buffer.Length);            
+            // The stream starts with the UTF-8 byte order mark; it is no part of the XML text.
+            return Encoding.UTF8.GetString(buffer, 0, buffer.Length).TrimStart('\uFEFF');
         }
 
 
@@ -221,97 +222,97 @@ namespace CIRData
             CData_Job job = node;
             job.NodeID = ++nodeno;
             //监控名
-            if (node.MoniTitle.vflag == CIRPub.EValueFlag.vfInherit)
+            if (node.MoniTitle.vflag == EValueFlag.vfInherit)
             {
                 // tmp is the parent's value, already resolved, because parents are handled before
                 // children. Inheritance therefore carries down the full chain. The vflag stays
                 // vfInherit so the XML writer still leaves the field out.
-                CIRPub.CAttrValue<string> tmp = parent.MoniTitle;
-                tmp.vflag = CIRPub.EValueFlag.vfInherit;
+                CAttrValue<string> tmp = parent.MoniTitle;
+                tmp.vflag = EValueFlag.vfInherit;
                 node.MoniTitle = tmp;
             }
             //程序参数
-            if (node.Para.vflag == CIRPub.EValueFlag.vfInherit)
+            if (node.Para.vflag == EValueFlag.vfInherit)
             {
-                CIRPub.CAttrValue<string> tmp = parent.Para ;
-                tmp.vflag = CIRPub.EValueFlag.vfInherit;
+                CAttrValue<string> tmp = parent.Para ;
+                tmp.vflag = EValueFlag.vfInherit;
                 node.Para = tmp;
             }
             //程序扩展参数
-            if (node.ExpPara.vflag == CIRPub.EValueFlag.vfInherit)
+            if (node.ExpPara.vflag == EValueFlag.vfInherit)
             {
-                CIRPub.CAttrValue<string> tmp = parent.ExpPara;
-                tmp.vflag = CIRPub.EValueFlag.vfInherit;
+                CAttrValue<string> tmp = parent.ExpPara;
+                tmp.vflag = EValueFlag.vfInherit;
                 node.ExpPara = tmp;
             }
             //作业执行组ID
-            if (node.AgentID.vflag == CIRPub.EValueFlag.vfInherit)
+            if (node.AgentID.vflag == EValueFlag.vfInherit)
             {
-                CIRPub.CAttrValue<string> tmp = parent.AgentID;
-                tmp.vflag = CIRPub.EValueFlag.vfInherit;
+                CAttrValue<string> tmp = parent.AgentID;
+                tmp.vflag = EValueFlag.vfInherit;
                 node.AgentID = tmp;
             }
             //作业周期
-            if (node.Lean.vflag == CIRPub.EValueFlag.vfInherit)
+            if (node.Lean.vflag == EValueFlag.vfInherit)
             {
-                CIRPub.CAttrValue<string> tmp = parent.Lean;
-                tmp.vflag = CIRPub.EValueFlag.vfInherit;
+                CAttrValue<string> tmp = parent.Lean;
+                tmp.vflag = EValueFlag.vfInherit;
                 node.Lean = tmp;
             }
             //节点权限组
-            if (node.Ostr.vflag == CIRPub.EValueFlag.vfInherit)
+            if (node.Ostr.vflag == EValueFlag.vfInherit)
             {
-                CIRPub.CAttrValue<string> tmp = parent.Ostr;
-                tmp.vflag = CIRPub.EValueFlag.vfInherit;
+                CAttrValue<string> tmp = parent.Ostr;
+                tmp.vflag = EValueFlag.vfInherit;
                 node.Ostr = tmp;
             }
             //时间段
-            if (node.Period.vflag == CIRPub.EValueFlag.vfInherit)
+            if (node.Period.vflag == EValueFlag.vfInherit)
             {
-                CIRPub.CAttrValue<string> tmp = parent.Period;
-                tmp.vflag = CIRPub.EValueFlag.vfInherit;
+                CAttrValue<string> tmp = parent.Period;
+                tmp.vflag = EValueFlag.vfInherit;
                 node.Period = tmp;
             }
             //日期类型
-            if (node.DateType.vflag == CIRPub.EValueFlag.vfInherit)
+            if (node.DateType.vflag == EValueFlag.vfInherit)
             {
-                CIRPub.CAttrValue<string> tmp = parent.DateType;
-                tmp.vflag = CIRPub.EValueFlag.vfInherit;
+                CAttrValue<string> tmp = parent.DateType;
+                tmp.vflag = EValueFlag.vfInherit;
                 node.DateType = tmp;
             }
             //周期条件
-            if (node.Condition.vflag == CIRPub.EValueFlag.vfInherit)
+            if (node.Condition.vflag == EValueFlag.vfInherit)
             {
-                CIRPub.CAttrValue<string> tmp = parent.Condition;
-                tmp.vflag = CIRPub.EValueFlag.vfInherit;
+                CAttrValue<string> tmp = parent.Condition;
+                tmp.vflag = EValueFlag.vfInherit;
                 node.Condition = tmp;
             }
             //周期附加条件
-            if (node.AddLimtValue.vflag == CIRPub.EValueFlag.vfInherit)
+            if (node.AddLimtValue.vflag == EValueFlag.vfInherit)
             {
-                CIRPub.CAttrValue<int> tmp = parent.AddLimtValue;
-                tmp.vflag = CIRPub.EValueFlag.vfInherit;
+                CAttrValue<int> tmp = parent.AddLimtValue;
+                tmp.vflag = EValueFlag.vfInherit;
                 node.AddLimtValue = tmp;
             }
             //最大执行次数
-            if (node.MaxNum.vflag == CIRPub.EValueFlag.vfInherit)
+            if (node.MaxNum.vflag == EValueFlag.vfInherit)
             {
-                CIRPub.CAttrValue<int> tmp = parent.MaxNum;
-                tmp.vflag = CIRPub.EValueFlag.vfInherit;
+                CAttrValue<int> tmp = parent.MaxNum;
+                tmp.vflag = EValueFlag.vfInherit;
                 node.MaxNum = tmp;
             }
             //迭代周期
-            if (node.Cycle.vflag == CIRPub.EValueFlag.vfInherit)
+            if (node.Cycle.vflag == EValueFlag.vfInherit)
             {
-                CIRPub.CAttrValue<int> tmp = parent.Cycle;
-                tmp.vflag = CIRPub.EValueFlag.vfInherit;
+                CAttrValue<int> tmp = parent.Cycle;
+                tmp.vflag = EValueFlag.vfInherit;
                 node.Cycle = tmp;
             }
             //忽略错误
-            if (node.IgnoreErr.vflag == CIRPub.EValueFlag.vfInherit)
+            if (node.IgnoreErr.vflag == EValueFlag.vfInherit)
             {
-                CIRPub.CAttrValue<string> tmp = parent.IgnoreErr;
-                tmp.vflag = CIRPub.EValueFlag.vfInherit;
+                CAttrValue<string> tmp = parent.IgnoreErr;
+                tmp.vflag = EValueFlag.vfInherit;
                 node.IgnoreErr = tmp;
             }
         }

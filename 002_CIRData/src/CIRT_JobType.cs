@@ -219,23 +219,23 @@ namespace CIRData
         {
             if (mTypeName == "flow")
             {
-                return SImageManager.ImageManager.GetJobTreeImageDefault(EJobNodeImageType.jimFlow);
+                return SImageManager.ImageManager.GetJobTreeImageDefault(EJobNodeImageType.Flow);
             }
             if (mTypeName == "nulljob")
             {
-                return SImageManager.ImageManager.GetJobTreeImageDefault(EJobNodeImageType.jimNullJob);
+                return SImageManager.ImageManager.GetJobTreeImageDefault(EJobNodeImageType.NullJob);
             }
             if (mTypeName == "begin")
             {
-                return SImageManager.ImageManager.GetJobTreeImageDefault(EJobNodeImageType.jimBegin);
+                return SImageManager.ImageManager.GetJobTreeImageDefault(EJobNodeImageType.Begin);
             }
             if (mTypeName == "end")
             {
-                return SImageManager.ImageManager.GetJobTreeImageDefault(EJobNodeImageType.jimEnd);
+                return SImageManager.ImageManager.GetJobTreeImageDefault(EJobNodeImageType.End);
             }
             if (mTypeName == "include")
             {
-                return SImageManager.ImageManager.GetJobTreeImageDefault(EJobNodeImageType.jimInclude);
+                return SImageManager.ImageManager.GetJobTreeImageDefault(EJobNodeImageType.Include);
             }
             if (!string.IsNullOrEmpty(TreePicName))
             {
@@ -251,23 +251,23 @@ namespace CIRData
         {
             if (mTypeName == "flow")
             {
-                return SImageManager.ImageManager.GetJobRelationImageDefault(EJobNodeImageType.jimFlow);
+                return SImageManager.ImageManager.GetJobRelationImageDefault(EJobNodeImageType.Flow);
             }
             if (mTypeName == "nulljob")
             {
-                return SImageManager.ImageManager.GetJobRelationImageDefault(EJobNodeImageType.jimNullJob);
+                return SImageManager.ImageManager.GetJobRelationImageDefault(EJobNodeImageType.NullJob);
             }
             if (mTypeName == "begin")
             {
-                return SImageManager.ImageManager.GetJobRelationImageDefault(EJobNodeImageType.jimBegin);
+                return SImageManager.ImageManager.GetJobRelationImageDefault(EJobNodeImageType.Begin);
             }
             if (mTypeName == "end")
             {
-                return SImageManager.ImageManager.GetJobRelationImageDefault(EJobNodeImageType.jimEnd);
+                return SImageManager.ImageManager.GetJobRelationImageDefault(EJobNodeImageType.End);
             }
             if (mTypeName == "include")
             {
-                return SImageManager.ImageManager.GetJobRelationImageDefault(EJobNodeImageType.jimInclude);
+                return SImageManager.ImageManager.GetJobRelationImageDefault(EJobNodeImageType.Include);
             }
             if (!string.IsNullOrEmpty(RelaPicName))
             {

@@ -140,7 +140,10 @@ namespace CIRData
     {
         Top,		//将作业插入到作业链的最开头   
         Center,	    //将作业插入到作业链的中间   
-        Bottom	    //将作业插入到作业链的结尾
+        Bottom,	    //将作业插入到作业链的结尾
+        Insert_Up,	    //插入到目标节点之前
+        Insert_Down,	//插入到目标节点之后
+        Insert_Childs	//作为目标节点的子节点
     }
 
     public enum EComileInfoType
@@ -174,7 +177,9 @@ namespace CIRData
         /// </summary>
         Manager=0, //管理信息系统
         Designer,  //流程定制系统
-        Monitor   //监控系统
+        Monitor,  //监控系统
+        ClientServer, //本地交易保留已有状态
+        Simulate  //本地交易模拟运行,状态复位为等待
     }
 
     public enum ParaType

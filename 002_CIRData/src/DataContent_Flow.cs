@@ -212,7 +212,7 @@ namespace CIRData
         {
             // Sample flows are loaded only on the first open from the closed state. The
             // constructor sets the state to open, so a new container skips this block.
-            if (mOptionState == EOptionState.ostClosed)
+            if (mOptionState == EOptionState.ostClose)
             {
                 // OCRM Flows
                 if (mParent.AppName == "OCRM")

@@ -27,4 +27,34 @@ namespace CIRData
         public CData_Modul ChangeModul { get; set; }
         public EModulChangeType ModulChangeType { get; set; }
     }
+
+    /// <summary>
+    /// Job作业属性改变事件
+    /// </summary>
+    public class EventJobFieldValueChangeArgs : EventArgs
+    {
+        /// <summary>
+        /// Values are carried as the field's own type (string, CAttrValue, EJobRunState, bool).
+        /// </summary>
+        public EJobFieldID JobFieldID { get; set; }
+        public object NewValue { get; set; }
+        public object OldValue { get; set; }
+    }
+
+    /// <summary>
+    /// Job作业关系改变事件
+    /// </summary>
+    public class EventRelationChangedArgs : EventArgs
+    {
+        /// <summary>
+        /// Add: FromPos is the target, ChangeJobTreeNode the new node. Move: FromPos is the moved
+        /// node, ToPos the target. Delete: ChangeJobTreeNode is the removed node. JobInsertWay says
+        /// where, relative to the target, the node went.
+        /// </summary>
+        public ERelationChangeFlag RelationChangeFlag { get; set; }
+        public CTreeListNode<CData_Job> FromPos { get; set; }
+        public CTreeListNode<CData_Job> ToPos { get; set; }
+        public CTreeListNode<CData_Job> ChangeJobTreeNode { get; set; }
+        public EJobInsertWay JobInsertWay { get; set; }
+    }
 }

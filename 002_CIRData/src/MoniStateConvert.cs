@@ -109,14 +109,14 @@ namespace CIRData
         }
         public static EJobImageState ConvertJobStateToImageState(EJobRunState mjobRunState)
         {
-            EJobImageState ret = EJobImageState.Norun;
+            EJobImageState ret = EJobImageState.Init;
             // The image is chosen from the monitoring category, so it always agrees with
             // ConvertJobStateToMoniState.
             EMoniJobStateType mEMoniJobStateType = ConvertJobStateToMoniState(mjobRunState);
             switch (mEMoniJobStateType)
             {
                 case EMoniJobStateType.Norun:
-                    ret = EJobImageState.Norun;
+                    ret = EJobImageState.Init;
                     break;
                 case EMoniJobStateType.Running:
                     ret = EJobImageState.Running;
@@ -125,7 +125,7 @@ namespace CIRData
                     ret = EJobImageState.Error;
                     break;
                 case EMoniJobStateType.Fail:
-                    ret = EJobImageState.Fail;
+                    ret = EJobImageState.Failed;
                     break;
                 case EMoniJobStateType.Success:
                     ret = EJobImageState.Success;
@@ -137,7 +137,7 @@ namespace CIRData
                     ret = EJobImageState.Lock;
                     break;
                 default:
-                    ret = EJobImageState.Norun;
+                    ret = EJobImageState.Init;
                     break;
             }
             return ret;

@@ -714,6 +714,10 @@ namespace CIRResources
         /// endvalue is one past the last real member, so it equals their count. Members added
         /// after NULLICON take the next numbers, and endvalue follows them.
         /// </summary>
+        BMNextModul,
+        BMSysFullscreen,
+        BMSysFullscreenExit,
+        BMFlowCustom,
         endvalue
     }
 }

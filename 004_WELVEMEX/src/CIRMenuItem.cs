@@ -58,7 +58,7 @@ namespace WELVEMEX
         {
             set
             {
-                if (value == ECommonICON.none)
+                if (value == ECommonICON.NULLICON)
                     return;
                 // Sets the icon and both state images together; ECommonICON.none leaves the
                 // current icon untouched.

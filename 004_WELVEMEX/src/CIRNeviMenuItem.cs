@@ -38,7 +38,7 @@ namespace WELVEMEX
                 return;
             }
             // Only a name change updates the header, which always shows the module's current name.
-            if (args.ModulFieldID == EModulFieldID.Field_Name)
+            if (args.ModulFieldID == EModulFieldID.ModulName)
             {
                 ItemHeader = args.NewValue.ToString();
             }

@@ -4,7 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Input;
-using SOLROLINResources;
+using CIRResources;
 
 namespace WELVEMEX
 {
@@ -60,8 +60,8 @@ namespace WELVEMEX
         {
             zoombox = box;
 
-            ToBig = SImageManager.ImageManager.CommonICON(ECommonICON.Max).Source;
-            ToSamll = SImageManager.ImageManager.CommonICON(ECommonICON.Min).Source;
+            ToBig = SImageManager.ImageManager.CommonICON(ECommonICON.ToBig).Source;
+            ToSamll = SImageManager.ImageManager.CommonICON(ECommonICON.ToSmall).Source;
             butimage.Width = ToSamllSize;
             butimage.Height = ToSamllSize;
             butimage.Source = ToSamll;

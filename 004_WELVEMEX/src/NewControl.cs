@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Controls;
 using System.Windows;
-using CIRResources.SImageManager;
+using static CIRResources.SImageManager;
 using System.Windows.Media;
 using CIRPub;
 using CIRResources;
@@ -417,7 +417,7 @@ namespace WELVEMEX
         /// Both fields are public, so a different hover image can be set; icon2 is shown while the
         /// pointer is over the image.
         /// </summary>
-        public ImageSource icon1 = ImageManager.CommonICON(ECommonICON.SmallClose).Source, icon2 = ImageManager.CommonICON(ECommonICON.SmallClose).Source;
+        public ImageSource icon1 = ImageManager.CommonICON(ECommonICON.MaximizedClose).Source, icon2 = ImageManager.CommonICON(ECommonICON.MaximizedClose).Source;
         Image image = new Image();
         public CIRHeaderedFormCloseButton()
         {

@@ -5,9 +5,9 @@ namespace WELVEMEX
     /// <summary>
     /// Adds no behaviour of its own yet.
     /// </summary>
-    public class SOLROLINExpander : Expander
+    public class CIRExpander : Expander
     {
-        public SOLROLINExpander()
+        public CIRExpander()
         {            
         }
     }

@@ -1,4 +1,4 @@
-using SOLROLINPub;
+using CIRPub;
 using System;
 using System.Threading;
 using System.Windows;
@@ -12,7 +12,7 @@ namespace WELVEMEX
     /// <summary>
     /// 状态栏控件
     /// </summary>
-    public class SOLROLINStatusBar : StatusBar
+    public class CIRStatusBar : StatusBar
     {
         /// <summary>
         /// Write-only; the text is forwarded to the label item.
@@ -98,7 +98,7 @@ namespace WELVEMEX
             IsShowProgressBar = true;
 
             // Pumps pending UI work so the bar becomes visible before the first step is drawn.
-            SOLROLINApplication.DoEvents();
+            CIRApplication.DoEvents();
             int current = (int)mSOLROLINProgressBarStatusBarItem.MProgressBar.Value;
             // The bar climbs one unit per pass with a DoEvents between steps, so a jump from 20 to
             // 60 paints 40 frames; a value below the current one moves nothing, because the bar
@@ -107,7 +107,7 @@ namespace WELVEMEX
             {
 
                 mSOLROLINProgressBarStatusBarItem.MProgressBar.Value += 1;
-                SOLROLINApplication.DoEvents();
+                CIRApplication.DoEvents();
             }
             // Reaching 100 counts as finished: the bar is hidden and rewound to 0, so the next
             // call starts its climb from zero.
@@ -115,7 +115,7 @@ namespace WELVEMEX
             {
                 IsShowProgressBar = false;
                 mSOLROLINProgressBarStatusBarItem.MProgressBar.Value = 0;
-                SOLROLINApplication.DoEvents();
+                CIRApplication.DoEvents();
             }
         }
 
@@ -131,8 +131,8 @@ namespace WELVEMEX
 
             // Enters the wait state for the stored sender; Reset leaves it for the same sender, so
             // the two calls pair up through mSender.
-            SOLROLINApplication.SetWait(true, mSender);
-            SOLROLINApplication.DoEvents();
+            CIRApplication.SetWait(true, mSender);
+            CIRApplication.DoEvents();
         }
 
         /// <summary>
@@ -153,17 +153,17 @@ namespace WELVEMEX
             mSOLROLINProgressBarStatusBarItem.MProgressBar.Value = 0;
             // Must run before mSender is cleared, or the wait state would be left with a null
             // sender instead of the one that entered it.
-            SOLROLINApplication.SetWait(false,mSender);
+            CIRApplication.SetWait(false,mSender);
             mSender = null;
 
-            SOLROLINApplication.DoEvents();
+            CIRApplication.DoEvents();
         }
 
         /// <summary>
         /// The label takes the first bar item; the right-aligned second item holds a three-column
         /// grid with progress, icon and editor state in that order.
         /// </summary>
-        public SOLROLINStatusBar()
+        public CIRStatusBar()
         {
             Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#293955")); //背景色
             Foreground = Brushes.White;  //前景色

@@ -9,7 +9,7 @@ using System.Windows.Media;
 using CIRPub;
 using CIRData;
 using CIRResources;
-using CIRResources.SImageManager;
+using static CIRResources.SImageManager;
 
 namespace WELVEMEX
 {
@@ -82,11 +82,11 @@ namespace WELVEMEX
             // registered in the job type container, or GetByName's result is used for its icon.
             if (job.TypeName == "serial")
             {
-                tvnode = new CIRTreeViewItem(ImageManager.GetJobTreeImageDefault(EJobNodeImageType.EImageType_Logic_Serial).Source, jobtreenode.Data.Name);
+                tvnode = new CIRTreeViewItem(ImageManager.GetJobTreeImageDefault(EJobNodeImageType.Serial).Source, jobtreenode.Data.Name);
             }
             else if (job.TypeName == "parallel")
             {
-                tvnode = new CIRTreeViewItem(ImageManager.GetJobTreeImageDefault(EJobNodeImageType.EImageType_Logic_Parallel).Source, jobtreenode.Data.Name);
+                tvnode = new CIRTreeViewItem(ImageManager.GetJobTreeImageDefault(EJobNodeImageType.Parallel).Source, jobtreenode.Data.Name);
             }
             else
             {
@@ -378,7 +378,7 @@ namespace WELVEMEX
                 }
                 // From the palette, only parallel-group targets take children. The move branch
                 // below checks instead that the target is not a plain job.
-                if (targetnode.Data.NodeAttr != EJobNodeAttr.EJobNodeAttr_LogicParallel
+                if (targetnode.Data.NodeAttr != EJobNodeAttr.jnaGroupNode
                     && mTreeDragPanle.DragWay == EJobInsertWay.Insert_Childs)
                 {
                     CIRMessageBox.ShowAlert("不能对非组节点增加子节点");
@@ -407,7 +407,7 @@ namespace WELVEMEX
                     CIRMessageBox.ShowAlert("只能对end节点之前增加节点");
                     return;
                 }
-                if (tgnode.Data.NodeAttr == EJobNodeAttr.EJobNodeAttr_Job
+                if (tgnode.Data.NodeAttr == EJobNodeAttr.jnaJobNode
                     && mTreeDragPanle.DragWay == EJobInsertWay.Insert_Childs)
                 {
                     CIRMessageBox.ShowAlert("不能对非组节点增加子节点");
@@ -518,7 +518,7 @@ namespace WELVEMEX
                 }
                 // A move detaches the existing item and reattaches it at the new place, so its
                 // children and handlers are kept without rebuilding.
-                if (her.RelationChangeFlag == ERelationChangeFlag.Change_Move)
+                if (her.RelationChangeFlag == ERelationChangeFlag.Move)
                 {
                     CIRTreeViewItem tree_itemroot = tree.RootNode;
                     CIRTreeViewItem tree_itemmove = DeleteOneItem(tree_itemroot, her.FromPos);
@@ -531,7 +531,7 @@ namespace WELVEMEX
                     }
                     AddTreeViewItem(tree_itemto, tree_itemmove, her.JobInsertWay);
                 }
-                else if (her.RelationChangeFlag == ERelationChangeFlag.Change_Delete)
+                else if (her.RelationChangeFlag == ERelationChangeFlag.Delete)
                 {
                     CIRTreeViewItem tree_itemroot = tree.RootNode;
                     DeleteOneItem(tree_itemroot, her.ChangeJobTreeNode);
@@ -563,7 +563,7 @@ namespace WELVEMEX
                 return;
             }
             // Only name changes affect the tree, since the title is the only job field it shows.
-            if (eargs.JobFieldID != EJobFieldID.Field_Name)
+            if (eargs.JobFieldID != EJobFieldID.Name)
             {
                 return;
             }

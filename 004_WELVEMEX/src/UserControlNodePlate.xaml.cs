@@ -6,7 +6,7 @@ using System.Windows.Documents;
 using System.Windows.Media;
 using CIRPub;
 using CIRData;
-using CIRResources.SImageManager;
+using static CIRResources.SImageManager;
 using CIRResources;
 namespace WELVEMEX
 {
@@ -68,15 +68,15 @@ namespace WELVEMEX
             // other zone means after.
             if (current.Name == "top")
             {
-                DragWay = EJobInsertWay.Befor;
+                DragWay = EJobInsertWay.Insert_Up;
             }
             else if (current.Name == "center")
             {
-                DragWay = EJobInsertWay.Middle;
+                DragWay = EJobInsertWay.Insert_Childs;
             }
             else
             {
-                DragWay = EJobInsertWay.After;
+                DragWay = EJobInsertWay.Insert_Down;
             }
             if (NodePlateDragEnd != null) {
                 NodePlateDragEnd(this, EventArgs.Empty);
@@ -124,8 +124,8 @@ namespace WELVEMEX
             this.Opacity = 0.85;
             this.Drop += new DragEventHandler(panel_Drop); 
             this.DragEnter += new DragEventHandler(panel_DragEnter);
-            this.DragBottom.Source = ImageManager.CommonICON( ECommonICON.ShangXiaLC_XiaFang).Source;
-            this.DragTop.Source = ImageManager.CommonICON(ECommonICON.ShangXiaLC_ShangFang).Source;
+            this.DragBottom.Source = ImageManager.CommonICON( ECommonICON.DragBottom).Source;
+            this.DragTop.Source = ImageManager.CommonICON(ECommonICON.DragTop).Source;
         }
     }
 }

@@ -24,7 +24,7 @@ namespace Designer
         void About_Loaded(object sender, RoutedEventArgs e)
         {
  
-            cirLogo.Source = CIRResources.SImageManager.ImageManager.CommonICON(ECommonICON.CIRLOGO_RESOURCE).Source;
+            cirLogo.Source = CIRResources.SImageManager.ImageManager.CommonICON(ECommonICON.BMAboutLogo).Source;
 
             String LoginType = "";
             String EndDate = "";
@@ -34,7 +34,7 @@ namespace Designer
             LoginType = "Taskctl - ";
             switch (Global.MCIRSysType)
             {
-                case CIRData.CIRSysType.Admin:
+                case CIRData.CIRSysType.Manager:
                     LoginType += "Admin";  
                     break;
                 case CIRData.CIRSysType.Designer:
@@ -47,7 +47,7 @@ namespace Designer
 
 
             // Standalone logins skip the server query; edition and licensee show "--".
-            if (Global.LoginType == CIRData.ELoginType.Standalone)
+            if (Global.LoginType == CIRData.ELoginType.Local)
             {
                 lblLicInfo.Content = LoginType;
                 EndDate = "--";
@@ -61,7 +61,7 @@ namespace Designer
                 CIRComm.CIRAdapters.MAdapter8043.Run();
                 // On a failed query an error box is shown, but the labels are still set below with
                 // the system type and "--"-free empty strings.
-                if(CIRComm.CommInfo.mRecvInfo8043.XYM == CIRComm.ERetCode.NO_ERROR)
+                if(CIRComm.CommInfo.mRecvInfo8043.XYM == CIRComm.ERetCode.success)
                 {
                     switch (CIRComm.CommInfo.mRecvInfo8043.type)
                     {

@@ -38,7 +38,7 @@ namespace Designer
                 // check.
                 CData_Flow flow = Global.CIRData.GetDataObject_Flow(mJob.AppName, mJob.FlowName);
 
-                if (flow.State == EFlowState.RUN)
+                if (flow.State == EFlowState.fstRunning)
                 {
                     SetPropertyReadOnly("Value", true);
                     SetPropertyReadOnly("Flag", true);
@@ -47,7 +47,7 @@ namespace Designer
 
                 SetPropertyReadOnly("Flag", false);
 
-                if (this.mAttrValue.vflag == EValueFlag.SUCCESS)
+                if (this.mAttrValue.vflag == EValueFlag.vfSelf)
                 {
                     SetPropertyReadOnly("Value", false);
                 }

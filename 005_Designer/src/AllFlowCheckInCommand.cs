@@ -29,7 +29,7 @@ namespace Designer
             CommInfo.mSendInfo2741.flowid = mFlow.FlowID;
             CIRAdapters.MAdapter2741.Run();
 
-            if (CommInfo.mRecvInfo2741.XYM != ERetCode.CIRRETCODE_SUCC)
+            if (CommInfo.mRecvInfo2741.XYM != ERetCode.success)
             {
                 CIRMessageBox.ShowError(string.Format("流程签入失败!\r\n\r\n原因:{0}",CommInfo.mRecvInfo2741.retmsg));
                 return;

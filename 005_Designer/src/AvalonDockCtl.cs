@@ -139,7 +139,7 @@ namespace Designer
 
                         if (isfind)
                         {
-                            if (ls[i].NodeAttr == CIRData.EJobNodeAttr.JOBSELF)
+                            if (ls[i].NodeAttr == CIRData.EJobNodeAttr.jnaJobNode)
                             {
                                 desigkn.MDataModul.DataContainer_Job.SelectedJob = ls[i];
                                 Commands.CMDRelationAndTreeToSelected.Run();
@@ -414,7 +414,7 @@ namespace Designer
             CIRComm.CommInfo.mSendInfo2730.paralist = tmpls;
             CIRComm.CIRAdapters.MAdapter2730.Run();
             //修改模块失败
-            if (CIRComm.CommInfo.mRecvInfo2730.XYM == CIRComm.ERetCode.ENoCommErr)
+            if (CIRComm.CommInfo.mRecvInfo2730.XYM == CIRComm.ERetCode.failed)
             {
                 vareditor.MDataFlow.DataContainer_FlowPara.List.Clear();
                 for (int i = 0; i < tmplsold.Count; i++)
@@ -453,7 +453,7 @@ namespace Designer
                 CIRComm.CommInfo.mSendInfo2724.xmlinfo = designer.MDataModul.XMLString;
                 CIRComm.CIRAdapters.MAdapter2724.Run();
                 //修改模块失败
-                if (CIRComm.CommInfo.mRecvInfo2724.XYM == CIRComm.ERetCode.ENoCommErr && Global.LoginType == CIRData.ELoginType.OFFLINE)
+                if (CIRComm.CommInfo.mRecvInfo2724.XYM == CIRComm.ERetCode.failed)
                 {
                     CIRPub.CIRMessageBox.ShowError(
                         string.Format("模块{0}保存失败,\r\n\r\n原因:{1}"

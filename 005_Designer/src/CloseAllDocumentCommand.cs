@@ -1,5 +1,5 @@
 using WELVEMEX;
-using CIRResources.SImageManager;
+using static CIRResources.SImageManager;
 using CIRResources;
 using System.Windows.Controls;
 using System.Collections.Generic;

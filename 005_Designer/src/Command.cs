@@ -75,7 +75,7 @@ namespace Designer
                 {
                     CIRComm.CIRAdapters.MAdapter2710.Run();
 
-                    if (CIRComm.CommInfo.mRecvInfo2710.XYM != CIRComm.ERetCode.SUCCESS)
+                    if (CIRComm.CommInfo.mRecvInfo2710.XYM != CIRComm.ERetCode.success)
                     {
                         CIRMessageBox.ShowError(("后台新增失败\r\n原因:" + CIRComm.CommInfo.mRecvInfo2710.retmsg));
                         return;

@@ -2,7 +2,7 @@ using CIRData;
 using WELVEMEX;
 using CIRResources;
 using CIRPub;
-using CIRResources.SImageManager;
+using static CIRResources.SImageManager;
 using System.Windows.Controls;
 using System.Windows;
 

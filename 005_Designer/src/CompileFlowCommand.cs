@@ -99,7 +99,7 @@ namespace Designer
                 // Counts only error-type entries for this flow. Warnings alone still count as a
                 // local success.
                 int iitem = (from i in Global.CIRData.DataContainer_CompileErrInfo.List
-                             where i.AppName == item.AppName && i.FlowName == item.FlowName && i.InfoType == EComileInfoType.Err
+                             where i.AppName == item.AppName && i.FlowName == item.FlowName && i.InfoType == EComileInfoType.Error
                              select i).ToList().Count;
                 if (iitem > 0)
                 {
@@ -114,14 +114,14 @@ namespace Designer
                     CommInfo.mSendInfo2601.appid = item.Parent.Parent.AppID;
                     CommInfo.mSendInfo2601.flowid = item.FlowID;
                     CIRAdapters.MAdapter2601.Run();
-                    if (CommInfo.mRecvInfo2601.XYM == ERetCode.CIRRETCODE_SUCC)
+                    if (CommInfo.mRecvInfo2601.XYM == ERetCode.success)
                     {
                         compileok++;
                     }
                     else
                     {
                         compileerr++;
-                        Global.CIRData.MCompileInfo.Add(item.FlowName, "后台编译异常", EComileInfoType.Err);
+                        Global.CIRData.MCompileInfo.Add(item.FlowName, "后台编译异常", EComileInfoType.Error);
                     }
                 }
                 // Every flow that was tried is added to the filter list, whether it passed or
@@ -130,12 +130,12 @@ namespace Designer
             }
 
             //显示编译结果
-            Global.CIRData.MCompileInfo.Add("=============================================================", EComileInfoType.Err);
-            Global.CIRData.MCompileInfo.Add("本次编译完成", EComileInfoType.Err);
-            Global.CIRData.MCompileInfo.Add("    编译流程数：" + flowlist.Count, EComileInfoType.Err);
-            Global.CIRData.MCompileInfo.Add("    成功流程数：" + compileok, EComileInfoType.Err);
-            Global.CIRData.MCompileInfo.Add("    失败流程数：" + compileerr, EComileInfoType.Err);
-            Global.CIRData.MCompileInfo.Add("=============================================================", EComileInfoType.Err);
+            Global.CIRData.MCompileInfo.Add("=============================================================", EComileInfoType.Error);
+            Global.CIRData.MCompileInfo.Add("本次编译完成", EComileInfoType.Error);
+            Global.CIRData.MCompileInfo.Add("    编译流程数：" + flowlist.Count, EComileInfoType.Error);
+            Global.CIRData.MCompileInfo.Add("    成功流程数：" + compileok, EComileInfoType.Error);
+            Global.CIRData.MCompileInfo.Add("    失败流程数：" + compileerr, EComileInfoType.Error);
+            Global.CIRData.MCompileInfo.Add("=============================================================", EComileInfoType.Error);
             Global.CIRData.MCompileInfo.Add("  ", EComileInfoType.Run);
 
             // The queue is emptied after use so the next run starts fresh.

@@ -14,30 +14,30 @@ namespace Designer
         { 
             CIRMenuItem menuItem = null;
 
-            menuItem = new CIRMenuItem("展开选中节点", Commands.CMDResourceTreeSelectedNodeExpand, ECommonICON.ICON_EXPAND_ALL_QUERY);
+            menuItem = new CIRMenuItem("展开选中节点", Commands.CMDResourceTreeSelectedNodeExpand, ECommonICON.BMResourceExpand);
             Items.Add(menuItem);
 
-            menuItem = new CIRMenuItem("收缩选中节点", Commands.CMDResourceTreeSelectedNodeCollpse, ECommonICON.ICON_COLLPSE_ELSE);
+            menuItem = new CIRMenuItem("收缩选中节点", Commands.CMDResourceTreeSelectedNodeCollpse, ECommonICON.BMResourceCollapse);
             Items.Add(menuItem);
 
             Items.Add(new CIRMenuSplider());
 
             // These two items act from the root node over the whole tree, while the two above act
             // only on the selected node.
-            menuItem = new CIRMenuItem("展开所有节点", Commands.CMDResourceTreeRootNodeExpand, ECommonICON.ICON_FLOW_COMPLIE_FORMAT_CODE);
+            menuItem = new CIRMenuItem("展开所有节点", Commands.CMDResourceTreeRootNodeExpand, ECommonICON.BMResourceExpand);
             Items.Add(menuItem);
 
-            menuItem = new CIRMenuItem("收缩所有节点", Commands.CMDResourceTreeRootNodeCollpse, ECommonICON.ICON_FLOW_COMPLIE_FORMAT_CODE);
+            menuItem = new CIRMenuItem("收缩所有节点", Commands.CMDResourceTreeRootNodeCollpse, ECommonICON.BMResourceCollapse);
             Items.Add(menuItem);
 
             Items.Add(new CIRMenuSplider());
 
-            menuItem = new CIRMenuItem("新增流程", Commands.CMDNewFlow, ECommonICON.ICON_FLOW);
+            menuItem = new CIRMenuItem("新增流程", Commands.CMDNewFlow, ECommonICON.BMNewFlow);
             Items.Add(menuItem);            
 
             Items.Add(new CIRMenuSplider());
 
-            menuItem = new CIRMenuItem("工程属性", Commands.CMDShowPropertyForm, ECommonICON.ICON_PROPERTY);
+            menuItem = new CIRMenuItem("工程属性", Commands.CMDShowPropertyForm, ECommonICON.BMResourceProperty);
             Items.Add(menuItem);
         }
     }

@@ -25,31 +25,31 @@ namespace Designer
         {
 
             //主模块
-            itemMainModul = new CIRMenuItem("主模块", null, CIRResources.ECommonICON.MODUL);
+            itemMainModul = new CIRMenuItem("主模块", null, CIRResources.ECommonICON.BMMainModule);
             itemMainModul.Click += new RoutedEventHandler(this.itemMainModule_Click);
             this.Items.Add(itemMainModul);
 
             //上级模块
-            itemLastModul = new CIRMenuItem("上级模块", null, CIRResources.ECommonICON.DESIGNER_GRAPH_LASTMODUL);
+            itemLastModul = new CIRMenuItem("上级模块", null, CIRResources.ECommonICON.BMLastModul);
             itemLastModul.Click += new RoutedEventHandler(this.itemLastModule_Click);
             this.Items.Add(itemLastModul);
 
             //下级模块
-            itemNextModul = new CIRMenuItem("子模块", null, CIRResources.ECommonICON.JOB_INCLUDE);
+            itemNextModul = new CIRMenuItem("子模块", null, CIRResources.ECommonICON.NULLICON);
             itemNextModul.Click += new RoutedEventHandler(this.itemNextModul_Click);
             this.Items.Add(itemNextModul);
 
             this.Items.Add(new CIRMenuSplider());
 
             //项目窗口
-            item = new CIRMenuItem("切换代码", Commands.CMDShowModulXmlEditor, CIRResources.ECommonICON.TREE_SHOW_MODUL_CODE);
+            item = new CIRMenuItem("切换代码", Commands.CMDShowModulXmlEditor, CIRResources.ECommonICON.BMModulCode);
             this.Items.Add(item);
 
             this.Items.Add(new CIRMenuSplider());
 
-            item = new CIRMenuItem("到当前项", Commands.CMDRelationAndTreeToSelected, CIRResources.ECommonICON.TREE_SELECTEDED);
+            item = new CIRMenuItem("到当前项", Commands.CMDRelationAndTreeToSelected, CIRResources.ECommonICON.BMRelationCurrItem);
             this.Items.Add(item);
-            item = new CIRMenuItem("当前节点属性", Commands.CMDShowPropertyForm, CIRResources.ECommonICON.TREE_PROPERTY_RESIZE);
+            item = new CIRMenuItem("当前节点属性", Commands.CMDShowPropertyForm, CIRResources.ECommonICON.BMProperty);
             this.Items.Add(item);
             
             item = null;
@@ -73,7 +73,7 @@ namespace Designer
             CData_Job job = doc.MDataModul.DataContainer_Job.SelectedJob;
             if (job != null)
             {
-                if ((job.NodeAttr == EJobNodeAttr.PROGRAM) && (job.TypeName == "include"))
+                if ((job.NodeAttr == EJobNodeAttr.jnaJobNode) && (job.TypeName == "include"))
                 {
                     this.itemNextModul.IsEnabled = true;
 
@@ -134,7 +134,7 @@ namespace Designer
             // include job is selected.
             CData_Job job = doc.MDataModul.DataContainer_Job.SelectedJob;
 
-            if ((job.NodeAttr == EJobNodeAttr.PROGRAM) && (job.TypeName == "include"))
+            if ((job.NodeAttr == EJobNodeAttr.jnaJobNode) && (job.TypeName == "include"))
             {
                 CDataContainer_Modul container = job.Parent.Parent.Parent;
                 // The included module is looked up by the job name in the same container the

@@ -33,52 +33,52 @@ namespace Designer
             : base()
         {
              //展开/收缩 选中节点
-            this.itemSelectedNodeExpand = new CIRMenuItem("展开选中节点", null, ECommonICON.APP_16X_NODE_COLLAPSE);
+            this.itemSelectedNodeExpand = new CIRMenuItem("展开选中节点", null, ECommonICON.BMResourceExpand);
             // Both node items start disabled and are enabled on open only when the selected job is
             // not a normal node.
             this.itemSelectedNodeExpand.Click += new RoutedEventHandler(itemExpand_Click);            
             this.Items.Add(this.itemSelectedNodeExpand);
 
-            this.itemSelectedNodeCollapse = new CIRMenuItem("收缩选中节点", null, ECommonICON.APP_16X_NODE_EXPAND);
+            this.itemSelectedNodeCollapse = new CIRMenuItem("收缩选中节点", null, ECommonICON.BMResourceCollapse);
             this.itemSelectedNodeCollapse.Click += new RoutedEventHandler(itemCollpse_Click);            
             this.Items.Add(this.itemSelectedNodeCollapse);
             this.Items.Add(new CIRMenuSplider());
 
             //展开/收缩 所有节点
-            this.item = new CIRMenuItem("展开所有节点", null, ECommonICON.NN);
+            this.item = new CIRMenuItem("展开所有节点", null, ECommonICON.NULLICON);
             this.item.Click += new RoutedEventHandler(itemExpandAll_Click);           
             this.Items.Add(this.item);
 
-            this.item = new CIRMenuItem("收缩所有节点", null, ECommonICON.NN);
+            this.item = new CIRMenuItem("收缩所有节点", null, ECommonICON.NULLICON);
             this.item.Click += new RoutedEventHandler(itemCollpseAll_Click);
             this.Items.Add(this.item);
             this.Items.Add(new CIRMenuSplider());
 
             //导航
-            this.itemMainModul = new CIRMenuItem("主模块", null, ECommonICON.APP_16X_GOTO_JOB);
+            this.itemMainModul = new CIRMenuItem("主模块", null, ECommonICON.BMMainModule);
             this.itemMainModul.Click += new RoutedEventHandler(itemMainModule_Click);
             this.Items.Add(this.itemMainModul);
 
-            this.itemLastModul = new CIRMenuItem("上级模块", null, ECommonICON.APP_16X_GOTO_LAST_MODUL);
+            this.itemLastModul = new CIRMenuItem("上级模块", null, ECommonICON.BMLastModul);
             this.itemLastModul.Click += new RoutedEventHandler(itemLastModule_Click);
             this.Items.Add(this.itemLastModul);
 
-            this.itemNextModul = new CIRMenuItem("子模块", null, ECommonICON.NN);
+            this.itemNextModul = new CIRMenuItem("子模块", null, ECommonICON.NULLICON);
             this.itemNextModul.Click += new RoutedEventHandler(itemNextModul_Click);
             this.Items.Add(this.itemNextModul);
             this.Items.Add(new CIRMenuSplider());
 
             //切换代码
-            this.item = new CIRMenuItem("切换代码", Commands.CMDShowModulXmlEditor, ECommonICON.APP_16X_XML);
+            this.item = new CIRMenuItem("切换代码", Commands.CMDShowModulXmlEditor, ECommonICON.BMModulCode);
             this.Items.Add(this.item);
             this.Items.Add(new CIRMenuSplider());
 
             //定位当前项
-            this.item = new CIRMenuItem("到当前项", Commands.CMDRelationAndTreeToSelected, ECommonICON.APP_16X_RELATION_TO_SELECTED);
+            this.item = new CIRMenuItem("到当前项", Commands.CMDRelationAndTreeToSelected, ECommonICON.BMRelationCurrItem);
             this.Items.Add(this.item);
 
             //显示属性框
-            this.item = new CIRMenuItem("当前节点属性", Commands.CMDShowPropertyForm, ECommonICON.APP_16X_FORM_PROPERTY);
+            this.item = new CIRMenuItem("当前节点属性", Commands.CMDShowPropertyForm, ECommonICON.BMTreeProperty);
             this.Items.Add(this.item);
 
             // The item field is reused only as a scratch slot while building the menu, then
@@ -109,11 +109,11 @@ namespace Designer
             CData_Job job = mDocModul.MDataModul.DataContainer_Job.SelectedJob;
             if(job != null)
             {
-                itemSelectedNodeExpand.IsEnabled = !(job.NodeAttr == EJobNodeAttr.Normal);
-                itemSelectedNodeCollapse.IsEnabled = !(job.NodeAttr == EJobNodeAttr.Normal);
+                itemSelectedNodeExpand.IsEnabled = !(job.NodeAttr == EJobNodeAttr.jnaJobNode);
+                itemSelectedNodeCollapse.IsEnabled = !(job.NodeAttr == EJobNodeAttr.jnaJobNode);
                 // Sub-module navigation works only for normal "include" jobs, the same rule the
                 // diagram's double click uses.
-                itemNextModul.IsEnabled = job.NodeAttr == EJobNodeAttr.Normal && job.TypeName == "include";
+                itemNextModul.IsEnabled = job.NodeAttr == EJobNodeAttr.jnaJobNode && job.TypeName == "include";
             }     
           
             // On the start module, the main-module and parent-module items are disabled.
@@ -214,7 +214,7 @@ namespace Designer
            
             // Assumes a selected job, which the opened handler guarantees by disabling this item
             // when there is none.
-            if ((job.NodeAttr == EJobNodeAttr.Normal) && (job.TypeName == "include"))
+            if ((job.NodeAttr == EJobNodeAttr.jnaJobNode) && (job.TypeName == "include"))
             {
                 CDataContainer_Modul dc = job.Parent.Parent.Parent;
                 CData_Modul modul = dc.GetByName(job.Name);

@@ -40,46 +40,46 @@ namespace Designer
         }
         public ContextMenuJobNodeTree()
         {
-            itemSelectedNodeExpand = new CIRMenuItem("展开选中节点", null, ECommonICON.xjlc);
+            itemSelectedNodeExpand = new CIRMenuItem("展开选中节点", null, ECommonICON.BMResourceExpand);
             itemSelectedNodeExpand.Click += new RoutedEventHandler(itemExpand_Click);
             this.Items.Add(itemSelectedNodeExpand);
 
-            itemSelectedNodeCollapse = new CIRMenuItem("收缩选中节点", null, ECommonICON.CollapseNode);
+            itemSelectedNodeCollapse = new CIRMenuItem("收缩选中节点", null, ECommonICON.BMResourceCollapse);
             itemSelectedNodeCollapse.Click += new RoutedEventHandler(itemCollpse_Click);
             this.Items.Add(itemSelectedNodeCollapse);
 
             this.Items.Add(new CIRMenuSplider());
 
-            item = new CIRMenuItem("展开所有节点", null, ECommonICON.NULL);
+            item = new CIRMenuItem("展开所有节点", null, ECommonICON.NULLICON);
             item.Click += new RoutedEventHandler(itemExpandAll_Click);
             this.Items.Add(item);
-            item = new CIRMenuItem("收缩所有节点", null, ECommonICON.NULL);
+            item = new CIRMenuItem("收缩所有节点", null, ECommonICON.NULLICON);
             item.Click += new RoutedEventHandler(itemCollpseAll_Click);
             this.Items.Add(item);
             this.Items.Add(new CIRMenuSplider());
 
-            itemMainModul = new CIRMenuItem("主模块", null, ECommonICON.MainModul);
+            itemMainModul = new CIRMenuItem("主模块", null, ECommonICON.BMMainModule);
             itemMainModul.Click += new RoutedEventHandler(itemMainModule_Click);
             this.Items.Add(itemMainModul);
-            itemLastModul = new CIRMenuItem("上级模块", null, ECommonICON.LastModul);
+            itemLastModul = new CIRMenuItem("上级模块", null, ECommonICON.BMLastModul);
             itemLastModul.Click += new RoutedEventHandler(itemLastModule_Click);
             this.Items.Add(itemLastModul);
             this.Items.Add(new CIRMenuSplider());
 
             DeleteOneJobCommand cmd = new DeleteOneJobCommand();
 
-            delItem = new CIRMenuItem("删除", cmd, ECommonICON.NULL, MainWindowCommandBinding.Common);
+            delItem = new CIRMenuItem("删除", cmd, ECommonICON.NULLICON, MainWindowCommandBinding.Common);
             this.Items.Add(delItem);
 
-            item = new CIRMenuItem("切换代码", Commands.CMDShowModulXmlEditor, ECommonICON.DesignerXML);
+            item = new CIRMenuItem("切换代码", Commands.CMDShowModulXmlEditor, ECommonICON.BMModulCode);
             this.Items.Add(item);
 
             this.Items.Add(new CIRMenuSplider());
 
-            itemNextModul = new CIRMenuItem("子模块", null, ECommonICON.NULL);
+            itemNextModul = new CIRMenuItem("子模块", null, ECommonICON.NULLICON);
             itemNextModul.Click += new RoutedEventHandler(itemNextModul_Click);
             this.Items.Add(itemNextModul);
-            item = new CIRMenuItem("当前节点属性", Commands.CMDShowPropertyForm, ECommonICON.NodeProperty);
+            item = new CIRMenuItem("当前节点属性", Commands.CMDShowPropertyForm, ECommonICON.BMTreeProperty);
             this.Items.Add(item);
 
             this.Opened += new RoutedEventHandler(ContextMenuJobNodeTree_Opened);
@@ -105,12 +105,12 @@ namespace Designer
             if (job != null)
             {
                 // Only non-Invariant nodes can expand or collapse.
-                itemSelectedNodeExpand.IsEnabled = (job.NodeAttr != EJobNodeAttr.Invariant);
-                itemSelectedNodeCollapse.IsEnabled =  (job.NodeAttr != EJobNodeAttr.Invariant);
+                itemSelectedNodeExpand.IsEnabled = (job.NodeAttr != EJobNodeAttr.jnaJobNode);
+                itemSelectedNodeCollapse.IsEnabled =  (job.NodeAttr != EJobNodeAttr.jnaJobNode);
 
                 // A child module exists only for an Invariant include node, whose name is the
                 // module name.
-                itemNextModul.IsEnabled = (job.NodeAttr == EJobNodeAttr.Invariant && job.TypeName == "include");
+                itemNextModul.IsEnabled = (job.NodeAttr == EJobNodeAttr.jnaJobNode && job.TypeName == "include");
             }
         }
         void itemMainModule_Click(object sender, RoutedEventArgs e)
@@ -138,7 +138,7 @@ namespace Designer
 
             // Re-checks the condition because the selection may have changed since the menu
             // opened.
-            if (job.NodeAttr == EJobNodeAttr.Invariant && job.TypeName == "include")
+            if (job.NodeAttr == EJobNodeAttr.jnaJobNode && job.TypeName == "include")
             {
                 CDataContainer_Modul cDataContainer_Modul = job.Parent.Parent.Parent;
                 CData_Modul modul = cDataContainer_Modul.GetByName(job.Name);

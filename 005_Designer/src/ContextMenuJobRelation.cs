@@ -22,23 +22,23 @@ namespace Designer
         public ContextMenuJobRelation()
         {
             itemMainModul = new CIRMenuItem("主模块",null,
-                CIRResources.ECommonICON.UICOMMON_18);
+                CIRResources.ECommonICON.BMMainModule);
             itemMainModul.Click += new RoutedEventHandler(itemMainModule_Click);
             this.Items.Add(itemMainModul);
             itemLastModul = new CIRMenuItem("上级模块", null,
-                CIRResources.ECommonICON.UICOMMON_17);
+                CIRResources.ECommonICON.BMLastModul);
             itemLastModul.Click += new RoutedEventHandler(itemLastModule_Click);
             this.Items.Add(itemLastModul);
             itemNextModul = new CIRMenuItem("子模块",null,
-                CIRResources.ECommonICON.UICOMMON_158);
+                CIRResources.ECommonICON.NULLICON);
             itemNextModul.Click += new RoutedEventHandler(itemNextModul_Click);
             this.Items.Add(itemNextModul);
             this.Items.Add(new CIRMenuSplider());
 
-            item = new CIRMenuItem("切换代码", Commands.CMDShowModulXmlEditor, CIRResources.ECommonICON.UICOMMON_31);
+            item = new CIRMenuItem("切换代码", Commands.CMDShowModulXmlEditor, CIRResources.ECommonICON.BMModulCode);
             this.Items.Add(item);
             this.Items.Add(new CIRMenuSplider());
-            item = new CIRMenuItem("当前节点属性", Commands.CMDShowPropertyForm, CIRResources.ECommonICON.UICOMMON_38);
+            item = new CIRMenuItem("当前节点属性", Commands.CMDShowPropertyForm, CIRResources.ECommonICON.BMProperty);
             this.Items.Add(item);
             this.Opened += new RoutedEventHandler(ContextMenuJobRelation_Opened);
         }
@@ -95,7 +95,7 @@ namespace Designer
             var job = modeldesigner.MDataModul.DataContainer_Job.SelectedJob;
             // Only a plain include job, with NodeAttr eNone, has a child module. Its name is the
             // module name, looked up among the flow's modules.
-            if (job.NodeAttr == EJobNodeAttr.eNone && job.TypeName == "include")
+            if (job.NodeAttr == EJobNodeAttr.jnaJobNode && job.TypeName == "include")
             {
                 var datacontainer = job.Parent.Parent.Parent;
                 CData_Modul nextmodul = datacontainer.GetByName(job.Name);

@@ -15,31 +15,31 @@ namespace Designer
         {
             CIRMenuItem item = null;
 
-            item = new CIRMenuItem("展开所有节点", Commands.CMDResourceTreeRootNodeExpand, ECommonICON.NULL);
+            item = new CIRMenuItem("展开所有节点", Commands.CMDResourceTreeRootNodeExpand, ECommonICON.NULLICON);
             this.Items.Add(item);
-            item = new CIRMenuItem("收缩所有节点", Commands.CMDResourceTreeRootNodeCollpse, ECommonICON.NULL);
+            item = new CIRMenuItem("收缩所有节点", Commands.CMDResourceTreeRootNodeCollpse, ECommonICON.NULLICON);
             this.Items.Add(item);
 
             this.Items.Add(new CIRMenuSplider());
 
-            item = new CIRMenuItem("打开文本", null, ECommonICON.DesignerXML);
+            item = new CIRMenuItem("打开文本", null, ECommonICON.BMModulCode);
             this.Items.Add(item);
             item.Click +=new RoutedEventHandler(showcode_Click);
 
-            item = new CIRMenuItem("打开视图", null, ECommonICON.DesignerRelation);
+            item = new CIRMenuItem("打开视图", null, ECommonICON.BMModulJobRelation);
             item.Click +=new RoutedEventHandler(showrelation_Click);
             this.Items.Add(item);
 
             this.Items.Add(new CIRMenuSplider());
 
-            item = new CIRMenuItem("新建模块", Commands.CMDNewModul, ECommonICON.NewResource, MainWindowCommandBinding.Common);
+            item = new CIRMenuItem("新建模块", Commands.CMDNewModul, ECommonICON.BMNewModul, MainWindowCommandBinding.Common);
             this.Items.Add(item);
-            item = new CIRMenuItem("删除模块", Commands.CMDDeleteModul, ECommonICON.NULL, MainWindowCommandBinding.Common);
+            item = new CIRMenuItem("删除模块", Commands.CMDDeleteModul, ECommonICON.NULLICON, MainWindowCommandBinding.Common);
             this.Items.Add(item);
 
             this.Items.Add(new CIRMenuSplider());
 
-            this.Items.Add(new CIRMenuItem("模块属性", Commands.CMDShowPropertyForm, ECommonICON.Property));
+            this.Items.Add(new CIRMenuItem("模块属性", Commands.CMDShowPropertyForm, ECommonICON.BMResourceProperty));
             item = null;
         }
 

@@ -22,28 +22,28 @@ namespace Designer
         public ContextMenuTreeView()
         {
             CIRMenuItem miDataItem = null;
-            miDataItem = new CIRMenuItem("刷新", Commands.CMDResourceTreeRefresh, ECommonICON.COMMON_ICON_REFRESH);
+            miDataItem = new CIRMenuItem("刷新", Commands.CMDResourceTreeRefresh, ECommonICON.BMResourceRefresh);
             base.Items.Add(miDataItem);
            
             base.Items.Add(new CIRMenuSplider());
 
-            itemSelectedNodeExpand = new CIRMenuItem("展开选中节点", Commands.CMDResourceTreeSelectedNodeExpand, ECommonICON.COMMON_ICON_PLUS);
+            itemSelectedNodeExpand = new CIRMenuItem("展开选中节点", Commands.CMDResourceTreeSelectedNodeExpand, ECommonICON.BMResourceExpand);
             base.Items.Add(itemSelectedNodeExpand);
 
-            itemSelectedNodeCollapse = new CIRMenuItem("收缩选中节点", Commands.CMDResourceTreeSelectedNodeCollpse, ECommonICON.COMMON_ICON_SUB);
+            itemSelectedNodeCollapse = new CIRMenuItem("收缩选中节点", Commands.CMDResourceTreeSelectedNodeCollpse, ECommonICON.BMResourceCollapse);
             base.Items.Add(itemSelectedNodeCollapse);
 
             base.Items.Add(new CIRMenuSplider());
 
-            miDataItem = new CIRMenuItem("展开所有节点", Commands.CMDResourceTreeRootNodeExpand, ECommonICON.COMMON_ICON_TREE_EXPAN_ALL);
+            miDataItem = new CIRMenuItem("展开所有节点", Commands.CMDResourceTreeRootNodeExpand, ECommonICON.BMResourceExpand);
             base.Items.Add(miDataItem); 
             
-            miDataItem = new CIRMenuItem("收缩所有节点", Commands.CMDResourceTreeRootNodeCollpse, ECommonICON.COMMON_ICON_TREE_EXPAN_ALL);
+            miDataItem = new CIRMenuItem("收缩所有节点", Commands.CMDResourceTreeRootNodeCollpse, ECommonICON.BMResourceCollapse);
             base.Items.Add(miDataItem);
 
             base.Items.Add(new CIRMenuSplider());
 
-            base.Items.Add(new CIRMenuItem("当前选项属性", Commands.CMDShowPropertyForm, ECommonICON.COMMON_ICON_PROPERT));
+            base.Items.Add(new CIRMenuItem("当前选项属性", Commands.CMDShowPropertyForm, ECommonICON.BMResourceProperty));
 
             miDataItem = null;
             // Enablement is recomputed on every open, because the tree selection can change

@@ -12,12 +12,12 @@ namespace Designer
         public ContextMenuVariable()
         {
             CIRMenuItem menu = null;
-            menu = new CIRMenuItem("展开所有节点", Commands.CMDResourceTreeRootNodeExpand,  ECommonICON.ICON_BLOCK_F4);
+            menu = new CIRMenuItem("展开所有节点", Commands.CMDResourceTreeRootNodeExpand,  ECommonICON.BMResourceExpand);
             this.Items.Add(menu);
-            menu = new CIRMenuItem("收缩所有节点", Commands.CMDResourceTreeRootNodeCollpse,  ECommonICON.ICON_BLOCK_F4);
+            menu = new CIRMenuItem("收缩所有节点", Commands.CMDResourceTreeRootNodeCollpse,  ECommonICON.BMResourceCollapse);
             this.Items.Add(menu);
             this.Items.Add(new CIRMenuSplider());
-            this.Items.Add(new CIRMenuItem("流程变量", Commands.CMDShowEditVariable, ECommonICON.COLOR_VAR));
+            this.Items.Add(new CIRMenuItem("流程变量", Commands.CMDShowEditVariable, ECommonICON.BMResourceNodeFlowVariable));
         }
     }
 }

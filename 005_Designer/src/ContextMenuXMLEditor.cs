@@ -111,7 +111,7 @@ namespace Designer
                     CIRComm.CommInfo.mSendInfo2720.modulname = modulName;
                     CIRComm.CommInfo.mSendInfo2720.uniqueid =Global.UniqueID;
                     CIRComm.CIRAdapters.MAdapter2720.Run();
-                    if (CIRComm.CommInfo.mRecvInfo2720.XYM != ERetCode.CIRRETCODE_SUCC)
+                    if (CIRComm.CommInfo.mRecvInfo2720.XYM != ERetCode.success)
                     {
                         CIRMessageBox.ShowError(CIRComm.CommInfo.mRecvInfo2720.retmsg);
                         return;

@@ -7,15 +7,13 @@ using System.Net.Sockets;
 using CIRData;
 using System.Collections.Generic;
 using CIRPub;
-using CIRResources.SImageManager;
+using static CIRResources.SImageManager;
 using System.IO;
 using System.Diagnostics;
 using CIRResources;
 using System.Windows.Forms;
 using ICSharpCode.TextEditor;
 using ICSharpCode.TextEditor.Document;
-using CIRComm.Cmd;
-using CIRData.Compare;
 using System.Runtime.Remoting.Channels;
 
 namespace Designer
@@ -33,7 +31,7 @@ namespace Designer
 
         public static App app;
 
-        public static CIRSysType MCIRSysType = CIRSysType.WINDOWS;
+        public static CIRSysType MCIRSysType = CIRSysType.Designer;
 
         public static int SoftType = 0;
         public static int YsDays = 0;

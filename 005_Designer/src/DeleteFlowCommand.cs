@@ -55,7 +55,7 @@ namespace Designer
                     CommInfo.mSendInfo2711.flowid = flow.FlowID;
                     CommInfo.mSendInfo2711.flowname = flow.FlowName;
                     CIRAdapters.MAdapter2711.Run();
-                    if (CommInfo.mRecvInfo2711.XYM != ERetCode.CIRRETCODE_SUCC)
+                    if (CommInfo.mRecvInfo2711.XYM != ERetCode.success)
                     {
                         CIRMessageBox.ShowError("后台删除失败");
                         return ;

@@ -3,7 +3,6 @@ using WELVEMEX;
 using CIRData;
 using CIRComm;
 using CIRPub;
-using WELVEMEX.Dock;
 using AvalonDock;
 
 namespace Designer
@@ -58,9 +57,8 @@ namespace Designer
             if (selected is CData_Modul)
             {
                 CData_Modul mod = selected as CData_Modul;
-                // The module can be deleted only while its flow is checked out. eNone means it is
-                // not.
-                if (mod.Parent.Parent.State == EFlowState.eNone)
+                // The module can be deleted only while its flow is checked out.
+                if (!mod.Parent.Parent.IsCheckOut)
                 {
                     CIRMessageBox.ShowAlert("流程" + mod.FlowName + "未签出，不能删除其模块");
                     return;
@@ -90,7 +88,7 @@ namespace Designer
                 CIRAdapters.MAdapter2721.Run();
                 // The local model is changed only after the back end reports success. On failure
                 // the tree stays as it was.
-                if (CommInfo.mRecvInfo2721.XYM == ERetCode.eSuccess)
+                if (CommInfo.mRecvInfo2721.XYM == ERetCode.success)
                 {
                     DocumentContentModulDesigner doc = Global.MainForm.MAvalonDockCtl.FindDocumentContentModulDesignerByModulObject(mod) as DocumentContentModulDesigner;
                     if (doc != null)

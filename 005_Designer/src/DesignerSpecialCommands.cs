@@ -63,7 +63,7 @@ namespace Designer
             CommInfo.mSendInfo2740.uniqueid = Global.UniqueID;
             CIRAdapters.MAdapter2740.Run();
 
-            if (CommInfo.mRecvInfo2740.XYM != ERetCode.SUCCESS)
+            if (CommInfo.mRecvInfo2740.XYM != ERetCode.success)
             {
                 CIRMessageBox.ShowError("流程签出失败!\r\n\r\n原因:" + CommInfo.mRecvInfo2740.retmsg);
                 return;

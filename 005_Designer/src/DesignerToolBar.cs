@@ -38,7 +38,7 @@ namespace Designer
             this.AddChild(new UserControlSeparator());
         
             // F6 is bound to the compile command, matching the label text.
-            tbCompileFlow = AddCMDButton(Commands.CMDCompileFlow, ECommonICON.APP_16X_COMPILEFLOW, "编译(F6)", MainWindowCommandBinding.F6);            
+            tbCompileFlow = AddCMDButton(Commands.CMDCompileFlow, ECommonICON.BMCompileFlow, "编译(F6)", MainWindowCommandBinding.F6);            
         }
 
         private MenuButton CreateNewItems()
@@ -48,12 +48,12 @@ namespace Designer
             //-----------------------------------------------------------------------------
             CIRContextMenu newItemMenu = new CIRContextMenu();
            
-            newItemMenu.Items.Add(new CIRMenuItem("新流程", Commands.CMDNewItemFlow, ECommonICON.NN, MainWindowCommandBinding.CTRL_L));
-            newItemMenu.Items.Add(new CIRMenuItem("新模块", Commands.CMDNewItemModul, ECommonICON.NN, MainWindowCommandBinding.CTRL_M));
+            newItemMenu.Items.Add(new CIRMenuItem("新流程", Commands.CMDNewItemFlow, ECommonICON.NULLICON, MainWindowCommandBinding.CTRL_L));
+            newItemMenu.Items.Add(new CIRMenuItem("新模块", Commands.CMDNewItemModul, ECommonICON.NULLICON, MainWindowCommandBinding.CTRL_M));
 
             // The button itself runs the new-flow command; its menu also offers new flow (Ctrl+L)
             // and new module (Ctrl+M).
-            MenuButton btnFile = new MenuButton("新建(Ctrl+N)", Commands.CMDNewItemFlow, ECommonICON.APP_16X_NEWFLOW_STOP, MainWindowCommandBinding.CTRL_N);
+            MenuButton btnFile = new MenuButton("新建(Ctrl+N)", Commands.CMDNewItemFlow, ECommonICON.BMNewFlow, MainWindowCommandBinding.CTRL_N);
             btnFile.Menu = newItemMenu;
             return btnFile;
         }        

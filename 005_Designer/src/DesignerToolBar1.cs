@@ -4,7 +4,7 @@ using CIRResources;
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using CIRResources.SImageManager;
+using static CIRResources.SImageManager;
 using CIRPub;
 
 namespace Designer
@@ -43,24 +43,24 @@ namespace Designer
         /// </summary>
         private void EditButton()
         {
-            tbSave = AddCMDButton(Commands.CMDSaveDocument, ECommonICON.ICON_SAVEDOC, "保存(Ctrl+S)", MainWindowCommandBinding.Common);
-            tbSaveAll = AddCMDButton(Commands.CMDSaveAllDocument, ECommonICON.ICON_SAVEALLDOC, "全部保存(Ctrl+Shift+S)", MainWindowCommandBinding.Common);
+            tbSave = AddCMDButton(Commands.CMDSaveDocument, ECommonICON.BMSave, "保存(Ctrl+S)", MainWindowCommandBinding.Common);
+            tbSaveAll = AddCMDButton(Commands.CMDSaveAllDocument, ECommonICON.BMSaveAll, "全部保存(Ctrl+Shift+S)", MainWindowCommandBinding.Common);
             this.AddChild(new UserControlSeparator());
 
-            tbCut = AddCMDButton(Commands.CMDTextEditorCut, ECommonICON.ICON_CUT, "剪切(Ctrl+X)", MainWindowCommandBinding.Common);
-            tbCopy=AddCMDButton(Commands.CMDTextEditorCopy, ECommonICON.ICON_COPY, "复制(Ctrl+C)", MainWindowCommandBinding.Common);
-            tbPlast = AddCMDButton(Commands.CMDTextEditorPlast, ECommonICON.ICON_PLAST, "粘帖(Ctrl+V)", MainWindowCommandBinding.Common);
+            tbCut = AddCMDButton(Commands.CMDTextEditorCut, ECommonICON.BMTextEditorCut, "剪切(Ctrl+X)", MainWindowCommandBinding.Common);
+            tbCopy=AddCMDButton(Commands.CMDTextEditorCopy, ECommonICON.BMTextEditorCopy, "复制(Ctrl+C)", MainWindowCommandBinding.Common);
+            tbPlast = AddCMDButton(Commands.CMDTextEditorPlast, ECommonICON.BMTextEditorPlast, "粘帖(Ctrl+V)", MainWindowCommandBinding.Common);
             this.AddChild(new UserControlSeparator());
 
-            tbRepeal = AddCMDButton(Commands.CMDTextEditorRepeal, ECommonICON.ICON_REPEAL, "撤消(Ctrl+Z)", MainWindowCommandBinding.Common);
-            tbRedo = AddCMDButton(Commands.CMDTextEditorRedo, ECommonICON.ICON_REDO, "重做(Ctrl+Y)", MainWindowCommandBinding.Common);
+            tbRepeal = AddCMDButton(Commands.CMDTextEditorRepeal, ECommonICON.BMTextEditorRepeal, "撤消(Ctrl+Z)", MainWindowCommandBinding.Common);
+            tbRedo = AddCMDButton(Commands.CMDTextEditorRedo, ECommonICON.BMTextEditorRedo, "重做(Ctrl+Y)", MainWindowCommandBinding.Common);
         }
 
         private void Search()
         {
             this.AddChild(new UserControlSeparator());
             // Added without a binding argument, unlike the editing buttons above.
-            AddCMDButton(Commands.CMDOpenFormTextEditorSearchAndReplace, ECommonICON.ICON_RADIO, "从文件中查找");
+            AddCMDButton(Commands.CMDOpenFormTextEditorSearchAndReplace, ECommonICON.BMSearchFromFile, "从文件中查找");
 
             AddBlank(5);
             mSearchComboBox = new CIRSearchComboBox();

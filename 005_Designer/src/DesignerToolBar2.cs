@@ -45,34 +45,34 @@ namespace Designer
             // Select buttons toggle between two tooltips. Both start selected because the toolbar
             // and status bar begin visible.
             mBtnToolBar = base.AddCMDSelectButton(Commands.CMDShowMainToolBar,
-                CIRResources.ECommonICON.UICOMMON_11, "隐藏工具栏", "显示工具栏");
+                CIRResources.ECommonICON.BMToolBar, "隐藏工具栏", "显示工具栏");
             mBtnToolBar.HasSelect = true;
             mBtnToolBar.IsSelect = true;
 
             mBtnStatusBar = base.AddCMDSelectButton(Commands.CMDShowStatusBar,
-                CIRResources.ECommonICON.UICOMMON_12, "隐藏状态栏", "显示状态栏");
+                CIRResources.ECommonICON.BMStatusBar, "隐藏状态栏", "显示状态栏");
             mBtnStatusBar.HasSelect = true;
             mBtnStatusBar.IsSelect = true;
 
-            tbResourceTree = base.AddCMDButton(Commands.CMDShowResourceTree, CIRResources.ECommonICON.UICOMMON_34, "资源管理器(F8)");
-            tbPropertyForm = base.AddCMDButton(Commands.CMDShowPropertyForm, CIRResources.ECommonICON.UICOMMON_30, "属性(F9)");
-            tbNodeBox = base.AddCMDButton(Commands.CMDShowNodeBox, CIRResources.ECommonICON.UICOMMON_33, "工具箱(F10)");
+            tbResourceTree = base.AddCMDButton(Commands.CMDShowResourceTree, CIRResources.ECommonICON.BMResourceTree, "资源管理器(F8)");
+            tbPropertyForm = base.AddCMDButton(Commands.CMDShowPropertyForm, CIRResources.ECommonICON.BMAllProperty, "属性(F9)");
+            tbNodeBox = base.AddCMDButton(Commands.CMDShowNodeBox, CIRResources.ECommonICON.BMNodeBox, "工具箱(F10)");
             
             //基础对象
             this.AddChild(new UserControlSeparator());
 
-            tbModulDesignerCode = base.AddCMDButton(Commands.CMDShowModulXmlEditor, CIRResources.ECommonICON.UICOMMON_31, "模块代码(F12)");
-            tbModulDesignerRelation = base.AddCMDButton(Commands.CMDShowModulJobRelation, CIRResources.ECommonICON.UICOMMON_32, "模块视图(F11)");
+            tbModulDesignerCode = base.AddCMDButton(Commands.CMDShowModulXmlEditor, CIRResources.ECommonICON.BMModulCode, "模块代码(F12)");
+            tbModulDesignerRelation = base.AddCMDButton(Commands.CMDShowModulJobRelation, CIRResources.ECommonICON.BMModulJobRelation, "模块视图(F11)");
 
-            tbVariable = base.AddCMDButton(Commands.CMDShowEditVariable, CIRResources.ECommonICON.UICOMMON_61, "变量编辑器");
+            tbVariable = base.AddCMDButton(Commands.CMDShowEditVariable, CIRResources.ECommonICON.BMResourceNodeFlowVariable, "变量编辑器");
             // Stays off until a flow or parameter container is selected in the resource tree.
             tbVariable.IsEnabled = false;
             
             this.AddChild(new UserControlSeparator());
 
-            tbErrMsgForm = base.AddCMDButton(Commands.CMDShowErrMsgForm, CIRResources.ECommonICON.UICOMMON_35, "代码错误列表(Ctrl+W)");
-            tbSearchResultForm = base.AddCMDButton(Commands.CMDShowSearchResultForm, CIRResources.ECommonICON.UICOMMON_36, "查询结果列表(Ctrl+R)");
-            tbFlowCompileInfo = base.AddCMDButton(Commands.CMDShowFlowCompileInfo, CIRResources.ECommonICON.UICOMMON_37, "编译输出(Ctrl+O)");
+            tbErrMsgForm = base.AddCMDButton(Commands.CMDShowErrMsgForm, CIRResources.ECommonICON.BMModulCodeErrorList, "代码错误列表(Ctrl+W)");
+            tbSearchResultForm = base.AddCMDButton(Commands.CMDShowSearchResultForm, CIRResources.ECommonICON.BMModulCodeSearchResultList, "查询结果列表(Ctrl+R)");
+            tbFlowCompileInfo = base.AddCMDButton(Commands.CMDShowFlowCompileInfo, CIRResources.ECommonICON.BMModulCodeCompileOutput, "编译输出(Ctrl+O)");
 
             // Tree and document host events are hooked on Loaded, not in the constructor, because
             // they are reached through Global.MainForm.
@@ -123,9 +123,9 @@ namespace Designer
         private void HelpButton()
         {
             this.AddChild(new UserControlSeparator());
-            tbUseHelp = base.AddCMDButton(Commands.CMDShowUseHelpCommand, CIRResources.ECommonICON.UICOMMON_33, "使用帮助(F1)");
-            tbHelpGuide = base.AddCMDButton(Commands.CMDShowHelpGuideCommand, CIRResources.ECommonICON.UICOMMON_36, "快速指南");            
-            tbSysAbout = base.AddCMDButton(Commands.CMDShowSysAboutCommand, CIRResources.ECommonICON.UICOMMON_37, "关于");
+            tbUseHelp = base.AddCMDButton(Commands.CMDShowUseHelpCommand, CIRResources.ECommonICON.BMUseHelp, "使用帮助(F1)");
+            tbHelpGuide = base.AddCMDButton(Commands.CMDShowHelpGuideCommand, CIRResources.ECommonICON.BMHelpGuide, "快速指南");            
+            tbSysAbout = base.AddCMDButton(Commands.CMDShowSysAboutCommand, CIRResources.ECommonICON.BMSysAbout, "关于");
         }
 
         /// <summary>

@@ -1,8 +1,6 @@
 using WELVEMEX;
-using CIR.Job.Designer;
 using CIRResources;
 using CIRPub;
-using CIR.Job.Resources;
 
 namespace Designer
 {

@@ -21,7 +21,7 @@ namespace Designer
             nullUserControl.Content = box;
             
             this.Title = "编译输出";
-            this.Icon = CIRResources.SImageManager.ImageManager.CommonICON(CIRResources.ECommonICON.node).Source;
+            this.Icon = CIRResources.SImageManager.ImageManager.CommonICON(CIRResources.ECommonICON.BMModulCodeCompileOutput).Source;
             // Starts on the compile info view.
             IsShowNull = false;
         }

@@ -156,7 +156,7 @@ namespace Designer
             this.Content = grid;
             this.Background = Brushes.LightGray;
             this.Title = "属性窗口";
-            this.Icon = SImageManager.ImageManager.CommonICON(ECommonICON.PROPERTYPANEL).Source;
+            this.Icon = SImageManager.ImageManager.CommonICON(ECommonICON.BMAllProperty).Source;
         }
 
     }

@@ -3,7 +3,7 @@ using WELVEMEX;
 using CIRData;
 using CIRPub;
 using CIRResources;
-using CIRResources.SImageManager;
+using static CIRResources.SImageManager;
 using AvalonDock;
 using System.Windows;
 using System.Windows.Controls;
@@ -42,7 +42,7 @@ namespace Designer
         public DockableContentResourceTree(CIRData.CIRData mCirData)
         {
             base.Title = "资源管理器";
-            base.Icon = ImageManager.CommonICON(ECommonICON.ICOMM_RESOURCE_TREE).Source;
+            base.Icon = ImageManager.CommonICON(ECommonICON.BMResourceTree).Source;
             Grid gn = new Grid();
 
             gn.RowDefinitions.Add(new RowDefinition() { Height = new GridLength(28) });

@@ -1,9 +1,7 @@
 using AvalonDock;
 using System.Windows.Controls;
-using CIR.Job.Designer;
 using CIRResources;
 using System.Windows.Media;
-using CIR.Job.Designer.Widget;
 using System.Windows;
 
 namespace Designer
@@ -61,7 +59,7 @@ namespace Designer
             textBox.AppendText("       此状态无内容可现。");
             nullUserControl.Content = textBox;
             this.Title = "查询结果";
-            this.Icon = CIRResources.SImageManager.ImageManager.CommonICON(ECommonICON.SpellingCheck1).Source;
+            this.Icon = CIRResources.SImageManager.ImageManager.CommonICON(ECommonICON.BMModulCodeSearchResultList).Source;
             this.IsShowNull = true;
 
      
@@ -78,7 +76,7 @@ namespace Designer
             textBox.AppendText("       此状态无内容可现。");
             nullUserControl.Content = textBox;
             this.Title = "查询结果";
-            this.Icon = CIRResources.SImageManager.ImageManager.CommonICON(ECommonICON.SpellingCheck1).Source;
+            this.Icon = CIRResources.SImageManager.ImageManager.CommonICON(ECommonICON.BMModulCodeSearchResultList).Source;
             this.IsShowNull = true;
 
    

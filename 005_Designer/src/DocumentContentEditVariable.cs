@@ -11,11 +11,9 @@ using ICSharpCode.TextEditor.Document;
 using ICSharpCode.TextEditor.Util;
 using ICSharpCode.TextEditor.Actions;
 using WELVEMEX;
-using CIRComm.Cmd;
 using System.Windows;
-using CIRData.Compare;
 using System.Windows.Forms.Integration;
-using CIRResources.SImageManager;
+using static CIRResources.SImageManager;
 using CIRResources;
 
 namespace Designer
@@ -110,7 +108,7 @@ namespace Designer
             mUserControlEditVariable = new UserControlEditVariable(mFlow);
             this.Content = mUserControlEditVariable;
 
-            this.Icon = ImageManager.CommonICON(ECommonICON.ICON_VARIABLE).Source;
+            this.Icon = ImageManager.CommonICON(ECommonICON.BMResourceNodeFlowVariable).Source;
 
             mUserControlEditVariable.FlowPrivateVariableEdit.GridChanged += new EventHandler(FlowPrivateVariableEdit_GridChanged);
             SetTitleAndTooltip();

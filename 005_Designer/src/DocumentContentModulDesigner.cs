@@ -3,7 +3,7 @@ using WELVEMEX;
 using CIRPub;
 using CIRData;
 using CIRResources;
-using CIRResources.SImageManager;
+using static CIRResources.SImageManager;
 using System.Windows;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Effects;
@@ -91,7 +91,7 @@ namespace Designer
 
             
             moduleDesigner = new UserControlModulDesigner(moduleData);
-            base.Icon = ImageManager.CommonICON(ECommonICON.ICOMM_DOCUMENT_MODUL).Source;
+            base.Icon = ImageManager.CommonICON(ECommonICON.BMModulDesigner).Source;
             this.Content = moduleDesigner;
 
             SetTitleAndTooltip();

@@ -60,15 +60,15 @@ namespace Designer
                 // null for a new row.
                 if (mInfoType == EComileInfoType.Error)
                 {
-                    ICON = SImageManager.ImageManager.CommonICON(ECommonICON.ERR).Source;
+                    ICON = SImageManager.ImageManager.CommonICON(ECommonICON.MsgError).Source;
                 }
-                else if (mInfoType == EComileInfoType.Msg)
+                else if (mInfoType == EComileInfoType.Message)
                 {
-                    ICON = SImageManager.ImageManager.CommonICON(ECommonICON.MSG).Source;
+                    ICON = SImageManager.ImageManager.CommonICON(ECommonICON.MsgMessage).Source;
                 }
                 else if (mInfoType == EComileInfoType.Warnning)
                 {
-                    ICON = SImageManager.ImageManager.CommonICON(ECommonICON.WARNNING).Source;
+                    ICON = SImageManager.ImageManager.CommonICON(ECommonICON.MsgWarnning).Source;
                 }
             }
         }
@@ -138,7 +138,7 @@ namespace Designer
             }
             if (mIsShowMsgInfo)
             {
-                List<CIRData_CompileErrInfo> list1 = Global.CIRData.DataContainer_CompileErrInfo.List.Where(t => { return t.InfoType == EComileInfoType.Msg; }).ToList();
+                List<CIRData_CompileErrInfo> list1 = Global.CIRData.DataContainer_CompileErrInfo.List.Where(t => { return t.InfoType == EComileInfoType.Message; }).ToList();
                 AddRange(mShowList, list1);
             }
             if (mIsShowWarnningInfo)

@@ -5,7 +5,6 @@ using WELVEMEX;
 using System.Windows.Media;
 using System.Windows.Controls;
 using System.Windows;
-using WELVEMEX.DragControl;
 using System.Windows.Forms.Integration;
 using CIRResources;
 using CIRData;
@@ -53,9 +52,9 @@ namespace Designer
         {
             var list = mCDataContainer_CompileErrInfo.List;
 
-            int MsgCount = list.Where(t => t.InfoType == EComileInfoType.MSG).Count();
-            int ErrCount = list.Where(t => t.InfoType == EComileInfoType.ERROR).Count();
-            int WarnningCount = list.Where(t => t.InfoType == EComileInfoType.WARNNING).Count();
+            int MsgCount = list.Where(t => t.InfoType == EComileInfoType.Message).Count();
+            int ErrCount = list.Where(t => t.InfoType == EComileInfoType.Error).Count();
+            int WarnningCount = list.Where(t => t.InfoType == EComileInfoType.Warnning).Count();
 
             mBtnErr.Text = ErrCount.ToString() + "个错误";
             mBtnWarnning.Text = WarnningCount.ToString() + "个警告";
@@ -70,9 +69,9 @@ namespace Designer
         {
             var list = mCDataContainer_CompileErrInfo.List;
 
-            int MsgCount = list.Where(t => t.InfoType == EComileInfoType.MSG).Count();
-            int ErrCount = list.Where(t => t.InfoType == EComileInfoType.ERROR).Count();
-            int WarnningCount = list.Where(t => t.InfoType == EComileInfoType.WARNNING).Count();
+            int MsgCount = list.Where(t => t.InfoType == EComileInfoType.Message).Count();
+            int ErrCount = list.Where(t => t.InfoType == EComileInfoType.Error).Count();
+            int WarnningCount = list.Where(t => t.InfoType == EComileInfoType.Warnning).Count();
 
             mBtnErr.Text = ErrCount.ToString() + "个错误";
             mBtnWarnning.Text = WarnningCount.ToString() + "个警告";
@@ -85,20 +84,20 @@ namespace Designer
         /// </summary>
         private void InitToolBar()
         {
-            mBtnErr = AddNewButton(ECommonICON.COMMON_ICON_ERROR, "0个错误");
+            mBtnErr = AddNewButton(ECommonICON.MsgError, "0个错误");
             mBtnErr.HasSelect = true;
             mBtnErr.IsSelect = true;
 
             base.AddChild(new UserControlSeparator());
             mBtnErr.Click += new EventHandler(mBtnErr_Click);
 
-            mBtnWarnning = AddNewButton(ECommonICON.COMMON_ICON_WARNNING, "0个警告");
+            mBtnWarnning = AddNewButton(ECommonICON.MsgWarnning, "0个警告");
             base.AddChild(new UserControlSeparator());
             mBtnWarnning.HasSelect = true;
             mBtnWarnning.IsSelect = true;
             mBtnWarnning.Click += new EventHandler(mBtnWarnning_Click);
 
-            mBtnMessage = AddNewButton(ECommonICON.COMMON_ICON_MSG, "0个消息");
+            mBtnMessage = AddNewButton(ECommonICON.MsgMessage, "0个消息");
             mBtnMessage.Click += new EventHandler(mBtnMessage_Click);
             mBtnMessage.HasSelect = true;
             mBtnMessage.IsSelect = true;

@@ -16,17 +16,17 @@ namespace Designer
             : base("文件(F)")
         {
             // This entry has no command; it only opens its submenu.
-            CIRMenuItem newItem = this.AddCIRMenuItem("新建(N)", null, ECommonICON.CONTROL_TREELIST_EXPAND);
-            newItem.AddCIRMenuItem("新建流程", Commands.CMDNewItemFlow, ECommonICON.ICON_FLOW_COMPLIE_FORMAT_CODE, MainWindowCommandBinding.CTRL_L);
-            newItem.AddCIRMenuItem("新建模块", Commands.CMDNewItemModul, ECommonICON.ICON_FLOW_COMPLIE_FORMAT_CODE, MainWindowCommandBinding.CTRL_M);            
+            CIRMenuItem newItem = this.AddCIRMenuItem("新建(N)", null, ECommonICON.BMNewFlow);
+            newItem.AddCIRMenuItem("新建流程", Commands.CMDNewItemFlow, ECommonICON.BMNewFlow, MainWindowCommandBinding.CTRL_L);
+            newItem.AddCIRMenuItem("新建模块", Commands.CMDNewItemModul, ECommonICON.BMNewModul, MainWindowCommandBinding.CTRL_M);            
             AddSeparator();
-            this.AddCIRMenuItem("关闭", Commands.CMDCloseOneDocument, ECommonICON.ICON_FLOW_COMPLIE_FORMAT_CODE,MainWindowCommandBinding.Common);
-            this.AddCIRMenuItem("关闭所有", Commands.CMDCloseAllDocument, ECommonICON.ICON_CIRXPW,MainWindowCommandBinding.Common);
+            this.AddCIRMenuItem("关闭", Commands.CMDCloseOneDocument, ECommonICON.BMClose,MainWindowCommandBinding.Common);
+            this.AddCIRMenuItem("关闭所有", Commands.CMDCloseAllDocument, ECommonICON.BMCloseAll,MainWindowCommandBinding.Common);
             AddSeparator();
-            AddCIRMenuItem("保存", Commands.CMDSaveDocument, ECommonICON.ICON_SAVE_CURRENT_XML,MainWindowCommandBinding.CTRL_S);
-            AddCIRMenuItem("保存所有", Commands.CMDSaveAllDocument, ECommonICON.ICON_SAVE_ALL_XML,MainWindowCommandBinding.CTRL_SHIFT_S);
+            AddCIRMenuItem("保存", Commands.CMDSaveDocument, ECommonICON.BMSave,MainWindowCommandBinding.CTRL_S);
+            AddCIRMenuItem("保存所有", Commands.CMDSaveAllDocument, ECommonICON.BMSaveAll,MainWindowCommandBinding.CTRL_SHIFT_S);
             AddSeparator();
-            AddCIRMenuItem("退出系统", Commands.CMDDesignerQuit, ECommonICON.CONTROL_SWITCH_SHOW,MainWindowCommandBinding.ALT_F4);
+            AddCIRMenuItem("退出系统", Commands.CMDDesignerQuit, ECommonICON.BMSysQuit,MainWindowCommandBinding.ALT_F4);
 
             // Pressing N while the File menu has focus opens the New submenu and moves focus to
             // its first entry. With no entries, focus stays on New, the same as

@@ -79,7 +79,7 @@ namespace Designer
             CIRAdapters.MAdapter2741.Run();
             // On failure the flow stays checked out and no document is changed; the server's
             // reason is shown to the user.
-            if (CommInfo.mRecvInfo2741.XYM != ERetCode.RetSucceed)
+            if (CommInfo.mRecvInfo2741.XYM != ERetCode.success)
             {
                 CIRMessageBox.ShowError(String.Format("流程签入失败!\r\n\r\n原因:{0}", CommInfo.mRecvInfo2741.retmsg));
                 return;

@@ -2,8 +2,6 @@ using WELVEMEX;
 using CIRResources;
 using System.Windows.Controls;
 using System.Windows;
-using CIR.Job.Resources;
-using CIR.Job.Designer;
 
 namespace Designer
 {
@@ -19,13 +17,13 @@ namespace Designer
             this.AddCIRMenuItem(
                 "流程删除",
                 Commands.CMDDeleteFlow,
-                ECommonICON.cmmon_delete_empty
+                ECommonICON.BMDeleteFlow
                 );
 
             this.AddCIRMenuItem(
                 "模块删除",
                  Commands.CMDDeleteModul,
-                ECommonICON.catalog_delete
+                ECommonICON.BMDeleteModul
                 );
 
             this.AddSeparator();
@@ -34,7 +32,7 @@ namespace Designer
             this.AddCIRMenuItem(
                 "编译",
                 Commands.CMDCompileFlow,
-                ECommonICON.complie_job_image,
+                ECommonICON.BMCompileFlow,
                 MainWindowCommandBinding.F6
                 );
             this.AddSeparator();
@@ -42,14 +40,14 @@ namespace Designer
             this.AddCIRMenuItem(
                 "签入",
                  Commands.CMDFlowCheckIn,
-                ECommonICON.cmmon_check_in,
+                ECommonICON.BMFlowCheckIn,
                 MainWindowCommandBinding.Common
                 );
             //Check out
             this.AddCIRMenuItem(
                 "签出",
                  Commands.CMDFlowCheckOut,
-                ECommonICON.cmmon_check_out,
+                ECommonICON.BMFlowCheckOut,
                 MainWindowCommandBinding.Common
                 );
 

@@ -22,10 +22,10 @@ namespace Designer
         /// </summary>
         private void InitMenu()
         {
-            mHelpDocMenuItem = base.AddCIRMenuItem("使用帮助", Commands.CMDShowUseHelpCommand, CIRResources.ECommonICON.UICOMMON_33, null);
-            mQuickGuideMenuItem = base.AddCIRMenuItem("快速指南", Commands.CMDShowHelpGuideCommand, CIRResources.ECommonICON.UICOMMON_36);
+            mHelpDocMenuItem = base.AddCIRMenuItem("使用帮助", Commands.CMDShowUseHelpCommand, CIRResources.ECommonICON.BMUseHelp, null);
+            mQuickGuideMenuItem = base.AddCIRMenuItem("快速指南", Commands.CMDShowHelpGuideCommand, CIRResources.ECommonICON.BMHelpGuide);
             base.AddSeparator();
-            mAboutMenuItem = base.AddCIRMenuItem("关于", Commands.CMDShowSysAboutCommand, CIRResources.ECommonICON.UICOMMON_37);
+            mAboutMenuItem = base.AddCIRMenuItem("关于", Commands.CMDShowSysAboutCommand, CIRResources.ECommonICON.BMSysAbout);
         }
 
         public HelpMenu()

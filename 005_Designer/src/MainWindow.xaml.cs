@@ -105,9 +105,8 @@ namespace Designer
                         if (module != null)
                         {
                             ++count;
-                            DocumentContentModulDesigner doc = new DocumentContentModulDesigner(module);
+                            DocumentContentModulDesigner doc = Global.MainForm.MAvalonDockCtl.CreateDocumentContentModulDesigner(module);
                             doc.ModulDesigner.IsShowView = info.IsShowView;
-                            Global.MainForm.DocumentHost.Items.Add(doc);
                             // Only the entry saved as selected becomes the active document and is
                             // located in the resource tree.
                             if (info.IsSelected)
@@ -249,6 +248,9 @@ namespace Designer
                         {
                             DocumentContentModulDesigner doc = list[i] as DocumentContentModulDesigner;
                             doc.MDataModul.IsSave = false;
+                            // The close handler copies the editor text back into the module, so
+                            // the editor gets the reverted text too, or it would ask again.
+                            doc.ModulDesigner.XMLEditor.MEditor.Text = doc.MDataModul.XMLString;
                         }
                         else if (list[i] is DocumentContentEditVariable)
                         {
@@ -362,11 +364,11 @@ namespace Designer
                 Commands.CMDShowUseHelpCommand.Run();
             });
 
-            if (Global.LoginType == ELoginType.LocalLogin)
+            if (Global.LoginType == ELoginType.Local)
             {
                 this.Title += "【本地登录】";
             }
-            else if(Global.LoginType==ELoginType.NetLogin)
+            else if(Global.LoginType==ELoginType.Server)
             {
                 if(Global.SoftType == 1)
                 {

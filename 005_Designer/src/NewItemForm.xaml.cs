@@ -2,7 +2,7 @@ using CIRComm;
 using CIRData;
 using CIRPub;
 using CIRResources;
-using CIRResources.SImageManager;
+using static CIRResources.SImageManager;
 using WELVEMEX;
 using System;
 using System.Linq;
@@ -174,7 +174,7 @@ namespace Designer
             //4 运行
             CIRAdapters.MAdapter2710.Run();
 
-            if (CommInfo.mRecvInfo2710.XYM != ERetCode.Success)
+            if (CommInfo.mRecvInfo2710.XYM != ERetCode.success)
             {
                 CIRMessageBox.ShowError(" 后台新增失败\r\n原因:" + CommInfo.mRecvInfo2710.retmsg);
                 return false;
@@ -246,7 +246,7 @@ namespace Designer
             //4 运行
             CIRAdapters.MAdapter2720.Run();
 
-            if (CommInfo.mRecvInfo2720.XYM != ERetCode.Success)
+            if (CommInfo.mRecvInfo2720.XYM != ERetCode.success)
             {
                 CIRMessageBox.ShowError(CommInfo.mRecvInfo2720.retmsg);
                 return false;
@@ -308,12 +308,12 @@ namespace Designer
                 Viewport = new Rect(0, 0, 16, 16),
                 ViewportUnits = BrushMappingMode.Absolute,
                 TileMode = TileMode.Tile,
-                ImageSource = ImageManager.CommonICON(ECommonICON.CellBackground).Source
+                ImageSource = ImageManager.CommonICON(ECommonICON.CanvasBackground).Source
             };
 
             //设置图标
-            mTextButtonFlow.MImageSource = ImageManager.GetJobRelationImageDefault(EJobNodeImageType.JobTypeFlow).Source;
-            mTextButtonModul.MImageSource = ImageManager.GetJobRelationImageDefault(EJobNodeImageType.JobTypeModul).Source;
+            mTextButtonFlow.MImageSource = ImageManager.GetJobRelationImageDefault(EJobNodeImageType.Flow).Source;
+            mTextButtonModul.MImageSource = ImageManager.GetJobRelationImageDefault(EJobNodeImageType.Include).Source;
 
             //设置新增类型切换事件
             mTextButtonFlow.Click += new EventHandler(mTextButtonFlow_Click);

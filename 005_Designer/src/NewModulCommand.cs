@@ -96,7 +96,7 @@ namespace Designer
                 // The name is left empty, and the server's reply supplies it.
                 CIRComm.CommInfo.mSendInfo2720.modulname = string.Empty;
                 CIRComm.CIRAdapters.MAdapter2720.Run();
-                if (CIRComm.CommInfo.mRecvInfo2720.XYM != ERetCode.CIRRETCODE_SUCC)
+                if (CIRComm.CommInfo.mRecvInfo2720.XYM != ERetCode.success)
                 {
                     CIRMessageBox.ShowError("后台新增失败\r\n原因:" + CIRComm.CommInfo.mRecvInfo2720.retmsg);
                     return;

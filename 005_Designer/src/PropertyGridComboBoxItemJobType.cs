@@ -28,7 +28,7 @@ namespace Designer
             }
 
             // Lean nodes may only be serial or parallel, so the count is 2.
-            if (job.NodeAttr == EJobNodeAttr.LEAN)
+            if (job.NodeAttr == EJobNodeAttr.jnaGroupNode)
             {
                 _hash.Add(0, "serial");
                 _hash.Add(1, "parallel");

@@ -53,7 +53,7 @@ namespace Designer
                     lean.Owner = Global.MainForm;
                     // The dialog is editable only when Flag is Value. In any other case it is
                     // shown read-only and its result is ignored.
-                    if (spllingLean.Flag == EValueFlag.Value)
+                    if (spllingLean.Flag == EValueFlag.vfSelf)
                     {
                         lean.IsReadOnly = false;
                     }
@@ -63,7 +63,7 @@ namespace Designer
                     }
                     lean.ShowDialog();
 
-                    if (spllingLean.Flag == EValueFlag.Value)
+                    if (spllingLean.Flag == EValueFlag.vfSelf)
                     {
                         // The edited lean info is returned only for a Value flag. Otherwise the
                         // original value is passed back, so nothing is changed.

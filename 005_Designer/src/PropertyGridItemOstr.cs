@@ -39,7 +39,7 @@ namespace Designer
                     Ostr.Owner = Global.MainForm;
                     // Only an explicit flag allows editing; any other flag opens the dialog
                     // read-only.
-                    if (EValueFlag.EXPLICIT == spllingOstr.Flag)
+                    if (EValueFlag.vfSelf == spllingOstr.Flag)
                     {
                         Ostr.IsReadOnly = false;
                     }
@@ -50,7 +50,7 @@ namespace Designer
                     Ostr.ShowDialog();
                     // The dialog result is taken only for explicit values, so a read-only view
                     // never changes the property.
-                    if (EValueFlag.EXPLICIT == spllingOstr.Flag)
+                    if (EValueFlag.vfSelf == spllingOstr.Flag)
                     {
                         value = mOstrValueTran.OstrInfo;
                     }

@@ -41,7 +41,7 @@ namespace Designer
                     mPeriodValueTran.Job = spllingPeriod.mJob;
                     Period = new FormPeriodEdit(mPeriodValueTran);
                     Period.Owner = Global.MainForm;
-                    if (EValueFlag.EXPLICIT == spllingPeriod.Flag)
+                    if (EValueFlag.vfSelf == spllingPeriod.Flag)
                     {
                         Period.IsReadOnly = false;
                     }
@@ -52,7 +52,7 @@ namespace Designer
                     Period.ShowDialog();
                     // Only explicit values copy the dialog result back; other flags keep the
                     // original value.
-                    if (EValueFlag.EXPLICIT == spllingPeriod.Flag)
+                    if (EValueFlag.vfSelf == spllingPeriod.Flag)
                     {
                         value = mPeriodValueTran.PeriodInfo;
                     }

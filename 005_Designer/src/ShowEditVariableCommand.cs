@@ -1,11 +1,10 @@
 using System.Windows.Controls;
 using CIRPub;
 using CIRResources;
-using CIRResources.SImageManager;
+using static CIRResources.SImageManager;
 using WELVEMEX;
 using CIRData;
 using System.Windows;
-using CIRComm.Cmd;
 
 namespace Designer
 {

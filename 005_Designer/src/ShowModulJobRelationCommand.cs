@@ -45,9 +45,9 @@ namespace Designer
                 }
             }
 
-            // This throws if no document is active, for example when the tree has no module
-            // selected and no document is open.
-            Global.MainForm.dockManager.ActiveDocument.Focus();
+            // No document is active when the tree has no module selected and no document is open.
+            if (Global.MainForm.dockManager.ActiveDocument != null)
+                Global.MainForm.dockManager.ActiveDocument.Focus();
         }
 
     }

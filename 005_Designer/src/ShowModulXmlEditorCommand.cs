@@ -1,8 +1,5 @@
-using CIR.Job.Designer;
 using AvalonDock;
-using CIR.Job.Designer.Widget;
 using System.Windows;
-using CIR.Job.Resources;
 
 namespace Designer
 {

@@ -1,7 +1,4 @@
-using CIR.Job.Designer;
 using AvalonDock;
-using CIR.Job.Designer.Widget;
-using CIR.Job.Resources;
 
 namespace Designer
 {

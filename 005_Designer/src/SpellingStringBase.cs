@@ -23,7 +23,7 @@ namespace Designer
             {
                 CData_Flow flow = Global.CIRData.GetDataObject_Flow(mJob.AppName, mJob.FlowName);
                 // A flow that is not checked out locks both properties.
-                if (flow.State == EFlowState.eNone)
+                if (!flow.IsCheckOut)
                 {
                     //只读，把值属性彻底只读
                     SetPropertyReadOnly("Value", true);
@@ -34,7 +34,7 @@ namespace Designer
                 SetPropertyReadOnly("Flag", false);
 
                 // Value is editable only when the flag is eSelf.
-                if (mAttrValue.vflag != EValueFlag.eSelf)
+                if (mAttrValue.vflag != EValueFlag.vfSelf)
                 {
                     //非自定义取值，把值属性设置为只读
                     SetPropertyReadOnly("Value", true);

@@ -1,5 +1,3 @@
-using CIR.Job.Designer;
-using CIR.Job.Resources;
 using System.Windows.Forms;
 using System.Windows;
 

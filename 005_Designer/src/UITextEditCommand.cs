@@ -63,7 +63,7 @@ namespace Designer
                     CommInfo.mSendInfo2720.modulname = toademodul;
                     CommInfo.mSendInfo2720.uniqueid = Global.UniqueID;
                     CIRAdapters.MAdapter2720.Run();
-                    if (CommInfo.mRecvInfo2720.XYM != ERetCode.Succeed)
+                    if (CommInfo.mRecvInfo2720.XYM != ERetCode.success)
                     {
                         CIRMessageBox.ShowError(CommInfo.mRecvInfo2720.retmsg);
                         return;

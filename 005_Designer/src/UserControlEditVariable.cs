@@ -1,7 +1,7 @@
 using CIRData;
 using CIRResources;
 using WELVEMEX;
-using CIRResources.SImageManager;
+using static CIRResources.SImageManager;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;

@@ -1,5 +1,5 @@
 using WELVEMEX;
-using Designer.Commands;
+using static Designer.Commands;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -141,9 +141,9 @@ namespace Designer
             // Combo index 0 maps to Inputer and index 1 maps to Builder, matching the order of the
             // items in the XAML.
             if (comboBoxType.SelectedIndex == 0)
-                para.ParaType = ParaType.Inputer;
+                para.ParaType = ParaType.comm;
             else
-                para.ParaType = ParaType.Builder;
+                para.ParaType = ParaType.date;
 
             if (comboBoxEncy.SelectedIndex == 0)
                 para.IsEncryption = false;
@@ -160,7 +160,7 @@ namespace Designer
             // writes whatever that text is as the new value.
             textBoxParaValue.Text = data.ValueShowDesc;
 
-            if (data.Type == ParaType.Inputer)
+            if (data.Type == ParaType.comm)
                 comboBoxType.SelectedIndex = 0;
             else
                 comboBoxType.SelectedIndex = 1;

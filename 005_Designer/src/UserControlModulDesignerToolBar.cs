@@ -85,22 +85,22 @@ namespace Designer
             // Button order here is the on-screen order.
             this.AddBlank(8);
 
-            btnShowRelation = AddNewButton(true, CIRResources.ECommonICON.UICOMMON_20, "隐藏关系图");
+            btnShowRelation = AddNewButton(true, CIRResources.ECommonICON.BMRelationPictureForm, "隐藏关系图");
             // Both panes start visible, so their toggles start selected.
             btnShowRelation.IsSelect = true;
-            btnShowTree = AddNewButton(true, CIRResources.ECommonICON.UICOMMON_21, "隐藏节点树");
+            btnShowTree = AddNewButton(true, CIRResources.ECommonICON.BMRelationTreeForm, "隐藏节点树");
             btnShowTree.IsSelect = true;
             AddChild(Separator1);
-            btnMainModul = AddNewButton(false, CIRResources.ECommonICON.UICOMMON_18, "主模块");
-            btnLastModul = AddNewButton(false, CIRResources.ECommonICON.UICOMMON_17, "上级模块");
-            btnShowDesc = AddNewButton(false, CIRResources.ECommonICON.UICOMMON_19, "显示备注");
+            btnMainModul = AddNewButton(false, CIRResources.ECommonICON.BMMainModule, "主模块");
+            btnLastModul = AddNewButton(false, CIRResources.ECommonICON.BMLastModul, "上级模块");
+            btnShowDesc = AddNewButton(false, CIRResources.ECommonICON.BMShowDesc, "显示备注");
             // Makes the button toggle between showing names and showing descriptions.
             btnShowDesc.HasSelect = true;
             AddChild(Separator2);
             btnJobProperty = base.AddCMDButton(new ShowPropertyFormCommand(),
-                CIRResources.ECommonICON.UICOMMON_38, "属性");
+                CIRResources.ECommonICON.BMProperty, "属性");
             base.AddCMDButton(Commands.CMDRelationAndTreeToSelected,
-                CIRResources.ECommonICON.UICOMMON_22, "到当前选择项");
+                CIRResources.ECommonICON.BMRelationCurrItem, "到当前选择项");
             base.AddChild(new UserControlSeparator());
             this.AddBlank(8);
 

@@ -2,7 +2,7 @@ using System;
 
 using CIRPub;
 using CIRData;
-using CIRResources.SImageManager;
+using static CIRResources.SImageManager;
 using System.ComponentModel;
 using System.Drawing.Design;
 using System.Windows;

@@ -248,7 +248,7 @@ namespace Designer
                 if (sender is CData_Job && sender != null)
                 {
                     CData_Job job = (CData_Job)sender;
-                    if (job.NodeAttr == EJobNodeAttr.Normal)
+                    if (job.NodeAttr == EJobNodeAttr.jnaJobNode)
                     {
                         // Only normal "include" jobs open another module; the job name is taken as
                         // the module name.

@@ -2,7 +2,7 @@ using CIRData;
 using CIRPub;
 using CIRResources;
 using WELVEMEX;
-using CIRResources.SImageManager;
+using static CIRResources.SImageManager;
 using ICSharpCode.TextEditor;
 using System;
 using System.Windows;
@@ -56,8 +56,8 @@ namespace Designer
             VerticalAlignment = System.Windows.VerticalAlignment.Bottom;
             HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             Margin = new Thickness(0, 0, 5, 2);
-            splitsource = ImageManager.CommonICON(ECommonICON.ICON_SPLIT1).Source;
-            unsplitsource = ImageManager.CommonICON(ECommonICON.ICON_SPLIT2).Source;
+            splitsource = ImageManager.CommonICON(ECommonICON.CodeSplite).Source;
+            unsplitsource = ImageManager.CommonICON(ECommonICON.CodeUnSpite).Source;
             // Set through the property so the initial icon and tooltip are applied.
             MIsSplit = false;
             this.Width = 16;
@@ -83,8 +83,8 @@ namespace Designer
         private void SetText()
         {
             List<CData_Job> list = mModul.DataContainer_Job.ToListNode();
-            int groupcount = list.Where(j => j.NodeAttr == EJobNodeAttr.Group).Count();
-            int taskcount = list.Where(j => j.NodeAttr == EJobNodeAttr.Task).Count();
+            int groupcount = list.Where(j => j.NodeAttr == EJobNodeAttr.jnaGroupNode).Count();
+            int taskcount = list.Where(j => j.NodeAttr == EJobNodeAttr.jnaJobNode).Count();
             // The total counts every job, so it can exceed groups plus tasks if other node kinds
             // exist.
             int totalcount = list.Count;
@@ -265,7 +265,7 @@ namespace Designer
             CIRTabItem tabItem = new CIRTabItem();
             tabItem.Content = xmlEditor;
             tabItem.Title = "模块代码";
-            tabItem.ICON = ImageManager.CommonICON(ECommonICON.ICON_WORKFLOW1).Source;
+            tabItem.ICON = ImageManager.CommonICON(ECommonICON.BMModulCode).Source;
             ContextMenuXMLEditor mContectMenu = new ContextMenuXMLEditor(xmlEditor.MEditor);
             tabItem.BorderThickness = new Thickness(0);
             tab.Items.Add(tabItem);
@@ -274,7 +274,7 @@ namespace Designer
             CIRTabItem tabItem1 = new CIRTabItem();
             tabItem1.Content = mRelationAndTree;
             tabItem1.Title = "模块视图";
-            tabItem1.ICON = ImageManager.CommonICON(ECommonICON.ICON_WORKFLOW2).Source;
+            tabItem1.ICON = ImageManager.CommonICON(ECommonICON.BMModulJobRelation).Source;
             tabItem1.BorderThickness = new Thickness(0);
             tab.Items.Add(tabItem1);
 

@@ -2,12 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Controls;
 using System.Windows;
-using CIR.Job.Designer;
 using CIRData;
 using WELVEMEX;
 using CIRResources;
 using System.Windows.Media;
-using CIR.Job.Resources;
 using System.Windows.Input;
 
 namespace Designer

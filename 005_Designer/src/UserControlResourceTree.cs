@@ -284,7 +284,7 @@ namespace Designer
         {
             if (tree.SelectedCIRItem.Tag is CData_Flow)
             {
-                tree.SelectedCIRItem.ICONSource = SImageManager.ImageManager.CommonICON(ECommonICON.workflow).Source;
+                tree.SelectedCIRItem.ICONSource = SImageManager.ImageManager.CommonICON(ECommonICON.BMResourceNodeFlow).Source;
                 tree.SelectedCIRItem.MTextBlock.FontWeight = FontWeights.Normal;
             }
         }
@@ -299,7 +299,7 @@ namespace Designer
             {
                 return;
             }
-            item.ICONSource = SImageManager.ImageManager.CommonICON(ECommonICON.workflow).Source;
+            item.ICONSource = SImageManager.ImageManager.CommonICON(ECommonICON.BMResourceNodeFlow).Source;
             item.MTextBlock.FontWeight = FontWeights.Normal;
         }
 
@@ -310,7 +310,7 @@ namespace Designer
         {
             if (tree.SelectedCIRItem.Tag is CData_Flow)
             {
-                tree.SelectedCIRItem.ICONSource = SImageManager.ImageManager.CommonICON(ECommonICON.workflow_yellow).Source;
+                tree.SelectedCIRItem.ICONSource = SImageManager.ImageManager.CommonICON(ECommonICON.BMResourceNodeFlowCheckOut).Source;
                 tree.SelectedCIRItem.MTextBlock.FontWeight = FontWeights.Bold;
             }
         }
@@ -472,7 +472,7 @@ namespace Designer
             //运行适配器2701，即调服务器的修改模块或流程函数
             CIRAdapters.MAdapter2701.Run();
             // Only an explicit fail code counts as failure here.
-            if (CommInfo.mRecvInfo2701.XYM == ERetCode.fail)
+            if (CommInfo.mRecvInfo2701.XYM == ERetCode.failed)
             {
                 CIRMessageBox.ShowError("更新失败!");
                 return false;
@@ -576,7 +576,7 @@ namespace Designer
             {
                 EventModulFieldValueChangeArgs eventvalue = e as EventModulFieldValueChangeArgs;
                 CData_Modul modulobject = sender as CData_Modul;
-                if (eventvalue.ModulFieldID == EModulFieldID.ModulCode) //模块主体变化了
+                if (eventvalue.ModulFieldID == EModulFieldID.XMLString) //模块主体变化了
                 {
                     // A change to the module body only recompiles locally. Nothing is sent to the
                     // server and nothing is rolled back.
@@ -607,7 +607,7 @@ namespace Designer
                         CommInfo.mSendInfo2722.newmodulname = newmodulvalue;
                         CommInfo.mSendInfo2722.oldmodulname = oldmodulvalue;
                         CIRAdapters.MAdapter2722.Run();
-                        if (CommInfo.mRecvInfo2722.XYM == ERetCode.ok)
+                        if (CommInfo.mRecvInfo2722.XYM == ERetCode.success)
                         {
                             OKSave = true;
                         }
@@ -632,7 +632,7 @@ namespace Designer
                         CommInfo.mSendInfo2723.modulname = modulobject.ModulName;
                         CommInfo.mSendInfo2723.moduldesc = newmodulvalue;
                         CIRAdapters.MAdapter2723.Run();
-                        if (CommInfo.mRecvInfo2723.XYM == ERetCode.ok)
+                        if (CommInfo.mRecvInfo2723.XYM == ERetCode.success)
                         {
                             OKSave = true;
                         }
@@ -697,7 +697,7 @@ namespace Designer
                     CommInfo.mSendInfo2712.newflowname = newmodulvalue;
                     CommInfo.mSendInfo2712.oldflowname = oldmodulvalue;
                     CIRAdapters.MAdapter2712.Run();
-                    if (CommInfo.mRecvInfo2712.XYM == ERetCode.ok)
+                    if (CommInfo.mRecvInfo2712.XYM == ERetCode.success)
                     {
                         OKSave = true;
                     }
@@ -732,7 +732,7 @@ namespace Designer
                         CommInfo.mSendInfo2713.issubflow = 0;
                     }
                     CIRAdapters.MAdapter2713.Run();
-                    if (CommInfo.mRecvInfo2713.XYM == ERetCode.ok)
+                    if (CommInfo.mRecvInfo2713.XYM == ERetCode.success)
                     {
                         OKSave = true;
                     }
@@ -900,7 +900,7 @@ namespace Designer
             if (data is CIRData)
             {
                 CIRData cirdata = data as CIRData;
-                treeViewItem = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.server).Source, cirdata.CIRName);
+                treeViewItem = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.BMResourceNodeCIR).Source, cirdata.CIRName);
                 // Placeholder so the node shows an expander before its children are loaded.
                 treeViewItem.Items.Add(new Grid());  //占位
 
@@ -908,7 +908,7 @@ namespace Designer
             else if (data is CData_App)
             {
                 CData_App appdata = data as CData_App;
-                treeViewItem = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.app).Source, appdata.AppName);
+                treeViewItem = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.BMResourceNodeApp).Source, appdata.AppName);
                 treeViewItem.Items.Add(new Grid());  //占位
                 //增加右键菜单
                 treeViewItem.ContextMenu = appContextMenu;
@@ -923,7 +923,7 @@ namespace Designer
             else if (data is CData_Flow)
             {
                 CData_Flow flowdata = data as CData_Flow;
-                treeViewItem = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.workflow).Source, flowdata.FlowName);
+                treeViewItem = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.BMResourceNodeFlow).Source, flowdata.FlowName);
                 treeViewItem.Items.Add(new Grid());  //占位
                 treeViewItem.ContextMenu = flowContextMenu;
                 string tipstr = string.Empty;
@@ -936,7 +936,7 @@ namespace Designer
             }
             else if (data is CDataContainer_Para) //流程变量
             {
-                treeViewItem = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.folder).Source, "流程变量");
+                treeViewItem = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.BMResourceNodeFlowVariable).Source, "流程变量");
                 treeViewItem.ContextMenu = VariableContextMenu;
             }
             else if (data is CDataContainer_Modul)
@@ -944,14 +944,14 @@ namespace Designer
                 // The module folder has separate closed and open icons and a placeholder so its
                 // modules load when it is expanded. The variable folder has no placeholder and
                 // never loads children through expansion.
-                treeViewItem = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.modulefolderClosed).Source, SImageManager.ImageManager.CommonICON(ECommonICON.modulefolderOpened).Source, "流程模块");
+                treeViewItem = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.BMFolderClosed).Source, SImageManager.ImageManager.CommonICON(ECommonICON.BMFolderOpened).Source, "流程模块");
                 treeViewItem.Items.Add(new Grid());  //占位
                 treeViewItem.ContextMenu = modulrootContextMenu;
             }
             else if (data is CData_Modul)
             {
                 CData_Modul modulData = data as CData_Modul;
-                treeViewItem = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.module).Source, modulData.ModulName);
+                treeViewItem = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.BMResourceNodeModule).Source, modulData.ModulName);
                 treeViewItem.ContextMenu = modulContextMenu;
                 #region 给树节点设置工具提示
                 string tipstr = string.Empty;

@@ -36,16 +36,16 @@ namespace Designer
 
         private void InitToolBar()
         {
-            btnOpenTree = AddNewButton(ECommonICON.COMMON_ICON_PLUS, "展开");
+            btnOpenTree = AddNewButton(ECommonICON.BMResourceExpand, "展开");
             btnOpenTree.Click += new EventHandler(btnOpenTree_Click);
 
-            btnCloseTree = AddNewButton(ECommonICON.COMMON_ICON_SUB, "收缩");
+            btnCloseTree = AddNewButton(ECommonICON.BMResourceCollapse, "收缩");
             btnCloseTree.Click += new EventHandler(btnCloseTree_Click);
 
             // Separates the expand and collapse buttons from the search button.
             base.AddChild(new UserControlSeparator());
 
-            btnResourceSearch = AddNewButton(ECommonICON.COMMON_ICON_SEARCH, "查询");
+            btnResourceSearch = AddNewButton(ECommonICON.BMResourceSearch, "查询");
         }
 
         private void btnCloseTree_Click(object sender, EventArgs e)

@@ -45,27 +45,27 @@ namespace Designer
        
         public ViewMenu() : base("视图(V)")
         {
-            mModulToolBarMenuItem = this.AddCIRMenuItem("工具栏", Commands.CMDShowMainToolBar, ECommonICON.ICOMM_CHECK);
+            mModulToolBarMenuItem = this.AddCIRMenuItem("工具栏", Commands.CMDShowMainToolBar, ECommonICON.BMToolBar);
             mModulToolBarMenuItem.IsChecked = true;
-            mModulStatusBarMenuItem = this.AddCIRMenuItem("状态栏", Commands.CMDShowStatusBar, ECommonICON.ICOMM_MODUL_STATUSBAR);
+            mModulStatusBarMenuItem = this.AddCIRMenuItem("状态栏", Commands.CMDShowStatusBar, ECommonICON.BMStatusBar);
             mModulStatusBarMenuItem.IsChecked =true;
             this.AddSeparator();
 
             // The shortcut keys here must not repeat ones used by other menus.
-            mResourceTreeMenuItem = this.AddCIRMenuItem("资源管理器", new ShowResourceTreeCommand(), ECommonICON.ICOMM_RESOURCE_TREE, MainWindowCommandBinding.F8);
+            mResourceTreeMenuItem = this.AddCIRMenuItem("资源管理器", new ShowResourceTreeCommand(), ECommonICON.BMResourceTree, MainWindowCommandBinding.F8);
             this.AddSeparator();
 
-            mModulDesignerCodeMenuItem = this.AddCIRMenuItem("模块代码", new ShowModulXmlEditorCommand(), ECommonICON.ICOMM_DOCUMENT,MainWindowCommandBinding.F12);
-            mModulDesignerRelationMenuItem = this.AddCIRMenuItem("模块视图", new ShowModulJobRelationCommand(), ECommonICON.ICOMM_DOCUMENT_MODEL, MainWindowCommandBinding.F11);
-            mVariableMenuItem = this.AddCIRMenuItem("流程变量", new ShowEditVariableCommand(), ECommonICON.ICOMM_FLOW_EVI);
+            mModulDesignerCodeMenuItem = this.AddCIRMenuItem("模块代码", new ShowModulXmlEditorCommand(), ECommonICON.BMModulCode,MainWindowCommandBinding.F12);
+            mModulDesignerRelationMenuItem = this.AddCIRMenuItem("模块视图", new ShowModulJobRelationCommand(), ECommonICON.BMModulJobRelation, MainWindowCommandBinding.F11);
+            mVariableMenuItem = this.AddCIRMenuItem("流程变量", new ShowEditVariableCommand(), ECommonICON.BMResourceNodeFlowVariable);
             this.AddSeparator();
-            mErrMsgFormMenuItem = AddCIRMenuItem("代码错误列表", new ShowErrMsgFormCommand(), ECommonICON.ICOMM_ERRORLIST, MainWindowCommandBinding.CTRL_W);
-            mSearchResultFormMenuItem = AddCIRMenuItem("查询结果列表", new ShowSearchResultFormCommand(), ECommonICON.ICOMM_SEARCHRESULT, MainWindowCommandBinding.CTRL_R);
-            mFlowCompileInfoMenuItem = AddCIRMenuItem("编译输出", Commands.CMDShowFlowCompileInfo, ECommonICON.ICOMM_FLOWCOMPILE_INFO, MainWindowCommandBinding.CTRL_O);
+            mErrMsgFormMenuItem = AddCIRMenuItem("代码错误列表", new ShowErrMsgFormCommand(), ECommonICON.BMModulCodeErrorList, MainWindowCommandBinding.CTRL_W);
+            mSearchResultFormMenuItem = AddCIRMenuItem("查询结果列表", new ShowSearchResultFormCommand(), ECommonICON.BMModulCodeSearchResultList, MainWindowCommandBinding.CTRL_R);
+            mFlowCompileInfoMenuItem = AddCIRMenuItem("编译输出", Commands.CMDShowFlowCompileInfo, ECommonICON.BMModulCodeCompileOutput, MainWindowCommandBinding.CTRL_O);
             this.AddSeparator();
 
-            mNodeBoxMenuItem = AddCIRMenuItem("工具箱", new ShowNodeBoxCommand(), ECommonICON.ICOMM_TOOLBOX, MainWindowCommandBinding.F10);
-            mPropertyFormMenuItem = AddCIRMenuItem("属性", new ShowPropertyFormCommand(), ECommonICON.ICOMM_PROPERTY, MainWindowCommandBinding.F9);
+            mNodeBoxMenuItem = AddCIRMenuItem("工具箱", new ShowNodeBoxCommand(), ECommonICON.BMNodeBox, MainWindowCommandBinding.F10);
+            mPropertyFormMenuItem = AddCIRMenuItem("属性", new ShowPropertyFormCommand(), ECommonICON.BMAllProperty, MainWindowCommandBinding.F9);
         }
     }
 }

@@ -5,9 +5,8 @@ using System;
 using System.Collections.Generic;
 using System.Windows;
 using CIRResources;
-using CIRResources.SImageManager;
+using static CIRResources.SImageManager;
 using WELVEMEX;
-using CIRData.FlowCompile;
 using System.Windows.Forms;
 
 namespace Designer
@@ -26,7 +25,7 @@ namespace Designer
             DesignerWelcomePicture.Width = 500;
             DesignerWelcomePicture.Height = 335;
 
-            DesignerWelcomePicture.Source =ImageManager.WelcomePicture(EWelcomePicture.WELCOME_NORMAL).Source;
+            DesignerWelcomePicture.Source =ImageManager.WelcomePicture(EWelcomePicture.Designer).Source;
 
             // A 500 ms interval gives a label change time to draw before the next step blocks the
             // thread.
@@ -34,7 +33,7 @@ namespace Designer
             mTimer.Tick += new EventHandler(mTimer_Tick);
             mTimer.Start();
 
-            if (Global.LoginType == ELoginType.NOCONNECT)
+            if (Global.LoginType == ELoginType.Local)
             {
                 loader.Content = "初始化模拟数据层... ...";
             }
@@ -68,7 +67,7 @@ namespace Designer
         /// </summary>
         private void Init1()
         {
-            if (Global.LoginType != ELoginType.NOCONNECT)
+            if (Global.LoginType != ELoginType.Local)
             {
                 return;
             }
@@ -87,15 +86,15 @@ namespace Designer
             for (int i = 0; i < Global.CIRData.DataContainer_CtlNode.List.Count; i++)
             {
                 CData_CtlNode data = Global.CIRData.DataContainer_CtlNode.List[i];
-                if (data.CtlNodeType == ECtlNodeType.SERVICE)
+                if (data.CtlNodeType == ECtlNodeType.cntServer)
                 {
                     CommInfo.mSendInfo1201.svrid = data.CtlID;
                     CommInfo.mSendInfo1201.flowid = 0;
                     CommInfo.mSendInfo1201.appid = 0;
-                    CommInfo.mSendInfo1201.envflag = EDataEnvFlag.DEVELOP;
+                    CommInfo.mSendInfo1201.envflag = EDataEnvFlag.flowcfg;
                     CIRAdapters.MAdapter1201.Run();
 
-                    if (CommInfo.mRecvInfo1201.XYM == ERetCode.SUCCESS)
+                    if (CommInfo.mRecvInfo1201.XYM == ERetCode.success)
                     {
                         string s = CommInfo.mRecvInfo1201.flowsinfo;
                         // Record indexes start at 1; the loop ends at the first missing record.

@@ -13,7 +13,7 @@ namespace Designer
         {
 
             // The placeholder item lets the submenu open at all; it is replaced on every open.
-            AddCIRMenuItem("BUG", null, ECommonICON.ERROR);
+            AddCIRMenuItem("BUG", null, ECommonICON.MsgError);
 
             this.SubmenuOpened += new RoutedEventHandler(WindowsMenu_SubmenuOpened);
         }
@@ -31,18 +31,18 @@ namespace Designer
             {
                 if (!content.ModulDesigner.MSplitButton.MIsSplit)
                 {
-                    CIRMenuItem menuItem = AddCIRMenuItem("拆分代码窗口", Commands.CMDSplitCodoForm, ECommonICON._71);
+                    CIRMenuItem menuItem = AddCIRMenuItem("拆分代码窗口", Commands.CMDSplitCodoForm, ECommonICON.CodeSplite);
                     menuItem.IsEnabled = true;
                 }
                 else
                 {
-                    CIRMenuItem menuItem = AddCIRMenuItem("合并代码窗口", Commands.CMDSplitCodoForm, ECommonICON._72);
+                    CIRMenuItem menuItem = AddCIRMenuItem("合并代码窗口", Commands.CMDSplitCodoForm, ECommonICON.CodeUnSpite);
                     menuItem.IsEnabled = true;
                 }
             }
             else
             {
-                CIRMenuItem menuItem = AddCIRMenuItem("拆分代码窗口", null, ECommonICON._71);
+                CIRMenuItem menuItem = AddCIRMenuItem("拆分代码窗口", null, ECommonICON.CodeSplite);
                 menuItem.IsEnabled = false;
             }
 
@@ -54,9 +54,9 @@ namespace Designer
         /// </summary>
         private void LoadDockManage()
         {
-            CIRMenuItem menuItem = AddCIRMenuItem("浮动", Commands.CMDDockFloat, ECommonICON._60);
-            CIRMenuItem menuItem3 = AddCIRMenuItem("停靠", Commands.CMDDockRely, ECommonICON._61);
-            CIRMenuItem menuItem4 = AddCIRMenuItem("以选项卡式停靠", Commands.CMDDockTabbedRely, ECommonICON._62);
+            CIRMenuItem menuItem = AddCIRMenuItem("浮动", Commands.CMDDockFloat, ECommonICON.BMDockFloat);
+            CIRMenuItem menuItem3 = AddCIRMenuItem("停靠", Commands.CMDDockRely, ECommonICON.BMDockRely);
+            CIRMenuItem menuItem4 = AddCIRMenuItem("以选项卡式停靠", Commands.CMDDockTabbedRely, ECommonICON.BMDockTabbedRely);
             AddSeparator();
 
             // Float, dock and tabbed-dock items are always shown disabled.
@@ -80,7 +80,7 @@ namespace Designer
                 // Host items that are not DocumentContent get no menu entry.
                 if(docContent!=null)
                 {
-                    menuItem = AddCIRMenuItem(docContent.Title,null, ECommonICON._158);
+                    menuItem = AddCIRMenuItem(docContent.Title,null, ECommonICON.NULLICON);
                     menuItem.Tag = docContent;
                     menuItem.Click += new RoutedEventHandler(menuitem_Click);
                     if (item == Global.MainForm.dockManager.ActiveDocument)
@@ -124,11 +124,11 @@ namespace Designer
             // 加载DockManage项
             LoadDockManage();
             //关闭
-            AddCIRMenuItem("关闭", Commands.CMDCloseOneDocument, ECommonICON._99, MainWindowCommandBinding.Common);
-            AddCIRMenuItem("关闭所有", Commands.CMDCloseAllDocument, ECommonICON._100, MainWindowCommandBinding.Common);
+            AddCIRMenuItem("关闭", Commands.CMDCloseOneDocument, ECommonICON.BMClose, MainWindowCommandBinding.Common);
+            AddCIRMenuItem("关闭所有", Commands.CMDCloseAllDocument, ECommonICON.BMCloseAll, MainWindowCommandBinding.Common);
             AddSeparator();
             LoadDocumentItem();
-            CIRMenuItem menuItem = AddCIRMenuItem("窗口(W)...", Commands.CMDShowDockFormListDialog, ECommonICON._137);
+            CIRMenuItem menuItem = AddCIRMenuItem("窗口(W)...", Commands.CMDShowDockFormListDialog, ECommonICON.BMWindowsList);
         }
 
         /// <summary>

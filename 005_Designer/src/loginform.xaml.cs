@@ -35,7 +35,7 @@ namespace Designer
             // shows retmsg in that case.
             CommInfo.mSendInfo8030.systype = Global.MCIRSysType;
             CIRAdapters.MAdapter8030.Run();
-            if (CommInfo.mRecvInfo8030.XYM != ERetCode.SUCCESS)
+            if (CommInfo.mRecvInfo8030.XYM != ERetCode.success)
             {
                 return 1;
             }
@@ -60,19 +60,19 @@ namespace Designer
             // completely.
             if (mLoginTypeComboBox.SelectedIndex == 0)
             {
-                Global.LoginType = ELoginType.LOCAL;
+                Global.LoginType = ELoginType.Local;
 
                 LocalDealGlobal.LoginType = Global.LoginType;
                 LocalDealGlobal.MCIRSysType = Global.MCIRSysType;
 
-                AdapterType.Type = EAdapterType.LocalAdapter;
+                AdapterType.Type = EAdapterType.Local;
                 LocalDealGlobal.EnvPath = Global.EnvPath;
                 return true;
             }
             else
             {
-                Global.LoginType = ELoginType.NET;
-                AdapterType.Type = EAdapterType.Adapter;
+                Global.LoginType = ELoginType.Server;
+                AdapterType.Type = EAdapterType.Remoto;
 
                 if (mEMIP.Text.ToString().Length <= 0 || mEMPort.Text.ToString().Length <= 0)
                 {
@@ -120,7 +120,7 @@ namespace Designer
             CIRData.CIRData cirData = new CIRData.CIRData();
             Global.InitCirData(cirData);
             cirData = null;
-            if (Global.LoginType == ELoginType.LOCAL)
+            if (Global.LoginType == ELoginType.Local)
             {
                 var cirDataLocal = new CIRData.CIRData();
                 LocalDealGlobal.InitCirData(cirDataLocal);

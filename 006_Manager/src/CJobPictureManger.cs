@@ -66,7 +66,7 @@ namespace Manager
                 // Relative to the process working directory, not the executable folder, so a
                 // changed working directory finds no icons.
                 string curPath = Directory.GetCurrentDirectory();
-                if (picType == JobPicType.Relation)
+                if (picType == JobPicType.RelationPic)
                 {
                     curPath += @"\Image\Image\JobNode\Relation\usersrc";
                 }

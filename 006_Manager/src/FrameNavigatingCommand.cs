@@ -1,7 +1,5 @@
 using WELVEMEX;
 using System;
-using Manager.RemoteResult;
-using Manager.LocalResult;
 
 namespace Manager
 {

@@ -30,7 +30,7 @@ namespace Manager
         public static UserControlNodeRelation MNodeRelation;
         public static WELVEMEX.CIRStatusBar MStatusBar;
         public static System.Diagnostics.Process MHelpProcess;
-        public static CIRData.CIRSysType MCIRSysType = CIRData.CIRSysType.CMA;
+        public static CIRData.CIRSysType MCIRSysType = global::CIRData.CIRSysType.Manager;
         public static int SoftType = 0;
         public static int YsDays = 0;
         /// <summary>

@@ -1,7 +1,5 @@
 namespace Manager
 {
-	using Config;
-	using Model;
 	using System.Windows;
 	using System.Windows.Controls;
 

@@ -38,12 +38,12 @@ namespace Manager
             bgWorker = new BackgroundWorker() { WorkerReportsProgress = true, WorkerSupportsCancellation = true };
             mPreviewGrid = new PreviewGrid() { Margin = new Thickness(6, 0, 6, 0) };
             mLoadingInfo = new LoadingInfo() { VerticalAlignment = VerticalAlignment.Bottom, Margin = new Thickness(0, 0, 100, 6) };
-            mBtnCompile = new CIRButton() { Text = "编译", MECommonICON = ECommonICON.CheckDot, Margin = new Thickness(6, 6, 10, 6), VerticalAlignment = VerticalAlignment.Bottom };
-            mBtnInput = new CIRButton() { Text = "导入", MECommonICON = ECommonICON.DownloadThick, Margin = new Thickness(6), VerticalAlignment = VerticalAlignment.Bottom };
-            mBtnReset = new CIRButton() { Text = "重置", MECommonICON = ECommonICON.RefreshThick, Margin = new Thickness(6) };
-            mBtnBrowse = new CIRButton() { Text = "浏览", MECommonICON = ECommonICON.FolderVertical, Margin = new Thickness(6) };
+            mBtnCompile = new CIRButton() { Text = "编译", MECommonICON = ECommonICON.BMCompile, Margin = new Thickness(6, 6, 10, 6), VerticalAlignment = VerticalAlignment.Bottom };
+            mBtnInput = new CIRButton() { Text = "导入", MECommonICON = ECommonICON.BMInput, Margin = new Thickness(6), VerticalAlignment = VerticalAlignment.Bottom };
+            mBtnReset = new CIRButton() { Text = "重置", MECommonICON = ECommonICON.BMReset, Margin = new Thickness(6) };
+            mBtnBrowse = new CIRButton() { Text = "浏览", MECommonICON = ECommonICON.BMFolderOpened, Margin = new Thickness(6) };
             mCIRComboBoxSvr = new CIRComboBox() { Margin = new Thickness(6, 4, 6, 3), Width = 186 };
-            mCIRComboBoxSvr.DataBindWithTitle(Global.CIRData.DataContainer_CtlNode.List.FindAll(c => c.CtlNodeType == ECtlNodeType.ClientServer), "Name", "请选择服务器");
+            mCIRComboBoxSvr.DataBindWithTitle(Global.CIRData.DataContainer_CtlNode.List.FindAll(c => c.CtlNodeType == ECtlNodeType.cntServer), "Name", "请选择服务器");
             mCIRTextBoxFile = new CIRTextBox() { Margin = new Thickness(6, 0, 0, 0), Width = 408, IsReadOnly = true };
             mInputInfoList = new List<DataClassInputInfo>();
 
@@ -382,7 +382,7 @@ namespace Manager
                             CommInfo.mSendInfo2750.svrid = selectedSvrID;
                             CommInfo.mSendInfo2750.flowinfo = dataInfoList[i].FlowInfo;
                             CIRAdapters.MAdapter2750.Run(false);
-                            if (CommInfo.mRecvInfo2750.XYM == ERetCode.Success)
+                            if (CommInfo.mRecvInfo2750.XYM == ERetCode.success)
                             {
                                 // The server-assigned flow id is written back onto the flow
                                 // object, and the compile pass later sends this id; a flow that
@@ -431,7 +431,7 @@ namespace Manager
                             CommInfo.mSendInfo2601.svrid = selectedSvrID;
                             CommInfo.mSendInfo2601.flowid = dataInfoList[i].MFlow.FlowID;
                             CIRAdapters.MAdapter2601.Run(false);
-                            if (CommInfo.mRecvInfo2601.XYM == ERetCode.Success)
+                            if (CommInfo.mRecvInfo2601.XYM == ERetCode.success)
                             {
                                 dataInfoList[i].Remsg = "编译成功";
                             }

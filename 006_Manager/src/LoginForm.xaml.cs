@@ -29,7 +29,7 @@ namespace Manager
             // session globals, and any other code makes this return 1 so the caller shows retmsg.
             CommInfo.mSendInfo8030.systype = Global.MCIRSysType;
             CIRAdapters.MAdapter8030.Run();
-            if (CommInfo.mRecvInfo8030.XYM == ERetCode.normalend)
+            if (CommInfo.mRecvInfo8030.XYM == ERetCode.success)
             {
 
                 Global.UniqueID = CommInfo.mRecvInfo8030.uniqueid;
@@ -50,18 +50,18 @@ namespace Manager
             if (mLoginTypeComboBox.SelectedIndex == 0)
             {
                 //本地模拟登录
-                Global.LoginType = ELoginType.local;
+                Global.LoginType = ELoginType.Local;
                 CIRComm.LocalDealGlobal.LoginType = Global.LoginType;
                 CIRComm.LocalDealGlobal.MCIRSysType = Global.MCIRSysType;
-                CIRComm.AdapterType.Type = CIRComm.EAdapterType.local;
+                CIRComm.AdapterType.Type = CIRComm.EAdapterType.Local;
                 CIRComm.LocalDealGlobal.EnvPath = Global.EnvPath;
                 return true;
             }
             //中心机登录
-            Global.LoginType = ELoginType.server;
+            Global.LoginType = ELoginType.Server;
             // The adapter type is set to server before validation, so a rejected address still
             // leaves the comm layer in server mode until the next attempt.
-            CIRComm.AdapterType.Type = CIRComm.EAdapterType.server;
+            CIRComm.AdapterType.Type = CIRComm.EAdapterType.Remoto;
             if (mEMIP.Text.ToString().Length <= 0 || mEMPort.Text.ToString().Length <= 0)
             {
                 CIRMessageBox.ShowInfo("IP与端口输入不能为空");
@@ -107,7 +107,7 @@ namespace Manager
             // object for the simulator, so simulated data is kept apart from Global's copy.
             CIRData.CIRData cirdata = new CIRData.CIRData();
             Global.InitCirData(cirdata);
-            if (Global.LoginType == ELoginType.local)
+            if (Global.LoginType == ELoginType.Local)
             {
                 //登录类型为本地
                 cirdata = new CIRData.CIRData(); 
@@ -146,15 +146,17 @@ namespace Manager
         }
         private void LoginClick(object sender, RoutedEventArgs e)
         {
-            // The wait cursor is set here and not reset on any of the early returns below.
+            // The wait cursor is set here and reset on each early return below.
             this.Cursor = Cursors.Wait;
             if (!GetLoginInfoFromLoginForm())
             {
+                this.Cursor = null;
                 return;
             }
             InstanceCIRData();
             if (Login() != 0)
             {
+                this.Cursor = null;
                 CIRMessageBox.ShowError(CommInfo.mRecvInfo8030.retmsg);
                 return;
             }

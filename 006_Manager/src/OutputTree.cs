@@ -175,12 +175,12 @@ HorizontalAlignment.Center };
             // Zero for flowid and appid; every flow of the server is then read from flowsinfo.
             CommInfo.mSendInfo1201.flowid = 0;
             CommInfo.mSendInfo1201.appid = 0;
-            CommInfo.mSendInfo1201.envflag = EDataEnvFlag.MONITOR;  //监控环境
+            CommInfo.mSendInfo1201.envflag = EDataEnvFlag.work;  //监控环境
 
 
             CIRAdapters.MAdapter1201.Run(false);
 
-            if (CommInfo.mRecvInfo1201.XYM == ERetCode.OK)
+            if (CommInfo.mRecvInfo1201.XYM == ERetCode.success)
             {
                 e.Result = CommInfo.mRecvInfo1201.flowsinfo;
             }
@@ -194,7 +194,7 @@ HorizontalAlignment.Center };
             {
                 return;
             }
-            if (mSvrNode.CtlNodeType != ECtlNodeType.SERV)
+            if (mSvrNode.CtlNodeType != ECtlNodeType.cntServer)
             {
                 return;
             }
@@ -266,7 +266,7 @@ HorizontalAlignment.Center };
                 // Each application gets one item per server, created when its first flow appears.
                 if (treeNodeApp == null)
                 {
-                    treeNodeApp = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.Projects).Source, flowobject.InitAppName,true);
+                    treeNodeApp = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.BMResourceNodeApp).Source, flowobject.InitAppName,true);
                     treeNodeApp.Tag = app;
                     treeNodeApp.ToolTip = "工程结点:" + treeNodeApp.ToolTip;
                     treeNodeApp.IsTreeState = true;
@@ -275,7 +275,7 @@ HorizontalAlignment.Center };
 
                     treeNodeApp.CheckClick += new EventHandler(node_CheckClick);
                 }
-                var treeFlowNode = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.Flow_2).Source, flowobject.FlowName,true);
+                var treeFlowNode = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.BMResourceNodeFlow).Source, flowobject.FlowName,true);
                 treeFlowNode.ToolTip = "流程结点:" + treeFlowNode.ToolTip;
                 treeFlowNode.Tag = flowobject;
                 treeNodeApp.Items.Add(treeFlowNode);
@@ -309,14 +309,14 @@ HorizontalAlignment.Center };
             //树控件右键菜单
             CIRContextMenu menu = new CIRContextMenu();
 
-            CIRMenuItem expenditem = new CIRMenuItem("展开选中节点", null, ECommonICON.Expand);
+            CIRMenuItem expenditem = new CIRMenuItem("展开选中节点", null, ECommonICON.BMResourceExpand);
             menu.Items.Add(expenditem);
             expenditem.Click += (sender, e) =>
             {
                 mTree.ExpandSelectedItemSubtree();
             };
 
-            CIRMenuItem collpsitem = new CIRMenuItem("收缩选中节点", null, ECommonICON.Collapse);
+            CIRMenuItem collpsitem = new CIRMenuItem("收缩选中节点", null, ECommonICON.BMResourceCollapse);
             menu.Items.Add(collpsitem);
             collpsitem.Click += (sender, e) =>
             {
@@ -326,7 +326,7 @@ HorizontalAlignment.Center };
             menu.Items.Add(new CIRMenuSplider());
 
             //全屏展开
-            CIRMenuItem expentallitem = new CIRMenuItem("展开所有节点", null, ECommonICON.Full);
+            CIRMenuItem expentallitem = new CIRMenuItem("展开所有节点", null, ECommonICON.ToBig);
             menu.Items.Add(expentallitem);
             expentallitem.Click += (sender, e) =>
             {
@@ -335,7 +335,7 @@ HorizontalAlignment.Center };
             };
 
             //全屏收缩
-            CIRMenuItem collpsallitem = new CIRMenuItem("收缩所有节点", null, ECommonICON.Full);
+            CIRMenuItem collpsallitem = new CIRMenuItem("收缩所有节点", null, ECommonICON.ToBig);
             menu.Items.Add(collpsallitem);
             collpsallitem.Click += (sender, e) =>
             {

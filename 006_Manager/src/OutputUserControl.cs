@@ -46,7 +46,7 @@ namespace Manager
             };
             // The first entry is a title prompt, so index 0 is not a server; the reset handler
             // selects it again.
-            mCIRComboBoxSvr.DataBindWithTitle<CData_CtlNode>(Global.CIRData.DataContainer_CtlNode.List.FindAll(c => c.CtlNodeType == ECtlNodeType.SERVER), "Name", "请选择服务器");
+            mCIRComboBoxSvr.DataBindWithTitle<CData_CtlNode>(Global.CIRData.DataContainer_CtlNode.List.FindAll(c => c.CtlNodeType == ECtlNodeType.cntServer), "Name", "请选择服务器");
             
             mOutputTree = new OutputTree();
             mPreviewGrid = new PreviewGrid();
@@ -69,14 +69,14 @@ namespace Manager
             mCIRButtonOutput = new CIRButton()
             {
                 Text = "导出",
-                MECommonICON = ECommonICON.导出,
+                MECommonICON = ECommonICON.BMOutput,
                 Margin = new Thickness(6),
                 VerticalAlignment = VerticalAlignment.Bottom
             };
             mCIRButtonReset = new CIRButton()
             {
                 Text = "重置",
-                MECommonICON = ECommonICON.重置,
+                MECommonICON = ECommonICON.BMReset,
                 Margin =new Thickness(6,6,10,6),
                 VerticalAlignment = VerticalAlignment.Bottom
             };
@@ -267,9 +267,9 @@ namespace Manager
                     CommInfo.mSendInfo1201.svrid = items[i].MFlow.Parent.Parent.CtlNode.CtlID;
                     CommInfo.mSendInfo1201.flowid = items[i].MFlow.FlowID;
                     CommInfo.mSendInfo1201.appid = items[i].MFlow.Parent.Parent.AppID;
-                    CommInfo.mSendInfo1201.envflag = EDataEnvFlag.EXP;
+                    CommInfo.mSendInfo1201.envflag = EDataEnvFlag.flowcfg;
                     CIRAdapters.MAdapter1201.Run(false);
-                    if (CommInfo.mRecvInfo1201.XYM == ERetCode.ECS_SUCCESS)
+                    if (CommInfo.mRecvInfo1201.XYM == ERetCode.success)
                     {
                         sw.Write(CommInfo.mRecvInfo1201.flowsinfo);
                         items[i].Remsg = "导出成功";
@@ -362,7 +362,7 @@ namespace Manager
             };
             leftComboBorder.Child = leftComboBoxPanel;
             leftComboBoxPanel.Children.Add(mCIRComboBoxSvr);
-            btnRefresh = new UserContrlToolButton(ECommonICON.刷新);
+            btnRefresh = new UserContrlToolButton(ECommonICON.Refresh);
             btnRefresh.ToolTip = "刷新服务器信息";
             leftComboBoxPanel.Children.Add(btnRefresh);
             

@@ -83,7 +83,7 @@ namespace Manager
                         this.cboNodeType.IsEnabled = false;
                         // An EM node's address and port cannot be changed while editing; this
                         // needs mSelectedItem to be non-null.
-                        if (mSelectedItem.CtlNodeType == ECtlNodeType.EM)
+                        if (mSelectedItem.CtlNodeType == ECtlNodeType.cntEM)
                         {
                             txtAppPort.IsReadOnly = true;
                             txtIpAddrees.IsReadOnly = true;
@@ -207,12 +207,12 @@ namespace Manager
             mSelectedItem.LastCtlNode = cboParentNode.SelectedCIRItem as CData_CtlNode;
             if (DealType == EDealType.add)
             {
-                // A new node starts as Normal, while an edited node is marked Working.
-                mSelectedItem.State = ECtlNodeState.Normal;
+                // A new node starts as not initialised, while an edited node is marked running.
+                mSelectedItem.State = ECtlNodeState.cnsNotInit;
             }
             else
             {
-                 mSelectedItem.State = ECtlNodeState.Working;
+                 mSelectedItem.State = ECtlNodeState.cnsRun;
             }
         }
         /// <summary>
@@ -239,18 +239,18 @@ namespace Manager
             {
                 switch (ntype.MECtlNodeType)
                 {
-                    case ECtlNodeType.EM:
+                    case ECtlNodeType.cntEM:
                         // EM binds an empty list with no title, so no parent can be chosen.
                         cboParentNode.DataBindWithTitle(nodes, "Name", "");
                         return;
-                    case ECtlNodeType.Server:
-                        nodes = mCtlNodeContainer.List.FindAll(c => c.CtlNodeType == ECtlNodeType.EM);
+                    case ECtlNodeType.cntServer:
+                        nodes = mCtlNodeContainer.List.FindAll(c => c.CtlNodeType == ECtlNodeType.cntEM);
                         break;
-                    case ECtlNodeType.MAgent:
-                        nodes = mCtlNodeContainer.List.FindAll(c => c.CtlNodeType == ECtlNodeType.Server);
+                    case ECtlNodeType.cntMAgent:
+                        nodes = mCtlNodeContainer.List.FindAll(c => c.CtlNodeType == ECtlNodeType.cntServer);
                         break;
-                    case ECtlNodeType.SAgent:
-                        nodes = mCtlNodeContainer.List.FindAll(c => c.CtlNodeType == ECtlNodeType.MAgent);
+                    case ECtlNodeType.cntSAgent:
+                        nodes = mCtlNodeContainer.List.FindAll(c => c.CtlNodeType == ECtlNodeType.cntMAgent);
                         break;
                     default:
                         break;                     
@@ -277,7 +277,7 @@ namespace Manager
             Commands.CMAUpdateCommand.Run();
             // Any reply code other than OK counts as failure, and the reason is shown to the
             // operator.
-            if (CIRComm.CommInfo.mRecvInfo8001.XYM!= ERetCode.OK)
+            if (CIRComm.CommInfo.mRecvInfo8001.XYM!= ERetCode.success)
             {
                 CIRMessageBox.ShowError(String.Format("更新后台失败,原因:{0}", CIRComm.CommInfo.mRecvInfo8001.retmsg));
                 return false;
@@ -300,7 +300,7 @@ namespace Manager
 
             // Only one EM node may exist; this applies only when adding, so editing the existing
             // EM is still allowed.
-            if (mCtlNodeContainer.List.Exists(c => c.CtlNodeType == ECtlNodeType.EM) && (cboNodeType.SelectedCIRItem as CNodeType).MECtlNodeType == ECtlNodeType.EM && this.DealType == EDealType.add)
+            if (mCtlNodeContainer.List.Exists(c => c.CtlNodeType == ECtlNodeType.cntEM) && (cboNodeType.SelectedCIRItem as CNodeType).MECtlNodeType == ECtlNodeType.cntEM && this.DealType == EDealType.add)
             {
                 CIRMessageBox.ShowAlert("只能有一个EM结点");
                 return false;
@@ -321,7 +321,7 @@ namespace Manager
                  return false;
             }
             // Every node type except EM must have a parent.
-            if (cboParentNode.SelectedCIRItem == null && (cboNodeType.SelectedCIRItem as CNodeType).MECtlNodeType != ECtlNodeType.EM)
+            if (cboParentNode.SelectedCIRItem == null && (cboNodeType.SelectedCIRItem as CNodeType).MECtlNodeType != ECtlNodeType.cntEM)
             {
                 CIRMessageBox.ShowAlert("请选择上级结点");
                 return false;
@@ -348,7 +348,7 @@ namespace Manager
             #region 更改保护
             // Saves the values before the edit so the node can be put back if the backend rejects
             // the update.
-            ECtlNodeType oldCtlNodeType = ECtlNodeType.EM;
+            ECtlNodeType oldCtlNodeType = ECtlNodeType.cntEM;
             string oldName = String.Empty;
             string oldIp = String.Empty;
             int oldPort = 0;
@@ -419,17 +419,21 @@ namespace Manager
                 return false;
             }
             if (CIRMessageBox.ShowConfirm("确认删除吗?") != MessageBoxResult.Yes) { return false; }
+            // Copies of the lists the delete changes, so a failed update can put them back.
+            List<CData_CtlNode> oldNodes = new List<CData_CtlNode>(mCtlNodeContainer.List);
+            List<CData_App> oldApps = new List<CData_App>(Global.CIRData.DataContainer_App.List);
+            List<CData_Para> oldParas = new List<CData_Para>(mSelectedItem.DataContainer_CtlNodePara.List);
             // Confirmation is asked before the type checks, so an EM or a running Server is
             // refused only after the operator has said yes.
             switch (mSelectedItem.CtlNodeType)
             {
-                    case ECtlNodeType.EM:
+                    case ECtlNodeType.cntEM:
                     CIRMessageBox.ShowAlert("em结点不允许被删除");
                     return false;
-                case ECtlNodeType.Server:
-                    // A Server that is Working cannot be deleted; its parameters, apps and child
+                case ECtlNodeType.cntServer:
+                    // A Server that is running cannot be deleted; its parameters, apps and child
                     // agents are removed first.
-                    if (mSelectedItem.State == ECtlNodeState.Working)
+                    if (mSelectedItem.State == ECtlNodeState.cnsRun)
                     {
                         CIRMessageBox.ShowAlert(mSelectedItem.CtlID + "号server节点正在运行,不能删除!");
                         return false;
@@ -441,29 +445,39 @@ namespace Manager
                     //先删经理节点及下属代理节点信息
                     this.DeleteMAgentByCtlNode(mSelectedItem);
                     break;
-                case ECtlNodeType.MAgent:
+                case ECtlNodeType.cntMAgent:
                     //先删除部属代理信息
                     this.DeleteSAgentByCtlNode(mSelectedItem);
                     break;
-                case ECtlNodeType.SAgent:
+                case ECtlNodeType.cntSAgent:
                     break;
                 default:
                     break;
             }
+            // The node leaves the list before the update, because the XML sent to the backend is
+            // built from the current configuration. If the update fails, the node and the child
+            // records removed above are put back.
+            mCtlNodeContainer.List.Remove(mSelectedItem);
+            bool updated = false;
             try
             {
-                // The node is removed from the list only after the backend accepts the update. The
-                // child records removed above are not put back if the update fails.
-                if (UpdateServer())
-                {
-                    mCtlNodeContainer.List.Remove(mSelectedItem);
-                }
+                updated = UpdateServer();
             }
             catch (Exception ee)
             {
                 CIRMessageBox.ShowError(String.Format("更新后台失败,原因:{0}", ee.Message));
                 return false;
-            }            
+            }
+            finally
+            {
+                if (!updated)
+                {
+                    mCtlNodeContainer.List.Clear(); mCtlNodeContainer.List.AddRange(oldNodes);
+                    Global.CIRData.DataContainer_App.List.Clear(); Global.CIRData.DataContainer_App.List.AddRange(oldApps);
+                    mSelectedItem.DataContainer_CtlNodePara.List.Clear(); mSelectedItem.DataContainer_CtlNodePara.List.AddRange(oldParas);
+                }
+            }
+            
             this.LoadUI();
             ClearControl();
             return true;
@@ -477,24 +491,24 @@ namespace Manager
         {
             InitializeComponent();
             //ToolBar
-            btnNew.MECommonICON = ECommonICON.icon_new;
-            btnDel.MECommonICON = ECommonICON.icon_del;
-            btnEdit.MECommonICON = ECommonICON.icon_edit;
-            btnSave.MECommonICON = ECommonICON.icon_save;
-            btnCancel.MECommonICON = ECommonICON.icon_cancel;    
+            btnNew.MECommonICON = ECommonICON.BMNewItem;
+            btnDel.MECommonICON = ECommonICON.BMDelelteItem;
+            btnEdit.MECommonICON = ECommonICON.BMEditItem;
+            btnSave.MECommonICON = ECommonICON.BMSaveItem;
+            btnCancel.MECommonICON = ECommonICON.BMCancelItem;    
             //container
             mCtlNodeContainer = Global.CIRData.DataContainer_CtlNode;
             //nodetype data
             List<CNodeType> nodetype = new List<CNodeType> { };
-            nodetype.Add(new CNodeType { MECtlNodeType = ECtlNodeType.EM });
-            nodetype.Add(new CNodeType { MECtlNodeType = ECtlNodeType.Server });
-            nodetype.Add(new CNodeType { MECtlNodeType = ECtlNodeType.MAgent });
-            nodetype.Add(new CNodeType { MECtlNodeType = ECtlNodeType.SAgent });
+            nodetype.Add(new CNodeType { MECtlNodeType = ECtlNodeType.cntEM });
+            nodetype.Add(new CNodeType { MECtlNodeType = ECtlNodeType.cntServer });
+            nodetype.Add(new CNodeType { MECtlNodeType = ECtlNodeType.cntMAgent });
+            nodetype.Add(new CNodeType { MECtlNodeType = ECtlNodeType.cntSAgent });
             this.cboNodeType.DataBindWithTitle(nodetype, "Name", "请选择结点类型");
             LoadUI();
             // With no EM node, the screen opens in forced add mode, filled with the login address.
             // Cancel and the type box are locked so that an EM is created first.
-            if (!mCtlNodeContainer.List.Exists(c => c.CtlNodeType == ECtlNodeType.EM))
+            if (!mCtlNodeContainer.List.Exists(c => c.CtlNodeType == ECtlNodeType.cntEM))
             {
                 DealType = EDealType.add;
                 txtAppPort.Text = Global.LoginPort.ToString();
@@ -568,7 +582,7 @@ namespace Manager
 
         private void DeleteSAgentByCtlNode(CData_CtlNode ctlNode)
         {
-            mCtlNodeContainer.List.RemoveAll(c => c.LastCtlNode == ctlNode && c.CtlNodeType == ECtlNodeType.SAgent);
+            mCtlNodeContainer.List.RemoveAll(c => c.LastCtlNode == ctlNode && c.CtlNodeType == ECtlNodeType.cntSAgent);
 
         }
 
@@ -576,12 +590,12 @@ namespace Manager
         {
             // The MAgents are collected before removal so their SAgents can be deleted first;
             // otherwise those SAgents would be left pointing at removed parents.
-            List<CData_CtlNode> mAgents = mCtlNodeContainer.List.Where(c => c.LastCtlNode == ctlNode && c.CtlNodeType == ECtlNodeType.MAgent).ToList();
+            List<CData_CtlNode> mAgents = mCtlNodeContainer.List.Where(c => c.LastCtlNode == ctlNode && c.CtlNodeType == ECtlNodeType.cntMAgent).ToList();
             for (int i = 0; i < mAgents.Count; i++)
             {
                 this.DeleteSAgentByCtlNode(mAgents[i]);
             }
-            mCtlNodeContainer.List.RemoveAll(c => c.LastCtlNode == ctlNode && c.CtlNodeType == ECtlNodeType.MAgent);
+            mCtlNodeContainer.List.RemoveAll(c => c.LastCtlNode == ctlNode && c.CtlNodeType == ECtlNodeType.cntMAgent);
         }
 
         #endregion      

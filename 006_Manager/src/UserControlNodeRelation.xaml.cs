@@ -8,10 +8,10 @@ using WELVEMEX;
 using CIRPub;
 using System.Windows.Media.Animation;
 using CIRComm;
-using CIRData.CIRCompile;
-using Global;
+using static CIRData.CIRCompile;
+using static Manager.Global;
 using System.Windows.Threading;
-using Commands;
+using static Manager.Commands;
 using CIRResources;
 
 namespace Manager
@@ -99,7 +99,7 @@ namespace Manager
                 CommInfo.mSendInfo8010.currentsvrid = 0;
                 CommInfo.mSendInfo8010.svrid = 0;
                 CMACtlInfoCommand.Run();
-                if (CommInfo.mRecvInfo8010.XYM != ERetCode.SRC_OK)
+                if (CommInfo.mRecvInfo8010.XYM != ERetCode.success)
                 {
                     CIRMessageBox.ShowAlert("获取节点状态信息失败,请检查网络!");
                     return;
@@ -117,28 +117,28 @@ namespace Manager
                 // SingleOrDefault throws if the status list holds two entries with the same id. A
                 // node with no matching entry keeps whatever State it already had.
                 RecvInfo8010.C8010 ctl = CommInfo.mRecvInfo8010.InfoList.SingleOrDefault(s => s.id == ctlnode.CtlNode.CtlID);
-                if (ctl != null && ctlnode.CtlNode.CtlNodeType != ECtlNodeType.EM)
+                if (ctl != null && ctlnode.CtlNode.CtlNodeType != ECtlNodeType.cntEM)
                 {
-                    // A reported state of 5 is shown as Stop, and every other value as Start. The
-                    // same value is written to the canvas button's node and to mList so the two
-                    // stay in step.
+                    // A reported state of 5 is shown as running, and every other value as not
+                    // running. The same value is written to the canvas button's node and to mList
+                    // so the two stay in step.
                     if (ctl.state == 5)
                     {
-                        ctlnode.CtlNode.State = ECtlNodeState.Stop;
-                        mList[i].State = ECtlNodeState.Stop;
+                        ctlnode.CtlNode.State = ECtlNodeState.cnsRun;
+                        mList[i].State = ECtlNodeState.cnsRun;
                     }
                     else
                     {
-                        ctlnode.CtlNode.State = ECtlNodeState.Start;
-                        mList[i].State = ECtlNodeState.Start;
+                        ctlnode.CtlNode.State = ECtlNodeState.cnsNotInit;
+                        mList[i].State = ECtlNodeState.cnsNotInit;
                     }
                 }
 
-                // EM nodes are always drawn as stopped, whatever status was reported for them.
-                if (ctlnode.CtlNode.CtlNodeType == ECtlNodeType.EM)
+                // EM nodes are always drawn as running, whatever status was reported for them.
+                if (ctlnode.CtlNode.CtlNodeType == ECtlNodeType.cntEM)
                 {
-                    ctlnode.CtlNode.State = ECtlNodeState.Stop;
-                    mList[i].State = ECtlNodeState.Stop;
+                    ctlnode.CtlNode.State = ECtlNodeState.cnsRun;
+                    mList[i].State = ECtlNodeState.cnsRun;
                 }
 
                 ctlnode.SetCltNodeState();
@@ -331,19 +331,18 @@ namespace Manager
 
         void StartNode()
         {
-            // The command runs before the EM check, so a request is still sent for EM nodes. Only
-            // the local update and the success message are skipped. A button must be selected
-            // here, or this line throws.
-            CommInfo.mSendInfo8002.ctlnodeid = mCurrAppCtlNodeButton.CtlNode.CtlID;
-            CommInfo.mSendInfo8002.flag = 1;
-            CMACtlNodeStatusCommand.Run();
-            if (mCurrAppCtlNodeButton.CtlNode.CtlNodeType == ECtlNodeType.EM)
+            // The EM check runs before the command, so no request is sent for EM nodes. A button
+            // must be selected here, or this line throws.
+            if (mCurrAppCtlNodeButton.CtlNode.CtlNodeType == ECtlNodeType.cntEM)
             {
                 CIRMessageBox.ShowInfo("EM节点不能被操作!");
                 return;
             }
+            CommInfo.mSendInfo8002.ctlnodeid = mCurrAppCtlNodeButton.CtlNode.CtlID;
+            CommInfo.mSendInfo8002.flag = 1;
+            CMACtlNodeStatusCommand.Run();
 
-            if (CommInfo.mRecvInfo8002.XYM == ERetCode.SRC_OK)
+            if (CommInfo.mRecvInfo8002.XYM == ERetCode.success)
             {
                 // A nonzero state means the node rejected the request, and the reply's info text
                 // is shown.
@@ -353,15 +352,15 @@ namespace Manager
                     return;
                 }
 
-                // Start success is recorded as Stop, and stop success (below) as Start. Changing
-                // either one also changes what the icon shows.
-                mCurrAppCtlNodeButton.CtlNode.State = ECtlNodeState.Stop;
+                // Start success is recorded as running, and stop success (below) as not
+                // running. Changing either one also changes what the icon shows.
+                mCurrAppCtlNodeButton.CtlNode.State = ECtlNodeState.cnsRun;
                 mCurrAppCtlNodeButton.SetCltNodeState();
 
                 RecvInfo8010.C8010 ctl = CommInfo.mRecvInfo8010.InfoList.SingleOrDefault(s => s.id == mCurrAppCtlNodeButton.CtlNode.CtlID);
                 // In simulate mode the cached status list is edited by hand, because no live
                 // refresh happens. The entry must exist, or ctl is null here.
-                if (Global.LoginType == ELoginType.Simulate)
+                if (Global.LoginType == ELoginType.Local)
                 {
                     ctl.state = 5;
                 }
@@ -377,17 +376,17 @@ namespace Manager
 
         void StopNode()
         {
-            CommInfo.mSendInfo8002.ctlnodeid = mCurrAppCtlNodeButton.CtlNode.CtlID;
-            // A flag of 2 requests a stop, and 1 requests a start.
-            CommInfo.mSendInfo8002.flag = 2;
-            CMACtlNodeStatusCommand.Run();
-            if (mCurrAppCtlNodeButton.CtlNode.CtlNodeType == ECtlNodeType.EM)
+            if (mCurrAppCtlNodeButton.CtlNode.CtlNodeType == ECtlNodeType.cntEM)
             {
                 CIRMessageBox.ShowInfo("EM节点不能被操作!");
                 return;
             }
+            CommInfo.mSendInfo8002.ctlnodeid = mCurrAppCtlNodeButton.CtlNode.CtlID;
+            // A flag of 2 requests a stop, and 1 requests a start.
+            CommInfo.mSendInfo8002.flag = 2;
+            CMACtlNodeStatusCommand.Run();
 
-            if (CommInfo.mRecvInfo8002.XYM == ERetCode.SRC_OK)
+            if (CommInfo.mRecvInfo8002.XYM == ERetCode.success)
             {
                 if (CommInfo.mRecvInfo8002.state != 0)
                 {
@@ -395,11 +394,11 @@ namespace Manager
                     return;
                 }
 
-                mCurrAppCtlNodeButton.CtlNode.State = ECtlNodeState.Start;
+                mCurrAppCtlNodeButton.CtlNode.State = ECtlNodeState.cnsNotInit;
                 mCurrAppCtlNodeButton.SetCltNodeState();
 
                 RecvInfo8010.C8010 ctl = CommInfo.mRecvInfo8010.InfoList.SingleOrDefault(s => s.id == mCurrAppCtlNodeButton.CtlNode.CtlID);
-                if (Global.LoginType == ELoginType.Simulate)
+                if (Global.LoginType == ELoginType.Local)
                 {
                     ctl.state = 2;
                 }
@@ -443,8 +442,8 @@ namespace Manager
             HorizontalSpace = 30;
             VerticalSpace = 15;
 
-            start.MECommonICON = ECommonICON.StartNode;
-            stop.MECommonICON = ECommonICON.StopNode;
+            start.MECommonICON = ECommonICON.BMServerStart;
+            stop.MECommonICON = ECommonICON.BMServerStop;
 
             // This instance is registered globally, presumably so the draw command can reach it. A
             // later instance replaces it.

@@ -44,9 +44,9 @@ namespace Manager
         private void InitTree()
         {
             
-            // SingleOrDefault throws if more than one BUSI node exists; with none, the tree stays
+            // SingleOrDefault throws if more than one EM node exists; with none, the tree stays
             // empty.
-            CData_CtlNode rootNode = mCtlNodeContainer.List.SingleOrDefault(t => t.CtlNodeType == ECtlNodeType.BUSI);
+            CData_CtlNode rootNode = mCtlNodeContainer.List.SingleOrDefault(t => t.CtlNodeType == ECtlNodeType.cntEM);
 
             if (rootNode == null)
             {
@@ -54,7 +54,7 @@ namespace Manager
             }
 
             CIRTreeViewItem rootNode_Tree = new CIRTreeViewItem(
-                SImageManager.ImageManager.CtlNodePicture(ECtlNode.CtlZone).Source, rootNode.Name);
+                SImageManager.ImageManager.CtlNodePicture(ECtlNode.EM).Source, rootNode.Name);
 
             tree.Items.Add(rootNode_Tree);
 
@@ -72,20 +72,20 @@ namespace Manager
             {
                 foreach (CData_CtlNode cd_node in t)
                 {
-                    // For any child type other than SERV, GROP or AGENT, node_sub is still null
+                    // For any child type other than Server, MAgent or SAgent, node_sub is still null
                     // when it is added and recursed into.
                     CIRTreeViewItem node_sub = null;
-                    if (cd_node.CtlNodeType == ECtlNodeType.SERV)
+                    if (cd_node.CtlNodeType == ECtlNodeType.cntServer)
                     {
                         node_sub = new CIRTreeViewItem(SImageManager.ImageManager.CtlNodePicture(ECtlNode.Server).Source, cd_node.Name);
                     }
-                    else if (cd_node.CtlNodeType == ECtlNodeType.GROP)
+                    else if (cd_node.CtlNodeType == ECtlNodeType.cntMAgent)
                     {
-                        node_sub = new CIRTreeViewItem(SImageManager.ImageManager.CtlNodePicture(ECtlNode.CtlGroup).Source, cd_node.Name);
+                        node_sub = new CIRTreeViewItem(SImageManager.ImageManager.CtlNodePicture(ECtlNode.MAgent).Source, cd_node.Name);
                     }
-                    else if (cd_node.CtlNodeType == ECtlNodeType.AGENT)
+                    else if (cd_node.CtlNodeType == ECtlNodeType.cntSAgent)
                     {
-                        node_sub = new CIRTreeViewItem(SImageManager.ImageManager.CtlNodePicture(ECtlNode.CtlAgent).Source, cd_node.Name);
+                        node_sub = new CIRTreeViewItem(SImageManager.ImageManager.CtlNodePicture(ECtlNode.SAgent).Source, cd_node.Name);
                     }
                     node.Items.Add(node_sub);
 

@@ -21,13 +21,13 @@ namespace Manager
             this.DesignerWelcomePicture.Width = 500;
             this.DesignerWelcomePicture.Height = 335;
 
-            this.DesignerWelcomePicture.Source = (CIRResources.SImageManager.ImageManager.WelcomePicture(CIRResources.EWelcomePicture.BigWelcome)).Source;
+            this.DesignerWelcomePicture.Source = (CIRResources.SImageManager.ImageManager.WelcomePicture(CIRResources.EWelcomePicture.Manager)).Source;
 
             mTimer.Interval = 500;
             mTimer.Tick += new System.EventHandler(this.mTimer_Tick);
             mTimer.Start();
 
-            if (Global.LoginType == CIRData.ELoginType.simulateLogin)
+            if (Global.LoginType == CIRData.ELoginType.Local)
             {
                 loader.Content = "初始化模拟数据层... ...";
             }
@@ -89,7 +89,7 @@ namespace Manager
 
             // Only simulate login does work here. A live login only changes the label, in the
             // constructor.
-            if (Global.LoginType == CIRData.ELoginType.simulateLogin)
+            if (Global.LoginType == CIRData.ELoginType.Local)
             {
                 CIRComm.LocalDealGlobal.SimulateCtl.InitSimulateData();
                 loader.Content = "初始化平台信息基本信息... ...";

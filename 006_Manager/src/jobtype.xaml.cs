@@ -309,7 +309,7 @@ namespace Manager
             CommInfo.mSendInfo8001.ctlconfxml = Global.CIRData.ParCTLConfig.ConvertToXml();
             Commands.CMAUpdateCommand.Run();
             //调用8001
-            if (CommInfo.mRecvInfo8001.XYM == ERetCode.ok)
+            if (CommInfo.mRecvInfo8001.XYM == ERetCode.success)
             {
                 Global.CIRData.ParCTLConfig.ConvertFromXML(CommInfo.mSendInfo8001.ctlconfxml);
                 return true;
@@ -548,11 +548,11 @@ namespace Manager
         public JobType()
         {
             InitializeComponent();
-            btnNew.MECommonICON = ECommonICON.Icon_JobTypeNew;
-            btnDel.MECommonICON = ECommonICON.Icon_JobTypeDel;
-            btnEdit.MECommonICON = ECommonICON.Icon_JobTypeEdit;
-            btnSave.MECommonICON = ECommonICON.Icon_JobTypeSave;
-            btnCancel.MECommonICON = ECommonICON.Icon_JobTypeCancel;
+            btnNew.MECommonICON = ECommonICON.BMNewItem;
+            btnDel.MECommonICON = ECommonICON.BMDelelteItem;
+            btnEdit.MECommonICON = ECommonICON.BMEditItem;
+            btnSave.MECommonICON = ECommonICON.BMSaveItem;
+            btnCancel.MECommonICON = ECommonICON.BMCancelItem;
             // The page edits the global container directly; there is no separate working copy.
             mJobTypeContainer = Global.CIRData.DataContainer_JobType;
             LoadUI();

@@ -26,7 +26,7 @@ namespace Manager
 
             CIRComm.CommInfo.mSendInfo8043.clear();
             CIRComm.CIRAdapters.MAdapter8043.Run();
-            if (CIRComm.CommInfo.mRecvInfo8043.XYM == CIRComm.ERetCode.ok)
+            if (CIRComm.CommInfo.mRecvInfo8043.XYM == CIRComm.ERetCode.success)
             {              
                 // Types 1 and 2 count as registered; any other type, or a failed call, goes to the
                 // application selection page.

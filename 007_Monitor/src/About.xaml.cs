@@ -28,7 +28,7 @@ namespace Monitor
         private void About_Loaded(object sender, RoutedEventArgs e)
         {
             
-            cirLogo.Source = SImageManager.ImageManager.CommonICON(ECommonICON.CIRLogo_1).Source;
+            cirLogo.Source = SImageManager.ImageManager.CommonICON(ECommonICON.BMAboutLogo).Source;
             string tip = string.Empty;
             string tSurYs = string.Empty;
             string tForCompany = string.Empty;
@@ -37,7 +37,7 @@ namespace Monitor
             // An unlisted system type leaves the title as just the prefix.
             switch (Global.MCIRSysType)
             {
-                case CIRSysType.Admin:
+                case CIRSysType.Manager:
                     tip += "Admin";
                     break;
                 case CIRSysType.Designer:
@@ -49,7 +49,7 @@ namespace Monitor
             }      
 
 
-            if (Global.LoginType == ELoginType.Anonymous)
+            if (Global.LoginType == ELoginType.Local)
             {
                 lblLicInfo.Content = tip;
                 tSurYs = "--";
@@ -62,7 +62,7 @@ namespace Monitor
                 CommInfo.mSendInfo8043.clear();
                 CIRAdapters.MAdapter8043.Run();
 
-                if (CommInfo.mRecvInfo8043.XYM == ERetCode.Success)
+                if (CommInfo.mRecvInfo8043.XYM == ERetCode.success)
                 {
                     switch (CommInfo.mRecvInfo8043.type)
                     {

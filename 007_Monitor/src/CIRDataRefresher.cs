@@ -33,7 +33,7 @@ namespace Monitor
             SocketCommTick.Port = Global.LoginPort;
             SocketCommTick.Username = Global.LoginUser;
             SocketCommTick.Password = Global.LoginPassword;
-            SocketCommTick.Channel = EConnChannel.Tick;
+            SocketCommTick.Channel = (int)EConnChannel.Tick;
 
             mTimer = new DispatcherTimer();
             // Polls every 5 seconds on the UI dispatcher; the actual server calls run on the
@@ -132,13 +132,13 @@ namespace Monitor
             foreach (CData_CtlNode dataAdapter in Global.CIRData.DataContainer_CtlNode.List)
             {
                 // Only server-type control nodes are queried.
-                if (dataAdapter.CtlNodeType == ECtlNodeType.Server)
+                if (dataAdapter.CtlNodeType == ECtlNodeType.cntServer)
                 {
                     // The shared send buffer is cleared and filled for this node before each call.
                     CommInfo.mSendInfo1202.clear();
                     CommInfo.mSendInfo1202.svrid = dataAdapter.CtlID;
                     CIRAdapters.MAdapter1202.RunTick();
-                    if (CommInfo.mRecvInfo1202.XYM == ERetCode.成功)
+                    if (CommInfo.mRecvInfo1202.XYM == ERetCode.success)
                     {
                         string info = CommInfo.mRecvInfo1202.flowstateinfo;
                         CData_Flow df = null;

@@ -17,11 +17,11 @@ namespace Monitor
         void InitToolBar()
         {
             //删除所选项
-            base.AddCMDButton(Commands.CMDResourceTreeRefresh, ECommonICON.COMMON_ICON_DELETED, "删除所选项");
+            base.AddCMDButton(Commands.CMDResourceTreeRefresh, ECommonICON.BMDelelteItem, "删除所选项");
             //分隔符
             base.AddChild(new UserControlSeparator());
             //全部删除
-            base.AddCMDButton(Commands.CMDResourceTreeRefresh, ECommonICON.COMMON_ICON_DELETEALL, "全部删除");
+            base.AddCMDButton(Commands.CMDResourceTreeRefresh, ECommonICON.BMDelelteItem, "全部删除");
 
         }
 

@@ -35,22 +35,22 @@ namespace Monitor
         private void InitMenu()
         {
             // Every flow action shares the Common binding, so no action has its own shortcut.
-            this.mFlowStartMenuItem = this.AddCIRMenuItem("启动", Commands.CMDFlowStart, ECommonICON.PLAY, MainWindowCommandBinding.Common);
+            this.mFlowStartMenuItem = this.AddCIRMenuItem("启动", Commands.CMDFlowStart, ECommonICON.BMFlowStart, MainWindowCommandBinding.Common);
 
-            this.mFlowStopMenuItem = this.AddCIRMenuItem("停止", Commands.CMDFlowStop, ECommonICON.STOP, MainWindowCommandBinding.Common);
+            this.mFlowStopMenuItem = this.AddCIRMenuItem("停止", Commands.CMDFlowStop, ECommonICON.BMFlowStop, MainWindowCommandBinding.Common);
 
             // Separators split the menu into start/stop, pause/resume and reload/reset groups.
             this.AddSeparator();
 
-            this.mFlowPauseMenuItem = this.AddCIRMenuItem("暂停", Commands.CMDFlowPause, ECommonICON.PAUSE, MainWindowCommandBinding.Common);
+            this.mFlowPauseMenuItem = this.AddCIRMenuItem("暂停", Commands.CMDFlowPause, ECommonICON.BMFlowPause, MainWindowCommandBinding.Common);
 
-            this.mFlowRestoreMenuItem = this.AddCIRMenuItem("暂停取消", Commands.CMDFlowUnPause, ECommonICON.RESTORE, MainWindowCommandBinding.Common);
+            this.mFlowRestoreMenuItem = this.AddCIRMenuItem("暂停取消", Commands.CMDFlowUnPause, ECommonICON.BMFlowUnPause, MainWindowCommandBinding.Common);
 
             this.AddSeparator();
 
-            this.mFlowReloadMenuItem = this.AddCIRMenuItem("重载", Commands.CMDFlowReload, ECommonICON.RELOAD, MainWindowCommandBinding.Common);
+            this.mFlowReloadMenuItem = this.AddCIRMenuItem("重载", Commands.CMDFlowReload, ECommonICON.BMFlowReload, MainWindowCommandBinding.Common);
 
-            this.mFlowResetMenuItem = this.AddCIRMenuItem("重置", Commands.CMDFlowReset, ECommonICON.RESET, MainWindowCommandBinding.Common);
+            this.mFlowResetMenuItem = this.AddCIRMenuItem("重置", Commands.CMDFlowReset, ECommonICON.BMFlowReset, MainWindowCommandBinding.Common);
         }
 
         #endregion

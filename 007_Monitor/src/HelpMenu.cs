@@ -29,12 +29,12 @@ namespace Monitor
         {
             // The help-index field is declared but never built here, so the menu has only two help
             // items plus About.
-            mHelpDocMenuItem = AddCIRMenuItem("使用帮助", Commands.CMDShowUseHelpCommand, ECommonICON.BMP_ALT_016);
-            mQuickGuideMenuItem = AddCIRMenuItem("快速指南", Commands.CMDShowHelpGuideCommand, ECommonICON.BMP_ALT_017);
+            mHelpDocMenuItem = AddCIRMenuItem("使用帮助", Commands.CMDShowUseHelpCommand, ECommonICON.BMUseHelp);
+            mQuickGuideMenuItem = AddCIRMenuItem("快速指南", Commands.CMDShowHelpGuideCommand, ECommonICON.BMHelpGuide);
             // The separator keeps About apart from the two help documents.
             AddSeparator();
             // The About icon differs from the one used for About on the toolbar.
-            mAboutMenuItem = AddCIRMenuItem("关于", Commands.CMDShowSysAboutCommand, ECommonICON.BMP_ALT_037);
+            mAboutMenuItem = AddCIRMenuItem("关于", Commands.CMDShowSysAboutCommand, ECommonICON.BMSysAbout);
         }
 
         /// <summary>

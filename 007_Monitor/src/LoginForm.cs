@@ -109,7 +109,7 @@ namespace Monitor
         {
             CommInfo.mSendInfo8030.systype = Global.MCIRSysType;
             CIRAdapters.MAdapter8030.Run();
-            if (CommInfo.mRecvInfo8030.XYM != ERetCode.Success)
+            if (CommInfo.mRecvInfo8030.XYM != ERetCode.success)
             {
                 return 1;
             }
@@ -133,7 +133,7 @@ namespace Monitor
             //是本地文件模拟
             if (this.mLoginTypeComboBox.SelectedIndex == 0)
             {
-                Global.LoginType = ELoginType.DATMOD;
+                Global.LoginType = ELoginType.Local;
 
                 LocalDealGlobal.LoginType = Global.LoginType;
                 LocalDealGlobal.MCIRSysType = Global.MCIRSysType;
@@ -141,9 +141,9 @@ namespace Monitor
                 LocalDealGlobal.EnvPath = Global.EnvPath;
                 return true;
             }
-            Global.LoginType = ELoginType.CIRGRD;
+            Global.LoginType = ELoginType.Server;
             //先保证数据服务连接正确
-            AdapterType.Type =  EAdapterType.Network;
+            AdapterType.Type =  EAdapterType.Remoto;
             if (this.mEMIP.Text.ToString().Length <= 0 || this.mEMPort.Text.ToString().Length <= 0)
             {
                 CIRMessageBox.ShowInfo("IP与端口输入不能为空");
@@ -186,7 +186,7 @@ namespace Monitor
             // separate instance for the simulator.
             Global.InitCirData(newData);
             //如果是模拟数据模式，需要初始模拟包
-            if (Global.LoginType == ELoginType.DATMOD)
+            if (Global.LoginType == ELoginType.Local)
             {
                 newData = new CIRData.CIRData();
                 LocalDealGlobal.InitCirData(newData);

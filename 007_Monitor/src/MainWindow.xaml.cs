@@ -6,15 +6,12 @@ using System.Windows.Input;
 using System.Windows.Media;
 using WELVEMEX;
 using System.Windows.Forms.Integration;
-using WELVEMEX.CheckedListBox;
 using CIRPub;
 using CIRData;
 using CIRComm;
 using Monitor.Control;
-using WELVEMEX.UI;
 using CIRResources;
 using Monitor.UI;
-using CIRResources.Languages;
 using WPF.MDI;
 
 namespace Monitor
@@ -205,7 +202,7 @@ namespace Monitor
                 Viewport = new Rect(0, 0, 16, 16),
                 ViewportUnits = BrushMappingMode.Absolute,
                 TileMode = TileMode.Tile,
-                ImageSource = CIRResources.SImageManager.ImageManager.CommonICON(ECommonICON.BackImg).Source
+                ImageSource = CIRResources.SImageManager.ImageManager.CommonICON(ECommonICON.MainBackground).Source
             };
 
 
@@ -333,11 +330,11 @@ namespace Monitor
 
             #region 设置标题
             // Any login type other than local or law login leaves the title without a suffix.
-            if (Global.LoginType == ELoginType.LocalLogin)
+            if (Global.LoginType == ELoginType.Local)
             {
                 this.Title += "【本地登录】";
             }
-            else if (Global.LoginType == ELoginType.LawLogin)
+            else if (Global.LoginType == ELoginType.Server)
             {
                 switch (Global.SoftType)
                 {

@@ -1,7 +1,6 @@
 using System.Windows;
 using WELVEMEX;
 using CIRComm;
-using CIRComm.MsgBag;
 using CIRPub;
 using WPF.MDI;
 

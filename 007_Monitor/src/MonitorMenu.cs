@@ -145,35 +145,35 @@ namespace Monitor
 
         private void InitMenu()
         {
-            mNewMoniMenuItem = AddCIRMenuItem("新建监控(N)", null, ECommonICON.I092);
+            mNewMoniMenuItem = AddCIRMenuItem("新建监控(N)", null, ECommonICON.BMNewMoniWin);
             // Any existing children are cleared before the fixed list of monitor kinds is added.
             mNewMoniMenuItem.Items.Clear();
             mNewMoniMenuItem.AddCIRMenuItem("工程监控", Commands.CMDNewAppMoni,
-                ECommonICON.I093, MainWindowCommandBinding.CTRL_P);
+                ECommonICON.BMAppMonitor, MainWindowCommandBinding.CTRL_P);
             mNewMoniMenuItem.AddCIRMenuItem("流程监控", Commands.CMDNewFlowMoni,
-                ECommonICON.I158, MainWindowCommandBinding.CTRL_L);
+                ECommonICON.NULLICON, MainWindowCommandBinding.CTRL_L);
             mNewMoniMenuItem.AddSeparator();
             mNewMoniMenuItem.AddCIRMenuItem("模块监控", Commands.CMDNewModulMoni,
-                ECommonICON.I095, MainWindowCommandBinding.CTRL_M);
+                ECommonICON.BMModuleMonitor, MainWindowCommandBinding.CTRL_M);
             mNewMoniMenuItem.AddCIRMenuItem("标签监控", Commands.CMDNewMoniTitleMoni,
-                ECommonICON.I158, MainWindowCommandBinding.CTRL_T);
+                ECommonICON.NULLICON, MainWindowCommandBinding.CTRL_T);
             mNewMoniMenuItem.AddCIRMenuItem("图形监控", Commands.CMDNewGraphMoni,
-                ECommonICON.I097, MainWindowCommandBinding.CTRL_G);
+                ECommonICON.BMRelationMonitor, MainWindowCommandBinding.CTRL_G);
             mNewMoniMenuItem.AddSeparator();
             mNewMoniMenuItem.AddCIRMenuItem("任务监控", Commands.CMDNewJobMoni,
-                ECommonICON.I098, MainWindowCommandBinding.CTRL_J);
+                ECommonICON.BMJobMonitor, MainWindowCommandBinding.CTRL_J);
 
             AddSeparator();
             mMdiCloseMenuItem = AddCIRMenuItem("关闭", Commands.CMDMdiCloseCurrent,
-                ECommonICON.I158, MainWindowCommandBinding.Common);
+                ECommonICON.NULLICON, MainWindowCommandBinding.Common);
             mMdiCloseAllMenuItem = AddCIRMenuItem("关闭所有", Commands.CMDMdiCloseAll,
-                ECommonICON.I100, MainWindowCommandBinding.Common);
+                ECommonICON.BMCloseAll, MainWindowCommandBinding.Common);
 
             AddSeparator();
             // Here the X access key and the KeyUp handler close the main window directly; the menu
             // item runs SystemCloseCommand.
             mMoniSystemCloseMenuItem = AddCIRMenuItem("退出(X)",
-                new SystemCloseCommand(), ECommonICON.I101, MainWindowCommandBinding.ALT_F4);
+                new SystemCloseCommand(), ECommonICON.BMSysQuit, MainWindowCommandBinding.ALT_F4);
 
             KeyUp += new KeyEventHandler(MoniMenu_KeyUp);
         }

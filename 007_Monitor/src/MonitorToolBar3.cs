@@ -62,28 +62,28 @@ namespace Monitor
             //空白区域
             base.AddBlank(3);
             //工具栏
-            mBtnToolBar = base.AddCMDSelectButton(Commands.CMDShowModuleToolBar, ECommonICON.BMP_ALT_123, "隐藏工具栏", "显示工具栏");
+            mBtnToolBar = base.AddCMDSelectButton(Commands.CMDShowModuleToolBar, ECommonICON.BMToolBar, "隐藏工具栏", "显示工具栏");
             // Toggle buttons start selected because the tool bar and status bar are both shown at
             // startup. The two captions are the tooltips for the selected and unselected states.
             mBtnToolBar.HasSelect = true;
             mBtnToolBar.IsSelect = true;
-            base.AddCMDButton(Commands.CMDShowModuleFlowResource, ECommonICON.BMP_ALT_049, "在线资源视图");
-            base.AddCMDButton(Commands.CMDShowModuleWindowsList, ECommonICON.BMP_ALT_125, "窗口列表");
-            mBtnStatusBar = base.AddCMDSelectButton(Commands.CMDShowModuleStatusBar, ECommonICON.BMP_ALT_124, "隐藏状态栏", "显示状态栏");
+            base.AddCMDButton(Commands.CMDShowModuleFlowResource, ECommonICON.BMResourceTree, "在线资源视图");
+            base.AddCMDButton(Commands.CMDShowModuleWindowsList, ECommonICON.BMWindowsList, "窗口列表");
+            mBtnStatusBar = base.AddCMDSelectButton(Commands.CMDShowModuleStatusBar, ECommonICON.BMStatusBar, "隐藏状态栏", "显示状态栏");
             mBtnStatusBar.HasSelect = true;
             mBtnStatusBar.IsSelect = true;
             //分隔符
             base.AddChild(new UserControlSeparator());
-            base.AddCMDButton(Commands.CMDMdiHorizontal, ECommonICON.BMP_ALT_129, "横向排列");
-            base.AddCMDButton(Commands.CMDMdiVertical, ECommonICON.BMP_ALT_128, "纵向排列");
-            base.AddCMDButton(Commands.CMDMdiCascade, ECommonICON.BMP_ALT_127, "层叠");
+            base.AddCMDButton(Commands.CMDMdiHorizontal, ECommonICON.BMMdiHorizontal, "横向排列");
+            base.AddCMDButton(Commands.CMDMdiVertical, ECommonICON.BMMdiVertical, "纵向排列");
+            base.AddCMDButton(Commands.CMDMdiCascade, ECommonICON.BMMdiCascade, "层叠");
             //分隔符
             base.AddChild(new UserControlSeparator());
-            base.AddCMDButton(Commands.CMDShowUseHelpCommand, ECommonICON.BMP_ALT_016, "使用帮助");
-            base.AddCMDButton(Commands.CMDShowHelpGuideCommand, ECommonICON.BMP_ALT_017, "快速指南");
+            base.AddCMDButton(Commands.CMDShowUseHelpCommand, ECommonICON.BMUseHelp, "使用帮助");
+            base.AddCMDButton(Commands.CMDShowHelpGuideCommand, ECommonICON.BMHelpGuide, "快速指南");
             // Help and About run the same commands as the Help menu, so both entry points behave
             // the same.
-            base.AddCMDButton(Commands.CMDShowSysAboutCommand, ECommonICON.BMP_ALT_018, "关于");
+            base.AddCMDButton(Commands.CMDShowSysAboutCommand, ECommonICON.BMSysAbout, "关于");
         }
 
         private void InitToolBar()

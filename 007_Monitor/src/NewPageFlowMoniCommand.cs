@@ -19,7 +19,7 @@ namespace Monitor
                 MoniWindowBase moni = mdiChild.GetCurrPage();
                 // Only a Total page is used, and its selected row must be an app total row; that
                 // app's name scopes the new flow page in the same child window.
-                if (moni != null && moni.PageType == EMoniWindowsType.Total)
+                if (moni != null && moni.PageType == EMoniWindowsType.MoniApp)
                 {
                     DataClassJobStateTotal<CData_App> app = moni.SelectItem as DataClassJobStateTotal<CData_App>;
                     if (app == null)

@@ -26,7 +26,7 @@ namespace Monitor
 
             // Only flow and module monitor pages lead to a graph page; any other page type does
             // nothing.
-            if (mwb.PageType == EMoniWindowsType.FlowMoni)
+            if (mwb.PageType == EMoniWindowsType.MoniFlow)
             {
                 //从流程监控中双击进入图行监控
                 DataClassJobStateTotal<CData_Flow> data = mwb.SelectItem as DataClassJobStateTotal<CData_Flow>;
@@ -47,7 +47,7 @@ namespace Monitor
                 // The graph page is added to the same child window as a new page.
                 cirMdiChild.NewPage(ds);
             }
-            else if (mwb.PageType == EMoniWindowsType.ModulMoni)
+            else if (mwb.PageType == EMoniWindowsType.MoniModul)
             {
                 //从模块监控中双击进入图行监控
                 DataClassJobStateTotal<CData_Modul> data = mwb.SelectItem as DataClassJobStateTotal<CData_Modul>;

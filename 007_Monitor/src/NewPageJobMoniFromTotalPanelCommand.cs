@@ -28,14 +28,14 @@ namespace Monitor
                 List<EMoniJobStateType> list = new List<EMoniJobStateType>();
                 // Total expands to all six state categories so every job shows; any other choice
                 // filters to that single state.
-                if (moniBase.TotalPanelSelectedState == EMoniJobStateType.Total)
+                if (moniBase.TotalPanelSelectedState == EMoniJobStateType.AllState)
                 {
                     list.Add(EMoniJobStateType.Error);
                     list.Add(EMoniJobStateType.Fail);
-                    list.Add(EMoniJobStateType.NotRun);
+                    list.Add(EMoniJobStateType.Norun);
                     list.Add(EMoniJobStateType.Other);
                     list.Add(EMoniJobStateType.Running);
-                    list.Add(EMoniJobStateType.Sucess);
+                    list.Add(EMoniJobStateType.Success);
                 }
                 else
                 {

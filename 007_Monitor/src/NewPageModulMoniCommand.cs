@@ -20,7 +20,7 @@ namespace Monitor
                 MoniWindowBase mCurrMoniWindow = mMdiChild.GetCurrPage();
                 // Throws if the current child has no page, since mCurrMoniWindow is not
                 // null-checked here.
-                if (mCurrMoniWindow.PageType == EMoniWindowsType.Flow)
+                if (mCurrMoniWindow.PageType == EMoniWindowsType.MoniFlow)
                 {
                     DataClassJobStateTotal<CData_Flow> mAppJobStateTotal = mCurrMoniWindow.SelectItem as DataClassJobStateTotal<CData_Flow>;
                     if (mAppJobStateTotal == null) return;
@@ -31,7 +31,7 @@ namespace Monitor
                     mModulMoni.FlowName = mAppJobStateTotal.Info.FlowName;
                     mMdiChild.NewPage(mModulMoni);
                 }
-                else if (mCurrMoniWindow.PageType == EMoniWindowsType.App)
+                else if (mCurrMoniWindow.PageType == EMoniWindowsType.MoniApp)
                 {
                     DataClassJobStateTotal<CData_App> mAppJobStateTotal = mCurrMoniWindow.SelectItem as DataClassJobStateTotal<CData_App>;
                     if (mAppJobStateTotal == null) return;
@@ -41,7 +41,7 @@ namespace Monitor
                     mModulMoni.AppName = mAppJobStateTotal.Info.AppName;
                     mMdiChild.NewPage(mModulMoni);
                 }
-                else if (mCurrMoniWindow.PageType == EMoniWindowsType.Plan)
+                else if (mCurrMoniWindow.PageType == EMoniWindowsType.MoniTitle)
                 {
                     DataClassJobStateTotal<DataClassMoniTitle> mAppJobStateTotal = mCurrMoniWindow.SelectItem as DataClassJobStateTotal<DataClassMoniTitle>;
                     if (mAppJobStateTotal == null) return;

@@ -26,7 +26,7 @@ namespace Monitor
 
             // The filter depends on the source page: a flow gives app and flow name, an app gives
             // app name only, and a module gives module name only.
-            if (mwb.PageType == EMoniWindowsType.FlowMoni)
+            if (mwb.PageType == EMoniWindowsType.MoniFlow)
             {
                 DataClassJobStateTotal<CData_Flow> data = mwb.SelectItem as DataClassJobStateTotal<CData_Flow>;
                 if (data == null)
@@ -39,7 +39,7 @@ namespace Monitor
                 ds.FlowName = data.Info.FlowName;
                 cirMdiChild.NewPage(ds);
             }
-            else if (mwb.PageType == EMoniWindowsType.AppMoni)
+            else if (mwb.PageType == EMoniWindowsType.MoniApp)
             {
                 DataClassJobStateTotal<CData_App> data = mwb.SelectItem as DataClassJobStateTotal<CData_App>;
                 if (data == null)
@@ -50,7 +50,7 @@ namespace Monitor
                 ds.AppName = data.Info.AppName;
                 cirMdiChild.NewPage(ds);
             }
-            else if (mwb.PageType == EMoniWindowsType.ModulMoni)
+            else if (mwb.PageType == EMoniWindowsType.MoniModul)
             {
                 DataClassJobStateTotal<CData_Modul> data = mwb.SelectItem as DataClassJobStateTotal<CData_Modul>;
                 if (data == null)

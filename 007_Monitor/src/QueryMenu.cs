@@ -24,19 +24,19 @@ namespace Monitor
         /// </summary>
         private void InitMenu()
         {
-            mFlowAttributeMenuItem = AddCIRMenuItem("流程属性", Commands.CMDShowFlowAttributeFromMoniPage, ECommonICON.microsoft_excel_app, MainWindowCommandBinding.Common);
-            mFlowVariableMenuItem = AddCIRMenuItem("流程变量", Commands.CMDShowFlowVariableFromMoniPage, ECommonICON.vector, MainWindowCommandBinding.Common);
-            mControlFileMenuItem = AddCIRMenuItem("模块代码", Commands.CMDShowModulCodeFromMoniPage, ECommonICON.file0, MainWindowCommandBinding.F12);
-            mJobAttributeMenuItem = AddCIRMenuItem("任务属性", Commands.CMDShowJobAttribute, ECommonICON.vector, MainWindowCommandBinding.Common);
+            mFlowAttributeMenuItem = AddCIRMenuItem("流程属性", Commands.CMDShowFlowAttributeFromMoniPage, ECommonICON.BMFlowAttribute, MainWindowCommandBinding.Common);
+            mFlowVariableMenuItem = AddCIRMenuItem("流程变量", Commands.CMDShowFlowVariableFromMoniPage, ECommonICON.BMFlowVariable, MainWindowCommandBinding.Common);
+            mControlFileMenuItem = AddCIRMenuItem("模块代码", Commands.CMDShowModulCodeFromMoniPage, ECommonICON.BMModulCode, MainWindowCommandBinding.F12);
+            mJobAttributeMenuItem = AddCIRMenuItem("任务属性", Commands.CMDShowJobAttribute, ECommonICON.BMJobAttribute, MainWindowCommandBinding.Common);
             AddSeparator();
-            mJobLogMenuItem = AddCIRMenuItem("任务日志", Commands.CMDShowJobLog, ECommonICON.vector, MainWindowCommandBinding.Common);
-            mDispatchingLogMenuItem = AddCIRMenuItem("调度日志", Commands.CMDShowDispatchingLog, ECommonICON.vector, MainWindowCommandBinding.Common);
+            mJobLogMenuItem = AddCIRMenuItem("任务日志", Commands.CMDShowJobLog, ECommonICON.BMJobLog, MainWindowCommandBinding.Common);
+            mDispatchingLogMenuItem = AddCIRMenuItem("调度日志", Commands.CMDShowDispatchingLog, ECommonICON.BMDispatchingLog, MainWindowCommandBinding.Common);
             AddSeparator();
             // History uses a fresh command instance and has no shortcut binding, unlike the shared
             // Commands entries.
-            mHistoryMenuItem = AddCIRMenuItem("历史查询", new ShowHistoryCommand(), ECommonICON.vector);
+            mHistoryMenuItem = AddCIRMenuItem("历史查询", new ShowHistoryCommand(), ECommonICON.BMHistory);
             AddSeparator();
-            mResourceQueryMenuItem = AddCIRMenuItem("资源查询", Commands.CMDShowResourceQueryMdiChild, ECommonICON.search, MainWindowCommandBinding.CTRL_F);
+            mResourceQueryMenuItem = AddCIRMenuItem("资源查询", Commands.CMDShowResourceQueryMdiChild, ECommonICON.BMResourceSearch, MainWindowCommandBinding.CTRL_F);
         }
 
         public QueryMenu() : base("查询(Q)")

@@ -18,7 +18,7 @@ namespace Monitor
             {
                 MoniWindowBase mCurrMoniWindow = mMdiChild.GetCurrPage();
                 if (mCurrMoniWindow == null) return;
-                if (mCurrMoniWindow.PageType == EMoniWindowsType.RelationGraph)
+                if (mCurrMoniWindow.PageType == EMoniWindowsType.MoniGraph)
                 {
                     UserControlGraphMoni mGraphMoni = mCurrMoniWindow as UserControlGraphMoni;
                     // The flow is reached as the grandparent of the page's modul.
@@ -28,11 +28,11 @@ namespace Monitor
                     {
                         // Only Started or Running jobs of this flow that are Normal nodes and not
                         // of type include are candidates.
-                        if (c.RunState == EJobRunState.Started || c.RunState == EJobRunState.Running)
+                        if (c.RunState == EJobRunState.jrsRUNNING || c.RunState == EJobRunState.jrsCYCLE)
                         {
                             if (c.FlowName == mFlow.FlowName && c.AppName == mFlow.AppName && c.TypeName != "include")
                             {
-                                return c.NodeAttr == EJobNodeAttr.Normal;
+                                return c.NodeAttr == EJobNodeAttr.jnaJobNode;
                             }
                         }
                         return false;

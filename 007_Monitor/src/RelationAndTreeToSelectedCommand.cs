@@ -20,7 +20,7 @@ namespace Monitor
                 {
                     return;
                 }
-                if (mw.PageType == EMoniWindowsType.GRAPH) //图形监控
+                if (mw.PageType == EMoniWindowsType.MoniGraph) //图形监控
                 {
                     // The PageType check is what permits this cast. A GRAPH page must be a
                     // UserControlGraphMoni, or ToSelectItem throws.

@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using CIRComm.MsgBag;
 using CIRComm;
 using CIRData;
 using CIRPub;
@@ -28,14 +27,14 @@ namespace Monitor
             CIRMenuItem tempMenuItem = null;
 
             //全局根节点相关操作命令
-            tempMenuItem = new CIRMenuItem("刷新", Commands.CMDResourceTreeRefresh,CIRResources.ECommonICON.ICON_REFRESH);
+            tempMenuItem = new CIRMenuItem("刷新", Commands.CMDResourceTreeRefresh,CIRResources.ECommonICON.BMResourceRefresh);
             Items.Add(tempMenuItem);
             Items.Add(new CIRMenuSplider());
 
-            itemSelectedNodeExpand = new CIRMenuItem("展开选中节点", Commands.CMDResourceTreeExpandAll, CIRResources.ECommonICON.ICON_TREE_EXPAND);
+            itemSelectedNodeExpand = new CIRMenuItem("展开选中节点", Commands.CMDResourceTreeExpandAll, CIRResources.ECommonICON.BMResourceExpand);
             Items.Add(itemSelectedNodeExpand);
 
-            itemSelectedNodeCollapse = new CIRMenuItem("收缩选中节点", Commands.CMDResourceTreeCollapseAll, CIRResources.ECommonICON.ICON_TREE_COLLAPSE);
+            itemSelectedNodeCollapse = new CIRMenuItem("收缩选中节点", Commands.CMDResourceTreeCollapseAll, CIRResources.ECommonICON.BMResourceCollapse);
             Items.Add(itemSelectedNodeCollapse);
             Items.Add(new CIRMenuSplider());
 

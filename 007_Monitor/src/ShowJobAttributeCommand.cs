@@ -42,7 +42,7 @@ namespace Monitor
                 return null;
             }
             //如果是过程监控
-            if (moniPage.PageType == EMoniWindowsType.Modul)
+            if (moniPage.PageType == EMoniWindowsType.MoniGraph)
             {
                 // A page whose type is Modul must be a UserControlGraphMoni; any other control
                 // would make the MModul access throw.
@@ -56,7 +56,7 @@ namespace Monitor
                  
             }
             //如果是作业监控
-            else if (moniPage.PageType == EMoniWindowsType.Job)
+            else if (moniPage.PageType == EMoniWindowsType.MoniJob)
             {
                 CData_Job job = (moniPage as UserControlJobMoni).SelectItem as CData_Job;
                 if (job == null)

@@ -19,13 +19,13 @@ namespace Monitor
                 // on CanExecute having passed.
                 MoniWindowBase monipage = childWind.GetCurrPage();
 
-                if (monipage.PageType == EMoniWindowsType.ModulGraph)
+                if (monipage.PageType == EMoniWindowsType.MoniGraph)
                 {
                     //模块属性页
                     CData_Modul modul = (monipage as UserControlGraphMoni).MModul;
                     new ModulAttributeDialogWindow() { MModul = modul }.ShowDialog();
                 }
-                else if (monipage.PageType == EMoniWindowsType.ModuleList)
+                else if (monipage.PageType == EMoniWindowsType.MoniModul)
                 {
                     //模块列表页
                     DataClassJobStateTotal<CData_Modul> itemClass = monipage.SelectItem as DataClassJobStateTotal<CData_Modul>;
@@ -63,7 +63,7 @@ namespace Monitor
                 }
                 // Only these two page types can supply a module; every other page disables the
                 // command.
-                return monipage.PageType == EMoniWindowsType.ModulGraph || monipage.PageType == EMoniWindowsType.ModuleList;
+                return monipage.PageType == EMoniWindowsType.MoniGraph || monipage.PageType == EMoniWindowsType.MoniModul;
             }
         }
     }

@@ -22,17 +22,17 @@ namespace Monitor
 
             // Run assumes a page is present; CanExecute returns false when it is null.
             MoniWindowBase mBase = c.GetCurrPage();
-            if (mBase.PageType == EMoniWindowsType.GraphMoni)
+            if (mBase.PageType == EMoniWindowsType.MoniGraph)
             {
                 // In a graph view the module is taken from the view itself, not from a selection.
                 CData_Modul modul = (mBase as UserControlGraphMoni).MModul;
                 new ControlFileDialogWindow(modul).ShowDialog();
 
             }
-            else if (mBase.PageType == EMoniWindowsType.FlowMoni)
+            else if (mBase.PageType == EMoniWindowsType.MoniModul)
             {
 
-                // In a flow view each row wraps a module; nothing opens when no row is selected.
+                // In a module view each row wraps a module; nothing opens when no row is selected.
                 DataClassJobStateTotal<CData_Modul> d = mBase.SelectItem as DataClassJobStateTotal<CData_Modul>;
 
                 if (d == null)
@@ -49,7 +49,7 @@ namespace Monitor
         }
 
         /// <summary>
-        /// Enabled only for a graph or flow monitoring page.
+        /// Enabled only for a graph or module monitoring page.
         /// </summary>
         public override bool CanExecute
         {
@@ -64,7 +64,7 @@ namespace Monitor
                 if (mBase == null)
                     return false;
 
-                if (mBase.PageType == EMoniWindowsType.GraphMoni || mBase.PageType == EMoniWindowsType.FlowMoni)
+                if (mBase.PageType == EMoniWindowsType.MoniGraph || mBase.PageType == EMoniWindowsType.MoniModul)
                     return true;
                 else
                     return false;

@@ -46,16 +46,16 @@ namespace Monitor
         private void InitMenu()
         {
             // Toolbar and status bar start checked, matching both bars being visible at startup.
-            this.mModulToolBarMenuItem = this.AddCIRMenuItem("工具栏", Commands.CMDShowModuleToolBar, ECommonICON.DEFAULT);
+            this.mModulToolBarMenuItem = this.AddCIRMenuItem("工具栏", Commands.CMDShowModuleToolBar, ECommonICON.BMToolBar);
             this.mModulToolBarMenuItem.IsChecked = true;
-            this.mModulStatusBarMenuItem = this.AddCIRMenuItem("状态栏", Commands.CMDShowModuleStatusBar, ECommonICON.DEFAULT);
+            this.mModulStatusBarMenuItem = this.AddCIRMenuItem("状态栏", Commands.CMDShowModuleStatusBar, ECommonICON.BMStatusBar);
             this.mModulStatusBarMenuItem.IsChecked = true;
             // Only the online resource view is given a key binding, F8.
-            this.mModulFlowResourceMenuItem = this.AddCIRMenuItem("在线资源视图", Commands.CMDShowModuleFlowResource, ECommonICON.TREE, MainWindowCommandBinding.F8);
-            this.mModulWindowsListMenuItem = this.AddCIRMenuItem("窗口列表", Commands.CMDShowModuleWindowsList, ECommonICON.DEFAULT);
+            this.mModulFlowResourceMenuItem = this.AddCIRMenuItem("在线资源视图", Commands.CMDShowModuleFlowResource, ECommonICON.BMResourceTree, MainWindowCommandBinding.F8);
+            this.mModulWindowsListMenuItem = this.AddCIRMenuItem("窗口列表", Commands.CMDShowModuleWindowsList, ECommonICON.BMWindowsList);
             this.AddSeparator();
             // The separator keeps settings apart from the view toggles.
-            this.mSettingMenuItem = this.AddCIRMenuItem("设置", Commands.CMDShowToolSetting, ECommonICON.DEFAULT);
+            this.mSettingMenuItem = this.AddCIRMenuItem("设置", Commands.CMDShowToolSetting, ECommonICON.BMToolSetting);
         }
 
         #endregion

@@ -33,14 +33,14 @@ namespace Monitor
 
             this.DesignerWelcomePicture.Width = 500;
             this.DesignerWelcomePicture.Height = 335;
-            this.DesignerWelcomePicture.Source = ImageManager.WelcomePicture(EWelcomePicture.MONITOR).Source;
+            this.DesignerWelcomePicture.Source = ImageManager.WelcomePicture(EWelcomePicture.Monitor).Source;
 
             // At one second per tick, the window stays up for at least three ticks: Init1, Init2,
             // then it opens the main window.
             mTimer.Interval = 1000;
             mTimer.Tick += this.mTimer_Tick;
             mTimer.Start();
-            if(Global.LoginType == ELoginType.SIMULATE)
+            if(Global.LoginType == ELoginType.Local)
             {
                 this.loader.Content = "初始化模拟数据层... ...";
             }
@@ -79,7 +79,7 @@ namespace Monitor
         {
             // Only simulated login prepares local data here. In a real login this step does
             // nothing and the first message stays shown for a tick.
-            if (Global.LoginType != ELoginType.SIMULATE)
+            if (Global.LoginType != ELoginType.Local)
             {
                 return;
             }
@@ -96,17 +96,17 @@ namespace Monitor
                 CData_CtlNode ctlNode = Global.CIRData.DataContainer_CtlNode.List[i];
                 // Flow lists are requested only from nodes of type CTL. Other node types are
                 // skipped.
-                if (ctlNode.CtlNodeType != ECtlNodeType.CTL) //非底层控制中心,跳过
+                if (ctlNode.CtlNodeType != ECtlNodeType.cntServer) //非底层控制中心,跳过
                 {
                     continue;
                 }
                 //底层控制中心取流程列表
                 CommInfo.mSendInfo1201.svrid = ctlNode.CtlID;
-                CommInfo.mSendInfo1201.envflag = EDataEnvFlag.CTL;
+                CommInfo.mSendInfo1201.envflag = EDataEnvFlag.work;
                 // The request and the reply go through the shared CommInfo objects, so the fields
                 // must be set just before Run and the reply read before the next request.
                 CIRAdapters.MAdapter1201.Run();
-                if (CommInfo.mRecvInfo1201.XYM != ERetCode.SUCCESS)
+                if (CommInfo.mRecvInfo1201.XYM != ERetCode.success)
                 {
                     continue;
                 }

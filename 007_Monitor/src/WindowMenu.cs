@@ -37,7 +37,7 @@ namespace Monitor
            // The entry goes at the start of the tail, and the list gets it at index 0, so both
            // keep newest-first order.
            int firstIndex = GetMdiWindowListFirstIndex();
-           CIRMenuItem tempMenuItem = InsertCIRMenuItem(firstIndex, newMidChild.Title, null, ECommonICON.MENU_CHAT);
+           CIRMenuItem tempMenuItem = InsertCIRMenuItem(firstIndex, newMidChild.Title, null, ECommonICON.WindowsListNotSelected);
            mMdiMenuItemList.Insert(0, tempMenuItem);
            // Tag links the entry to its child; Find, the click handler and the selection pass all
            // match on it.
@@ -132,19 +132,19 @@ namespace Monitor
            mMdiMenuItemList = new List<CIRMenuItem>();
 
            //横向排列
-           mMidHorizontalMenuItem = AddCIRMenuItem("横向排列", Commands.CMDMdiHorizontal, ECommonICON.MENU_SPORTS, MainWindowCommandBinding.Common);
+           mMidHorizontalMenuItem = AddCIRMenuItem("横向排列", Commands.CMDMdiHorizontal, ECommonICON.BMMdiHorizontal, MainWindowCommandBinding.Common);
            //纵向排列（水平平铺活动窗口）
-           mMidVerticalMenuItem = AddCIRMenuItem("纵向排列", Commands.CMDMdiVertical, ECommonICON.MENU_TPBO, MainWindowCommandBinding.Common);
+           mMidVerticalMenuItem = AddCIRMenuItem("纵向排列", Commands.CMDMdiVertical, ECommonICON.BMMdiVertical, MainWindowCommandBinding.Common);
            //窗口层叠
-           mMdiCascadeMenuItem = AddCIRMenuItem("窗口层叠", Commands.CMDMdiCascade, ECommonICON.MENU_TPLO, MainWindowCommandBinding.Common);
+           mMdiCascadeMenuItem = AddCIRMenuItem("窗口层叠", Commands.CMDMdiCascade, ECommonICON.BMMdiCascade, MainWindowCommandBinding.Common);
            AddSeparator();
-           mMdiCloseMenuItem = AddCIRMenuItem("关闭", Commands.CMDMdiCloseCurrent, ECommonICON.MENU_CHAT, MainWindowCommandBinding.Common);
+           mMdiCloseMenuItem = AddCIRMenuItem("关闭", Commands.CMDMdiCloseCurrent, ECommonICON.BMClose, MainWindowCommandBinding.Common);
 
            //关闭所有
-           mMdiCloseAllMenuItem = AddCIRMenuItem("关闭所有", Commands.CMDMdiCloseAll, ECommonICON.MENU_PERSONALISATION, MainWindowCommandBinding.Common);
+           mMdiCloseAllMenuItem = AddCIRMenuItem("关闭所有", Commands.CMDMdiCloseAll, ECommonICON.BMCloseAll, MainWindowCommandBinding.Common);
           
            AddSeparator();
-           mMdiWindowListDialogMenuItem = AddCIRMenuItem("窗口(W)...", new MdiListDialogWindowOpenCommand(), ECommonICON.MENU_CHAT);
+           mMdiWindowListDialogMenuItem = AddCIRMenuItem("窗口(W)...", new MdiListDialogWindowOpenCommand(), ECommonICON.BMWindowsList);
            // Subscribed last so no child entry can be added before the fixed items exist.
            mMdiManager.MdiChildAdded += new EventHandler( mMdiManager_MdiChildAdded);
        }

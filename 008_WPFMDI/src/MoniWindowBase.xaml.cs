@@ -187,7 +187,7 @@ namespace WPF.MDI
             //统计面板显示数据更新
             int allCount = 0;
             int iTmp = 0;
-            iTmp = mJobList.Where(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.NoRun).Exists(s => s == c.RunState)).Count();
+            iTmp = mJobList.Where(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Norun).Exists(s => s == c.RunState)).Count();
             allCount += iTmp;
             mUserControlMoniTotalPanel.hyperlinkNorun.Text = iTmp.ToString();
 
@@ -195,7 +195,7 @@ namespace WPF.MDI
             allCount += iTmp;
             mUserControlMoniTotalPanel.hyperlinkRunning.Text = iTmp.ToString();
 
-            iTmp = mJobList.Where(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.HasErr).Exists(s => s == c.RunState)).Count();
+            iTmp = mJobList.Where(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Error).Exists(s => s == c.RunState)).Count();
             allCount += iTmp;
             mUserControlMoniTotalPanel.hyperlinkError.Text = iTmp.ToString();
 
@@ -207,7 +207,7 @@ namespace WPF.MDI
             allCount += iTmp;
             mUserControlMoniTotalPanel.hyperlinkSuccess.Text = iTmp.ToString();
 
-            iTmp = mJobList.Where(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.other).Exists(s => s == c.RunState)).Count();
+            iTmp = mJobList.Where(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Other).Exists(s => s == c.RunState)).Count();
             allCount += iTmp;
             mUserControlMoniTotalPanel.hyperlinkOther.Text = iTmp.ToString();
 
@@ -547,13 +547,13 @@ namespace WPF.MDI
             {
                 mBtnHomePage = new MenuButton();
                 Image img = new Image();
-                mBtnHomePage.MECommonICON = ECommonICON.HomePage;
+                mBtnHomePage.MECommonICON = ECommonICON.BMMdiFirstPage;
                 mBtnHomePage.ImageButtonTootip = "首页";
                 mBtnHomePage.MenuButtonTootip = "历史页面列表";
                 mPubToolBar.AddChild(mBtnHomePage);
 
-                mBtnForwardPage = mPubToolBar.AddCMDButton(null, ECommonICON.ForwardPage, "前进");
-                mBtnBackPage = mPubToolBar.AddCMDButton(null, ECommonICON.BackPage, "后退");
+                mBtnForwardPage = mPubToolBar.AddCMDButton(null, ECommonICON.BMMdiGoForward, "前进");
+                mBtnBackPage = mPubToolBar.AddCMDButton(null, ECommonICON.BMMdiGoBack, "后退");
                 mPubToolBar.AddChild(new UserControlSeparator());
                 mBtnAutoMoni = mPubToolBar.AddCMDSelectButton(null, ECommonICON.AutoMoni, "关闭自动监控", "启动自动监控");
                 // The auto-monitor and hide-panel buttons are toggle buttons that start selected.
@@ -609,10 +609,10 @@ namespace WPF.MDI
             // Starts with all six panel states, so a MoniJob page shows jobs in every state until
             // MoniJobStateList is replaced.
             mMoniJobStateList = new List<EMoniJobStateType>();
-            mMoniJobStateList.Add(EMoniJobStateType.HasErr);
+            mMoniJobStateList.Add(EMoniJobStateType.Error);
             mMoniJobStateList.Add(EMoniJobStateType.Fail);
-            mMoniJobStateList.Add(EMoniJobStateType.NoRun);
-            mMoniJobStateList.Add(EMoniJobStateType.other);
+            mMoniJobStateList.Add(EMoniJobStateType.Norun);
+            mMoniJobStateList.Add(EMoniJobStateType.Other);
             mMoniJobStateList.Add(EMoniJobStateType.Running);
             mMoniJobStateList.Add(EMoniJobStateType.Success);
 

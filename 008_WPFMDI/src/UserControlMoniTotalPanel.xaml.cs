@@ -26,7 +26,7 @@ namespace WPF.MDI
 			this.hyperlinkSuccess.Click += new EventHandler(this.hyperlink_Click);
 			this.hyperlinkOther.Click += new EventHandler(this.hyperlink_Click);
 			this.hyperlinkFail.Click += new EventHandler(this.hyperlink_Click);
-			this.CurrPanelSelectedState = EMoniJobStateType.NoRun;
+			this.CurrPanelSelectedState = EMoniJobStateType.Norun;
 		}
 		private void OnClick(EMoniJobStateType type)
 		{
@@ -51,13 +51,13 @@ namespace WPF.MDI
 			{
 				if (userControlLinkButton.Name == "hyperlinkTotal")
 				{
-					this.OnClick(EMoniJobStateType.Total);
+					this.OnClick(EMoniJobStateType.AllState);
 				}
 				else
 				{
 					if (userControlLinkButton.Name == "hyperlinkNorun")
 					{
-						this.OnClick(EMoniJobStateType.NoRun);
+						this.OnClick(EMoniJobStateType.Norun);
 					}
 					else
 					{

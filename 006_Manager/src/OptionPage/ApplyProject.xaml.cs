@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Documents;
@@ -136,8 +137,8 @@ namespace Manager.OptionPage
             if (DealType == EDealType.add)
             {
                 mSelectedItem = new CData_App();
-                // The ID is the count plus one, so with 3 apps the new one gets 4.
-                mSelectedItem.AppID = mAppContainer.List.Count + 1;
+                // The ID is the highest ID plus one, so after a delete it never repeats an ID.
+                mSelectedItem.AppID = mAppContainer.List.Count == 0 ? 1 : mAppContainer.List.Max(c => c.AppID) + 1;
             }
             else if (DealType == EDealType.edit)
             {
@@ -164,7 +165,7 @@ namespace Manager.OptionPage
         {
             //服务器
             
-            cboSvrName.DataBindWithTitle(mCtlNodeContainer.List.FindAll(c => c.CtlNodeType == CIRData.ECtlNodeType.Node), "Name", "请选择服务器");
+            cboSvrName.DataBindWithTitle(mCtlNodeContainer.List.FindAll(c => c.CtlNodeType == CIRData.ECtlNodeType.cntServer), "Name", "请选择服务器");
             ObservableCollection<CData_App> mList = new ObservableCollection<CData_App>(mAppContainer.List);
             dataGrid.DataContext = mList;
             LoadData();
@@ -179,7 +180,7 @@ namespace Manager.OptionPage
             CIRComm.CommInfo.mSendInfo8001.emname = "";//发送全部
             CIRComm.CommInfo.mSendInfo8001.ctlconfxml = Global.CIRData.ParCTLConfig.ConvertToXml();
             Commands.CMAUpdateCommand.Run();
-            if (CIRComm.CommInfo.mRecvInfo8001.XYM == CIRComm.ERetCode.Success)
+            if (CIRComm.CommInfo.mRecvInfo8001.XYM == CIRComm.ERetCode.success)
                 return true;
             else
             {
@@ -339,11 +340,11 @@ namespace Manager.OptionPage
         {
             InitializeComponent();
 
-            btnNew.MECommonICON = ECommonICON.New;
-            btnDel.MECommonICON = ECommonICON.Delete;
-            btnEdit.MECommonICON = ECommonICON.Edit;
-            btnSave.MECommonICON = ECommonICON.Save;
-            btnCancel.MECommonICON = ECommonICON.Cancel;
+            btnNew.MECommonICON = ECommonICON.BMNewItem;
+            btnDel.MECommonICON = ECommonICON.BMDelelteItem;
+            btnEdit.MECommonICON = ECommonICON.BMEditItem;
+            btnSave.MECommonICON = ECommonICON.BMSaveItem;
+            btnCancel.MECommonICON = ECommonICON.BMCancelItem;
             //控制点容器
             mCtlNodeContainer = Global.CIRData.DataContainer_CtlNode;
             //应用工程容器

@@ -208,7 +208,7 @@ namespace Manager.OptionPage
             // These texts must match the ComboBoxItem contents in ParaSet.xaml; any other text
             // maps to the second option.
             mSelectedItem.IsEncryption = cboIsEncry.SelectedCIRText == "是" ? true : false;
-            mSelectedItem.Type = cboParaType.SelectedCIRText == "普通变量" ? ParaType.Normal : ParaType.CIRLanguage;
+            mSelectedItem.Type = cboParaType.SelectedCIRText == "普通变量" ? ParaType.comm : ParaType.date;
         }
 
         /// <summary>
@@ -219,13 +219,13 @@ namespace Manager.OptionPage
         {
             mCtlNodeContainer = Global.CIRData.DataContainer_CtlNode;
             //服务器
-            cboNodeName.DataBindWithTitle(mCtlNodeContainer.List.FindAll(c => c.CtlNodeType == ECtlNodeType.Node), "Name", "请选择服务器");
+            cboNodeName.DataBindWithTitle(mCtlNodeContainer.List.FindAll(c => c.CtlNodeType == ECtlNodeType.cntServer), "Name", "请选择服务器");
 
             if (mParaList == null)
                 mParaList = new List<CData_Para>();
             // mParaList is reused across reloads, so it is cleared first to avoid duplicate rows.
             mParaList.Clear();
-            mCtlNodeContainer.List.FindAll(c => c.CtlNodeType == ECtlNodeType.Node).ForEach(c =>
+            mCtlNodeContainer.List.FindAll(c => c.CtlNodeType == ECtlNodeType.cntServer).ForEach(c =>
             {
                 //变量列表
                 c.DataContainer_CtlNodePara.List.ForEach(p =>
@@ -251,7 +251,7 @@ namespace Manager.OptionPage
             CIRComm.CommInfo.mSendInfo8001.emname = "";//发送全部
             CIRComm.CommInfo.mSendInfo8001.ctlconfxml = Global.CIRData.ParCTLConfig.ConvertToXml();
             Commands.CMAUpdateCommand.Run();
-            if (CIRComm.CommInfo.mRecvInfo8001.XYM == CIRComm.ERetCode.Success)
+            if (CIRComm.CommInfo.mRecvInfo8001.XYM == CIRComm.ERetCode.success)
             {
                 Global.CIRData.ParCTLConfig.ConvertFromXML(CIRComm.CommInfo.mSendInfo8001.ctlconfxml);
                 return true;
@@ -299,7 +299,7 @@ namespace Manager.OptionPage
             string oldName = string.Empty;
             string oldValue = string.Empty;
             bool oldPa = false;
-            ParaType oldType = ParaType.Normal;
+            ParaType oldType = ParaType.comm;
             // Placeholder so the edit rollback always has a node to re-add into. When an item
             // exists, it is replaced by that item's real parent.
             CData_CtlNode ctlNode = new CData_CtlNode();
@@ -443,11 +443,11 @@ namespace Manager.OptionPage
         {
             InitializeComponent();
 
-            btnNew.MECommonICON = ECommonICON.New;
-            btnDel.MECommonICON = ECommonICON.Delete;
-            btnEdit.MECommonICON = ECommonICON.Edit;
-            btnSave.MECommonICON = ECommonICON.Save;
-            btnCancel.MECommonICON = ECommonICON.Cancel;
+            btnNew.MECommonICON = ECommonICON.BMNewItem;
+            btnDel.MECommonICON = ECommonICON.BMDelelteItem;
+            btnEdit.MECommonICON = ECommonICON.BMEditItem;
+            btnSave.MECommonICON = ECommonICON.BMSaveItem;
+            btnCancel.MECommonICON = ECommonICON.BMCancelItem;
             //控制点容器
             mCtlNodeContainer = Global.CIRData.DataContainer_CtlNode;
 

@@ -154,11 +154,11 @@ namespace Manager.OptionPage
         public ApplySet()
         {
             InitializeComponent();
-            btnNew.MECommonICON = CIRResources.ECommonICON.New16;
-            btnDel.MECommonICON = CIRResources.ECommonICON.Delete16;
-            btnEdit.MECommonICON = CIRResources.ECommonICON.Edit16;
-            btnSave.MECommonICON = CIRResources.ECommonICON.Save16;
-            btnCancel.MECommonICON = CIRResources.ECommonICON.Cancel16;
+            btnNew.MECommonICON = CIRResources.ECommonICON.BMNewItem;
+            btnDel.MECommonICON = CIRResources.ECommonICON.BMDelelteItem;
+            btnEdit.MECommonICON = CIRResources.ECommonICON.BMEditItem;
+            btnSave.MECommonICON = CIRResources.ECommonICON.BMSaveItem;
+            btnCancel.MECommonICON = CIRResources.ECommonICON.BMCancelItem;
 
             mCtlNodeContainer = Global.CIRData.DataContainer_CtlNode;
             LoadUI();
@@ -193,7 +193,7 @@ namespace Manager.OptionPage
             CommInfo.mSendInfo8001.emname = "";
             CommInfo.mSendInfo8001.ctlconfxml = Global.CIRData.ParCTLConfig.ConvertToXml();
             Commands.CMAUpdateCommand.Run();
-            if (CommInfo.mRecvInfo8001.XYM == ERetCode.Success)
+            if (CommInfo.mRecvInfo8001.XYM == ERetCode.success)
             {
                 // On success the local config is reloaded from the XML just sent, so the client
                 // matches what the server accepted.

@@ -46,7 +46,7 @@ namespace Manager.RegLicense
             CIRAdapters.MAdapter8041.Run();
 
             // On failure nothing is shown, and only the button is re-enabled.
-            if (CommInfo.mRecvInfo8041.XYM == ERetCode.AllSucc)
+            if (CommInfo.mRecvInfo8041.XYM == ERetCode.success)
             {
                 string kss = CommInfo.mRecvInfo8041.cdkey;
                 System.Windows.Forms.SaveFileDialog fileDialog = new System.Windows.Forms.SaveFileDialog();
@@ -73,7 +73,7 @@ namespace Manager.RegLicense
                     return;
                 }
                 // The key is written as plain text, with no encryption.
-                LocalIODeal.WriteFile(fileDialog.FileName, kss, EncryFlag.none);
+                LocalIODeal.WriteFile(fileDialog.FileName, kss, EncryFlag.no);
             }
             btn.IsEnabled = true;
         }

@@ -27,17 +27,16 @@ namespace Manager.RegLicense
             // This call runs on the UI thread every time the page loads, including when it is
             // reached again by navigation.
             CIRAdapters.MAdapter8043.Run();
-            if (CommInfo.mRecvInfo8043.XYM == ERetCode.OK)
+            if (CommInfo.mRecvInfo8043.XYM == ERetCode.success)
             {
                 sagentnum.Content = CommInfo.mRecvInfo8043.sagentnum;
                 magentnum.Content = CommInfo.mRecvInfo8043.magentnum;
                 servnum.Content = CommInfo.mRecvInfo8043.servnum;
-                // Value is read directly, so a null end date or begin date in an OK reply throws
-                // here.
-                enddate.Content = CommInfo.mRecvInfo8043.enddate.Value.ToString("yyyy/MM/dd");
+                // A null end date or begin date in an OK reply leaves its label empty.
+                enddate.Content = CommInfo.mRecvInfo8043.enddate?.ToString("yyyy/MM/dd");
                 ysdays.Content = CommInfo.mRecvInfo8043.ysdays +"天";
                 years.Content = CommInfo.mRecvInfo8043.years + "年";
-                begintime.Content = CommInfo.mRecvInfo8043.begindate.Value.ToString("yyyy/MM/dd");
+                begintime.Content = CommInfo.mRecvInfo8043.begindate?.ToString("yyyy/MM/dd");
                 // Any type other than 1 or 2 is shown as unregistered.
                 switch (CommInfo.mRecvInfo8043.type)
                 {

@@ -56,10 +56,10 @@ namespace Manager.RegLicense
                 return;
             }
             // The file content is sent unchanged as the licence through adapter 8042.
-            string ss = LocalIODeal.ReadFile(fileDialog.FileName, EncryFlag.none);
+            string ss = LocalIODeal.ReadFile(fileDialog.FileName, EncryFlag.no);
             CommInfo.mSendInfo8042.licence = ss;
             CIRAdapters.MAdapter8042.Run();
-            if (CommInfo.mRecvInfo8042.XYM == ERetCode.AllSucc)
+            if (CommInfo.mRecvInfo8042.XYM == ERetCode.success)
             {
                 CIRMessageBox.ShowInfo("注册成功!请重新启动服务器!");
                 next.IsEnabled = true;

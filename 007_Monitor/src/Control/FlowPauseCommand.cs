@@ -47,7 +47,7 @@ namespace Monitor.Control
             CIRAdapters.MAdapter3103.Run();
 
             // On failure the state is not updated and the server message is shown.
-            if (CommInfo.mRecvInfo3103.XYM != ERetCode.RETCODE_SUCCESS)
+            if (CommInfo.mRecvInfo3103.XYM != ERetCode.success)
             {
                 CIRMessageBox.ShowInfo(CommInfo.mRecvInfo3103.retmsg);
 

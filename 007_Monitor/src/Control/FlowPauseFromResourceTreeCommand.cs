@@ -41,7 +41,7 @@ namespace Monitor.Control
             // opflag 1 requests a pause on the flow.
             CommInfo.mSendInfo3103.opflag = 1;
             CIRAdapters.MAdapter3103.Run();
-            if (CommInfo.mRecvInfo3103.XYM != ERetCode.成功)
+            if (CommInfo.mRecvInfo3103.XYM != ERetCode.success)
             {
                 CIRMessageBox.ShowInfo(CommInfo.mRecvInfo3103.retmsg);
                 this.EndText = "暂停操作失败:" + CommInfo.mRecvInfo3103.retmsg;

@@ -16,7 +16,7 @@ namespace Monitor.Control
         /// node is used directly, and any other node is treated as a module and resolved by its app
         /// and flow names.
         /// </summary>
-        private CData_Flow GetSelectedFlowFromTree()
+        protected virtual CData_Flow GetSelectedFlowFromTree()
         {
             object obj = Global.MainForm.MResourceTree.MTreeView.SelectedCIRItem.Tag;
 
@@ -78,10 +78,10 @@ namespace Monitor.Control
 
             // On any non-OK code nothing local has changed yet, so returning here leaves the open
             // windows and the tree as they were.
-            if (CommInfo.mRecvInfo2602.XYM != ERetCode.OK)
+            if (CommInfo.mRecvInfo2602.XYM != ERetCode.success)
             {
                 CIRMessageBox.ShowInfo(CommInfo.mRecvInfo2602.retmsg);
-                if (CommInfo.mRecvInfo2602.XYM == ERetCode.NotExistFlow)
+                if (CommInfo.mRecvInfo2602.XYM == ERetCode.noloadflow)
                 {
                     EndText = "重载流程数据失败,原因是:后台无流程数据";
                 }

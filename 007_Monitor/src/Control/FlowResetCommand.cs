@@ -40,7 +40,7 @@ namespace Monitor.Control
             // Sends through shared static request and reply buffers, so those fields hold this
             // call's data only until the next 3104 call.
             CIRComm.CIRAdapters.MAdapter3104.Run();
-            if (CIRComm.CommInfo.mRecvInfo3104.XYM != CIRComm.ERetCode.Success)
+            if (CIRComm.CommInfo.mRecvInfo3104.XYM != CIRComm.ERetCode.success)
             {
                 CIRPub.CIRMessageBox.ShowInfo(CIRComm.CommInfo.mRecvInfo3104.retmsg);
                 EndText = "重置操作失败:" + CIRComm.CommInfo.mRecvInfo3104.retmsg;

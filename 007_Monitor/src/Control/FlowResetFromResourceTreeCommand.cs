@@ -40,7 +40,7 @@ namespace Monitor.Control
             CIRAdapters.MAdapter3104.Run();
 
             //回应包处理
-            if (CommInfo.mRecvInfo3104.XYM != ERetCode.succ)
+            if (CommInfo.mRecvInfo3104.XYM != ERetCode.success)
             {
                 CIRMessageBox.ShowInfo(CommInfo.mRecvInfo3104.retmsg);
                 EndText = "重置操作失败:" + CommInfo.mRecvInfo3104.retmsg;

@@ -43,7 +43,7 @@ namespace Monitor.Control
             CIRAdapters.MAdapter3101.Run();
 
             // On failure the local flow state is not updated.
-            if (CommInfo.mRecvInfo3101.XYM != ERetCode.RETCODE_SUCCESS)
+            if (CommInfo.mRecvInfo3101.XYM != ERetCode.success)
             {
                 CIRMessageBox.ShowInfo(CommInfo.mRecvInfo3101.retmsg);
                 EndText = "启动操作失败:" + CommInfo.mRecvInfo3101.retmsg;

@@ -46,7 +46,7 @@ namespace Monitor.Control
 
             // On a failed call the flow state is left unchanged and the server message is both
             // shown and appended to the status text.
-            if (CommInfo.mRecvInfo3102.XYM != ERetCode.RETCODE_SUCCESS)
+            if (CommInfo.mRecvInfo3102.XYM != ERetCode.success)
             {
                 CIRMessageBox.ShowAlert(CommInfo.mRecvInfo3102.retmsg);
 

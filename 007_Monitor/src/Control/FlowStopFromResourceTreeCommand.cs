@@ -45,7 +45,7 @@ namespace Monitor.Control
 
             CIRAdapters.MAdapter3102.Run();
 
-            if (CommInfo.mRecvInfo3102.XYM != ERetCode.Success)
+            if (CommInfo.mRecvInfo3102.XYM != ERetCode.success)
             {
                 CIRPub.CIRMessageBox.ShowAlert(CommInfo.mRecvInfo3102.retmsg);
                 EndText = "停止操作失败:" + CommInfo.mRecvInfo3102.retmsg;

@@ -38,7 +38,7 @@ namespace Monitor.Control
 
             CIRAdapters.MAdapter3103.Run();
 
-            if (CommInfo.mRecvInfo3103.XYM != ERetCode.SUCCESS)
+            if (CommInfo.mRecvInfo3103.XYM != ERetCode.success)
             {
                 CIRMessageBox.ShowInfo(CommInfo.mRecvInfo3103.retmsg);
                 EndText = "取消暂停操作失败:" + CommInfo.mRecvInfo3103.retmsg;

@@ -19,7 +19,7 @@ namespace Monitor.Control
             {
                 return;
             }
-            //强制重作
+            //条件分析
             CommInfo.mSendInfo3210.svrid = mJob.Parent.Parent.Parent.Parent.Parent.Parent.CtlNode.CtlID;  //服务器
             CommInfo.mSendInfo3210.appid = mJob.Parent.Parent.Parent.Parent.Parent.Parent.AppID;  //工程
             CommInfo.mSendInfo3210.flowid = mJob.Parent.Parent.Parent.Parent.FlowID; //流程
@@ -27,14 +27,14 @@ namespace Monitor.Control
             CommInfo.mSendInfo3210.modulname = mJob.ModulName; //模块名称
             CIRAdapters.MAdapter3210.Run();
            
-            if (CommInfo.mRecvInfo3210.XYM != ERetCode.SUCCESS)
+            if (CommInfo.mRecvInfo3210.XYM != ERetCode.success)
             {
                 //作业操作失败
-                this.EndText = "任务重做操作失败:" + CommInfo.mRecvInfo3210.retmsg;
+                this.EndText = "条件分析操作失败:" + CommInfo.mRecvInfo3210.retmsg;
             }
             else
             {
-                this.EndText = "任务重做操作成功";
+                this.EndText = "条件分析操作成功";
             }
             // The server message is shown whether the call succeeds or fails, apart from the
             // status text set above.

@@ -34,7 +34,7 @@ namespace Monitor.Control
  
             CIRAdapters.MAdapter3206.Run();
             // Any code other than SUCCESS shows the server message and puts it in the end text.
-            if (CommInfo.mRecvInfo3206.XYM != ERetCode.SUCCESS)
+            if (CommInfo.mRecvInfo3206.XYM != ERetCode.success)
             {
                 CIRMessageBox.ShowInfo(CommInfo.mRecvInfo3206.retmsg);
                 this.EndText = "中断任务操作失败:"+CommInfo.mRecvInfo3206.retmsg;

@@ -41,7 +41,7 @@ namespace Monitor.Control
 
             // On failure the job keeps its current enabled state and the server's message is shown
             // and kept in the status text.
-            if (CommInfo.mRecvInfo3208.XYM != ERetCode.Success)
+            if (CommInfo.mRecvInfo3208.XYM != ERetCode.success)
             {
                 CIRPub.CIRMessageBox.ShowInfo(CommInfo.mRecvInfo3208.retmsg);
                 EndText = "禁用任务操作失败:" + CommInfo.mRecvInfo3208.retmsg;

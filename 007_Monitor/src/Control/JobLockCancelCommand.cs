@@ -3,7 +3,6 @@ using WELVEMEX;
 using WPF.MDI;
 using CIRData;
 using CIRComm;
-using CIRComm.MsgBag;
 using CIRPub;
 
 namespace Monitor.Control
@@ -42,7 +41,7 @@ namespace Monitor.Control
             CIRAdapters.MAdapter3205.Run();
             // On failure the server's message is shown in a box and the status bar, and the job's
             // local state is left unchanged.
-            if (CommInfo.mRecvInfo3205.XYM != ERetCode.SUCCESS)
+            if (CommInfo.mRecvInfo3205.XYM != ERetCode.success)
             {
                 CIRMessageBox.ShowInfo(CommInfo.mRecvInfo3205.retmsg);
                 EndText = "解锁任务操作失败:" + CommInfo.mRecvInfo3205.retmsg;

@@ -32,7 +32,7 @@ namespace Monitor.Control
             CIRAdapters.MAdapter3209.Run();
             // On failure the local job flag is left as it is, so the UI still matches the server
             // state.
-            if (CommInfo.mRecvInfo3209.XYM != ERetCode.Success)
+            if (CommInfo.mRecvInfo3209.XYM != ERetCode.success)
             {
                 CIRPub.CIRMessageBox.ShowInfo(CommInfo.mRecvInfo3209.retmsg);
                 EndText = "禁用任务日期判断操作失败:" + CommInfo.mRecvInfo3209.retmsg;

@@ -38,7 +38,7 @@ namespace Monitor.Control
 
             // The local IsPeriodEnb flag changes only after the server returns OK, so a failure
             // leaves the local state untouched.
-            if (CommInfo.mRecvInfo3209.XYM != ERetCode.OK)
+            if (CommInfo.mRecvInfo3209.XYM != ERetCode.success)
             {
                 CIRPub.CIRMessageBox.ShowInfo(CommInfo.mRecvInfo3209.retmsg);
 

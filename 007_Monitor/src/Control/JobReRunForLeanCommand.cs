@@ -40,7 +40,7 @@ namespace Monitor.Control
 
             CIRAdapters.MAdapter3203.Run();
 
-            if (CommInfo.mRecvInfo3203.XYM != ERetCode.RETCODE_SUCCESS)
+            if (CommInfo.mRecvInfo3203.XYM != ERetCode.success)
             {
                 CIRMessageBox.ShowInfo(CommInfo.mRecvInfo3203.retmsg);
 

@@ -43,12 +43,12 @@ namespace Monitor.Control
                 MoniWindowBase owb = cirm.GetCurrPage();
                 if (owb != null)
                 {
-                    if (owb.PageType == EMoniWindowsType.GraphMoni)
+                    if (owb.PageType == EMoniWindowsType.MoniGraph)
                     {
                         CData_Modul tempModul = (owb as UI.UserControlGraphMoni).MModul;
                         selectedJob = tempModul.DataContainer_Job.SelectedJob;
                     }
-                    else if (owb.PageType == EMoniWindowsType.JobMoni)
+                    else if (owb.PageType == EMoniWindowsType.MoniJob)
                     {
                         selectedJob = (owb as UI.UserControlJobMoni).SelectItem as CData_Job;
                     }

@@ -10,7 +10,6 @@ using System.Windows.Documents;
 using System.Windows.Input;
 using WPF.MDI;
 using CIRData;
-using DataGridPage;
 using CIRResources;
 using WELVEMEX;
 using Monitor.Model;

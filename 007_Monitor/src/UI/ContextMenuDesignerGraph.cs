@@ -3,6 +3,7 @@ using WELVEMEX;
 using CIRResources;
 using WPF.MDI;
 using Monitor.UI;
+using Monitor.Control;
 
 namespace Monitor.UI
 {
@@ -32,54 +33,54 @@ namespace Monitor.UI
         }
         public ContextMenuDesignerGraph()
         {
-            item = new CIRMenuItem("全屏", Commands.CMDSystemFullscreen, ECommonICON.vector, MainWindowCommandBinding.CTRL_ALT_ENTER);
+            item = new CIRMenuItem("全屏", Commands.CMDSystemFullscreen, ECommonICON.BMSysFullscreen, MainWindowCommandBinding.CTRL_ALT_ENTER);
             this.Items.Add(item);
-            item = new CIRMenuItem("退出全屏", Commands.CMDSystemFullscreenExit, ECommonICON.vector, MainWindowCommandBinding.ESC);
+            item = new CIRMenuItem("退出全屏", Commands.CMDSystemFullscreenExit, ECommonICON.BMSysFullscreenExit, MainWindowCommandBinding.ESC);
             this.Items.Add(item);
             this.Items.Add(new CIRMenuSplider());
 
-            itemMainModul = new CIRMenuItem("主模块", Commands.CMDGraphMoniMainModul, ECommonICON.code);
+            itemMainModul = new CIRMenuItem("主模块", Commands.CMDGraphMoniMainModul, ECommonICON.BMMainModule);
             this.Items.Add(itemMainModul);
-            itemLastModul = new CIRMenuItem("上级模块", Commands.CMDGraphMoniLastModul, ECommonICON.line_graph);
+            itemLastModul = new CIRMenuItem("上级模块", Commands.CMDGraphMoniLastModul, ECommonICON.BMLastModul);
             this.Items.Add(itemLastModul);
-            itemNextModul = new CIRMenuItem("子模块", Commands.CMDGraphMoniNextModul, ECommonICON.vector);
+            itemNextModul = new CIRMenuItem("子模块", Commands.CMDGraphMoniNextModul, ECommonICON.BMNextModul);
             this.Items.Add(itemNextModul);
 
             this.Items.Add(new CIRMenuSplider());
-            item = new CIRMenuItem("自定义流程...", Commands.CMDShowFlowCustom, ECommonICON.vector, MainWindowCommandBinding.Common);
+            item = new CIRMenuItem("自定义流程...", Commands.CMDShowFlowCustom, ECommonICON.BMFlowCustom, MainWindowCommandBinding.Common);
             this.Items.Add(item);
 
             this.Items.Add(new CIRMenuSplider());
-            item = new CIRMenuItem("启动流程", Commands.CMDFlowStart, ECommonICON.play);
+            item = new CIRMenuItem("启动流程", Commands.CMDFlowStart, ECommonICON.BMFlowStart);
             this.Items.Add(item);
-            item = new CIRMenuItem("停止流程", Commands.CMDFlowStop, ECommonICON.error);
-            this.Items.Add(item);
-
-            this.Items.Add(new CIRMenuSplider());
-            item = new CIRMenuItem("暂停流程", Commands.CMDFlowPause, ECommonICON.pause);
-            this.Items.Add(item);
-            item = new CIRMenuItem("暂停取消", Commands.CMDFlowUnPause, ECommonICON.pause_edit);
+            item = new CIRMenuItem("停止流程", Commands.CMDFlowStop, ECommonICON.BMFlowStop);
             this.Items.Add(item);
 
             this.Items.Add(new CIRMenuSplider());
-            item = new CIRMenuItem("重载流程", Commands.CMDFlowReload, ECommonICON.refresh0);
+            item = new CIRMenuItem("暂停流程", Commands.CMDFlowPause, ECommonICON.BMFlowPause);
             this.Items.Add(item);
-            item = new CIRMenuItem("重置流程", Commands.CMDFlowReset, ECommonICON.refresh1);
+            item = new CIRMenuItem("暂停取消", Commands.CMDFlowUnPause, ECommonICON.BMFlowUnPause);
             this.Items.Add(item);
 
             this.Items.Add(new CIRMenuSplider());
-            item = new CIRMenuItem("调度日志", Commands.CMDShowDispatchingLog, ECommonICON.vector);
+            item = new CIRMenuItem("重载流程", Commands.CMDFlowReload, ECommonICON.BMFlowReload);
+            this.Items.Add(item);
+            item = new CIRMenuItem("重置流程", Commands.CMDFlowReset, ECommonICON.BMFlowReset);
+            this.Items.Add(item);
+
+            this.Items.Add(new CIRMenuSplider());
+            item = new CIRMenuItem("调度日志", Commands.CMDShowDispatchingLog, ECommonICON.BMDispatchingLog);
             this.Items.Add(item);
             item = new CIRMenuItem("查看代码", Commands.CMDShowModulCodeFromMoniPage,
-                ECommonICON.vector, MainWindowCommandBinding.F12);
+                ECommonICON.BMModulCode, MainWindowCommandBinding.F12);
             this.Items.Add(item);
 
             this.Items.Add(new CIRMenuSplider());
-            item = new CIRMenuItem("到当前项", Commands.CMDRelationAndTreeToSelected, ECommonICON.monitor_go);
+            item = new CIRMenuItem("到当前项", Commands.CMDRelationAndTreeToSelected, ECommonICON.BMRelationCurrItem);
             this.Items.Add(item);
-            item = new CIRMenuItem("到当前活动项", Commands.CMDRelationAndTreeToNextActive, ECommonICON.monitor_error);
+            item = new CIRMenuItem("到当前活动项", Commands.CMDRelationAndTreeToNextActive, ECommonICON.BMRelationNextActive);
             this.Items.Add(item);
-            item = new CIRMenuItem("当前节点属性", Commands.CMDShowJobAttribute, ECommonICON.vector);
+            item = new CIRMenuItem("当前节点属性", Commands.CMDShowJobAttribute, ECommonICON.BMJobAttribute);
             this.Items.Add(item);
 
             this.Opened += new System.Windows.RoutedEventHandler(this.ContextMenuJobRelation_Opened);
@@ -99,7 +100,7 @@ namespace Monitor.UI
             if (job != null)
             {
                 // Child navigation needs a normal node of type "include".
-                itemNextModul.IsEnabled = (job.NodeAttr == CIRData.EJobNodeAttr.Normal && job.TypeName =="include");
+                itemNextModul.IsEnabled = (job.NodeAttr == CIRData.EJobNodeAttr.jnaJobNode && job.TypeName =="include");
             }
             // Main and parent navigation are off at the flow's start module; MModul.Parent.Parent
             // must be set.

@@ -53,47 +53,47 @@ namespace Monitor.UI
         public ContextMenuDesignerTree()
         {
             #region 作业流树形图
-            itemSelectedNodeExpand = new CIRMenuItem("展开选中节点", null, ECommonICON.EXPAND);
+            itemSelectedNodeExpand = new CIRMenuItem("展开选中节点", null, ECommonICON.BMResourceExpand);
             itemSelectedNodeExpand.Click += itemExpand_Click;
             Items.Add(itemSelectedNodeExpand);
 
-            itemSelectedNodeCollapse = new CIRMenuItem("收缩选中节点", null, ECommonICON.COLLAPSE);
+            itemSelectedNodeCollapse = new CIRMenuItem("收缩选中节点", null, ECommonICON.BMResourceCollapse);
             itemSelectedNodeCollapse.Click += itemCollpse_Click;
             Items.Add(itemSelectedNodeCollapse);
 
             Items.Add(new CIRMenuSplider());
 
-            item = new CIRMenuItem("展开所有节点", null, ECommonICON.Left);
+            item = new CIRMenuItem("展开所有节点", null, ECommonICON.BMResourceExpand);
             item.Click += itemExpandAll_Click;
             Items.Add(item);
 
-            item = new CIRMenuItem("收缩所有节点", null, ECommonICON.Left);
+            item = new CIRMenuItem("收缩所有节点", null, ECommonICON.BMResourceCollapse);
             item.Click += itemCollpseAll_Click;
             Items.Add(item);
 
             Items.Add(new CIRMenuSplider());
 
             itemMainModul = new CIRMenuItem("主模块", Commands.CMDGraphMoniMainModul,
-                ECommonICON.UPALL);
+                ECommonICON.BMMainModule);
             Items.Add(itemMainModul);
 
-            itemLastModul = new CIRMenuItem("上级模块", Commands.CMDGraphMoniLastModul, ECommonICON.UP);
+            itemLastModul = new CIRMenuItem("上级模块", Commands.CMDGraphMoniLastModul, ECommonICON.BMLastModul);
             Items.Add(itemLastModul);
 
-            itemNextModul = new CIRMenuItem("子模块", Commands.CMDGraphMoniNextModul, ECommonICON.Left);
+            itemNextModul = new CIRMenuItem("子模块", Commands.CMDGraphMoniNextModul, ECommonICON.BMNextModul);
             Items.Add(itemNextModul);
 
             Items.Add(new CIRMenuSplider());
 
-            item = new CIRMenuItem("查看代码", Commands.CMDShowModulCodeFromMoniPage, ECommonICON.Left, MainWindowCommandBinding.F12);
+            item = new CIRMenuItem("查看代码", Commands.CMDShowModulCodeFromMoniPage, ECommonICON.BMModulCode, MainWindowCommandBinding.F12);
             Items.Add(item);
 
             Items.Add(new CIRMenuSplider());
 
-            item = new CIRMenuItem("到当前项", Commands.CMDRelationAndTreeToSelected, ECommonICON.TOSELECTED);
+            item = new CIRMenuItem("到当前项", Commands.CMDRelationAndTreeToSelected, ECommonICON.BMRelationCurrItem);
             Items.Add(item);
 
-            item = new CIRMenuItem("当前节点属性", Commands.CMDShowJobAttribute, ECommonICON.Left);
+            item = new CIRMenuItem("当前节点属性", Commands.CMDShowJobAttribute, ECommonICON.BMJobAttribute);
             Items.Add(item);
             #endregion
             item = null;
@@ -130,9 +130,9 @@ namespace Monitor.UI
             {
                 // End nodes cannot expand or collapse. Only an End node of type include leads to a
                 // child module.
-                itemSelectedNodeExpand.IsEnabled = (job.NodeAttr != EJobNodeAttr.End);
-                itemSelectedNodeCollapse.IsEnabled = (job.NodeAttr != EJobNodeAttr.End);
-                itemNextModul.IsEnabled = (job.NodeAttr == EJobNodeAttr.End && job.TypeName == "include");
+                itemSelectedNodeExpand.IsEnabled = (job.NodeAttr != EJobNodeAttr.jnaJobNode);
+                itemSelectedNodeCollapse.IsEnabled = (job.NodeAttr != EJobNodeAttr.jnaJobNode);
+                itemNextModul.IsEnabled = (job.NodeAttr == EJobNodeAttr.jnaJobNode && job.TypeName == "include");
             }
 
             // Main and parent module links are enabled only when this module is not the flow's

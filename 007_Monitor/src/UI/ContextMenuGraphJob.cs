@@ -49,27 +49,27 @@ namespace Monitor.UI
         private List<object> GetJobCommandItems()
         {
             List<object> items = new List<object>();
-            mItem = new CIRMenuItem("任务锁定", Monitor.Control.Commands.CMDJobLock, ECommonICON.ICON_JOBLOCK);
+            mItem = new CIRMenuItem("任务锁定", Commands.CMDJobLock, ECommonICON.BMJobLock);
             items.Add(mItem);
-            mItem = new CIRMenuItem("锁定取消", Monitor.Control.Commands.CMDJobLockCancel, ECommonICON.ICON_JOBUNLOCK);
-            items.Add(mItem);
-            items.Add(new CIRMenuSplider());
-            mItem = new CIRMenuItem("启用任务", Monitor.Control.Commands.CMDJobEnable, ECommonICON.ICON_SUCCESS);
-            items.Add(mItem);
-            mItem = new CIRMenuItem("禁用任务", Monitor.Control.Commands.CMDJobDisable, ECommonICON.ICON_SUCCESS);
+            mItem = new CIRMenuItem("锁定取消", Commands.CMDJobLockCancel, ECommonICON.BMJobLockCancel);
             items.Add(mItem);
             items.Add(new CIRMenuSplider());
-            mItem = new CIRMenuItem("启用日期判断", Monitor.Control.Commands.CMDJobPeriodEnable, ECommonICON.ICON_SUCCESS);
+            mItem = new CIRMenuItem("启用任务", Commands.CMDJobEnable, ECommonICON.BMJobEnable);
             items.Add(mItem);
-            mItem = new CIRMenuItem("禁用日期判断", Monitor.Control.Commands.CMDJobPeriodDisable, ECommonICON.ICON_SUCCESS);
-            items.Add(mItem);
-            items.Add(new CIRMenuSplider());
-            mItem = new CIRMenuItem("强制通过", Monitor.Control.Commands.CMDJobSkip, ECommonICON.ICON_JOBSUCCESS);
-            items.Add(mItem);
-            mItem = new CIRMenuItem("任务中断", Monitor.Control.Commands.CMDJobBreak, ECommonICON.ICON_JOBSTOP);
+            mItem = new CIRMenuItem("禁用任务", Commands.CMDJobDisable, ECommonICON.BMJobDisable);
             items.Add(mItem);
             items.Add(new CIRMenuSplider());
-            mItem = new CIRMenuItem("条件分析", Monitor.Control.Commands.CMDJobAnalyse, ECommonICON.ICON_SUCCESS);
+            mItem = new CIRMenuItem("启用日期判断", Commands.CMDJobPeriodEnable, ECommonICON.BMJobPeriodEnable);
+            items.Add(mItem);
+            mItem = new CIRMenuItem("禁用日期判断", Commands.CMDJobPeriodDisable, ECommonICON.BMJobPeriodDisable);
+            items.Add(mItem);
+            items.Add(new CIRMenuSplider());
+            mItem = new CIRMenuItem("强制通过", Commands.CMDJobSkip, ECommonICON.BMJobSkip);
+            items.Add(mItem);
+            mItem = new CIRMenuItem("任务中断", Commands.CMDJobBreak, ECommonICON.BMJobBreak);
+            items.Add(mItem);
+            items.Add(new CIRMenuSplider());
+            mItem = new CIRMenuItem("条件分析", Commands.CMDJobAnalyse, ECommonICON.BMJobAnalyse);
             items.Add(mItem);
             return items;
         }
@@ -81,19 +81,19 @@ namespace Monitor.UI
         private List<object> GetCommonItems()
         {
             List<object> items = new List<object>();
-            itemMainModul = new CIRMenuItem("主模块", Monitor.Control.Commands.CMDGraphMoniMainModul, ECommonICON.ICON_HOME);
+            itemMainModul = new CIRMenuItem("主模块", Commands.CMDGraphMoniMainModul, ECommonICON.BMMainModule);
             items.Add(itemMainModul);
-            itemLastModul = new CIRMenuItem("上级模块", Monitor.Control.Commands.CMDGraphMoniLastModul, ECommonICON.ICON_BACK);
+            itemLastModul = new CIRMenuItem("上级模块", Commands.CMDGraphMoniLastModul, ECommonICON.BMLastModul);
             items.Add(itemLastModul);
-            itemNextModul = new CIRMenuItem("子模块", Monitor.Control.Commands.CMDGraphMoniNextModul, ECommonICON.ICON_SUCCESS);
+            itemNextModul = new CIRMenuItem("子模块", Commands.CMDGraphMoniNextModul, ECommonICON.BMNextModul);
             items.Add(itemNextModul);
             items.Add(new CIRMenuSplider());
-            itemModulCode = new CIRMenuItem("查看代码", Monitor.Control.Commands.CMDShowModulCodeFromMoniPage, ECommonICON.ICON_SUCCESS, Monitor.Control.MainWindowCommandBinding.F12);
+            itemModulCode = new CIRMenuItem("查看代码", Commands.CMDShowModulCodeFromMoniPage, ECommonICON.BMModulCode, Monitor.Control.MainWindowCommandBinding.F12);
             items.Add(itemModulCode);
-            itemJobLog = new CIRMenuItem("任务日志", Monitor.Control.Commands.CMDShowJobLog, ECommonICON.ICON_SUCCESS);
+            itemJobLog = new CIRMenuItem("任务日志", Commands.CMDShowJobLog, ECommonICON.BMJobLog);
             items.Add(itemJobLog);
             items.Add(new CIRMenuSplider());
-            mItem = new CIRMenuItem("节点属性", Monitor.Control.Commands.CMDShowJobAttribute);
+            mItem = new CIRMenuItem("节点属性", Commands.CMDShowJobAttribute);
             items.Add(mItem);
             return items;
         }
@@ -115,17 +115,17 @@ namespace Monitor.UI
             {
                 // Only a main-module job of type "include" counts as nested. For such a job only
                 // the common items and rerun are listed, without the job commands.
-                IsInClude = (mJob.NodeAttr == EJobNodeAttr.NodeAttr_MainModulJob && mJob.TypeName == "include");
+                IsInClude = (mJob.NodeAttr == EJobNodeAttr.jnaJobNode && mJob.TypeName == "include");
             }
             // Main and parent module navigation is enabled only when a module other than the
             // flow's start module is shown.
             itemMainModul.IsEnabled = mCurrGraphMoni.MModul != mCurrGraphMoni.MModul.Parent.Parent.StartModul;
             itemLastModul.IsEnabled = mCurrGraphMoni.MModul != mCurrGraphMoni.MModul.Parent.Parent.StartModul;
             // The parent item has no command and only groups the two rerun variants.
-            CIRMenuItem itemRunCmd = new CIRMenuItem("任务重跑", null, ECommonICON.ICON_SUCCESS);
-            CIRMenuItem item = new CIRMenuItem("当前任务重跑", Monitor.Control.Commands.CMDJobReRun, ECommonICON.ICON_SUCCESS);
+            CIRMenuItem itemRunCmd = new CIRMenuItem("任务重跑", null, ECommonICON.BMJobReRun);
+            CIRMenuItem item = new CIRMenuItem("当前任务重跑", Commands.CMDJobReRun, ECommonICON.BMJobReRun);
             itemRunCmd.Items.Add(item);
-            item = new CIRMenuItem("所有被依赖任务重跑", Monitor.Control.Commands.CMDJobReRunForLean, ECommonICON.ICON_SUCCESS);
+            item = new CIRMenuItem("所有被依赖任务重跑", Commands.CMDJobReRunForLean, ECommonICON.BMJobReRun);
             itemRunCmd.Items.Add(item);
 
             if (IsInClude)

@@ -9,7 +9,6 @@ using System.Drawing;
 using WELVEMEX;
 using CIRData;
 using CIRComm;
-using DataGridPage;
 
 namespace Monitor.UI
 {
@@ -62,7 +61,7 @@ namespace Monitor.UI
             CommInfo.mSendInfo1123.svrid = mFlow.Parent.Parent.CtlNode.CtlID;
             CommInfo.mSendInfo1123.appid = mFlow.Parent.Parent.AppID;
             CommInfo.mSendInfo1123.flowid = mFlow.FlowID;
-            CommInfo.mSendInfo1123.dataflag = EDataEnvFlag.DataEnv_2UC;
+            CommInfo.mSendInfo1123.dataflag = EDataEnvFlag.work;
             CIRAdapters.MAdapter1123.Run();
 
             mEditor.Text = CommInfo.mRecvInfo1123.filemsg;

@@ -158,11 +158,11 @@ namespace Monitor.UI
             mCIRContextMenuRow = new CIRContextMenu();
             // The spaces align the shortcut hint "Del" to the right of the text; the key itself is
             // handled in FlowCustomGrid_KeyUp.
-            CIRMenuItem selectDelelteItem = new CIRMenuItem("删除所选项                 Del", null, ECommonICON.Delete);
+            CIRMenuItem selectDelelteItem = new CIRMenuItem("删除所选项                 Del", null, ECommonICON.BMDelelteItem);
             mCIRContextMenuRow.Items.Add(selectDelelteItem);
             selectDelelteItem.Click += new RoutedEventHandler(itemDeleteSelected_Click);
             mCIRContextMenuRow.Items.Add(new CIRMenuSplider());
-            CIRMenuItem allDelelteItem = new CIRMenuItem("删除全部", null, ECommonICON.Process_Black);
+            CIRMenuItem allDelelteItem = new CIRMenuItem("删除全部", null, ECommonICON.BMDelelteItem);
             mCIRContextMenuRow.Items.Add(allDelelteItem);
             allDelelteItem.Click += new RoutedEventHandler(itemDeleteAll_Click);
         }

@@ -1,7 +1,6 @@
-using SOLROLINData;
-using SOLROLINResources;
+using CIRData;
+using CIRResources;
 using WELVEMEX;
-using WELVEMEX.BaseElements;
 using System;
 using System.Windows;
 using System.Windows.Controls;

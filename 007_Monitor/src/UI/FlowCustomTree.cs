@@ -57,7 +57,7 @@ using System.Collections.Generic;
         {
             // Builds the flow root, then the start module under it, then recurses through child
             // modules and their job trees.
-            CIRTreeViewItem item = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.Flow).Source, flow.FlowName);
+            CIRTreeViewItem item = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.BMResourceNodeFlow).Source, flow.FlowName);
             item.Tag = flow;
 
             Items.Add(item);
@@ -67,7 +67,7 @@ using System.Collections.Generic;
 
             // itemMainModul is kept so SetDefault can check it later; SetDefault before MFlow has
             // loaded a flow dereferences a null field.
-            itemMainModul = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.Modul).Source, mainModul.ModulName, true);
+            itemMainModul = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.BMResourceNodeModule).Source, mainModul.ModulName, true);
             itemMainModul.MouseDown+=new System.Windows.Input.MouseButtonEventHandler(item_MouseDown);
             itemMainModul.MTextBlock.FontWeight = System.Windows.FontWeights.Bold;
             itemMainModul.MTextBlock.Foreground = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#666666"));
@@ -123,7 +123,7 @@ using System.Collections.Generic;
                         foreach (CData_Modul child in listChilds)
                         {
                             childItem = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(
-                            ECommonICON.Modul).Source, child.ModulName, true);
+                            ECommonICON.BMResourceNodeModule).Source, child.ModulName, true);
                             childItem.MouseDown += new System.Windows.Input.MouseButtonEventHandler(item_MouseDown);
                             childItem.MTextBlock.FontWeight = System.Windows.FontWeights.Bold;
                             childItem.MTextBlock.Foreground = new System.Windows.Media.SolidColorBrush((System.Windows.Media.Color)System.Windows.Media.ColorConverter.ConvertFromString("#666666"));
@@ -238,20 +238,20 @@ using System.Collections.Generic;
         {
             CIRContextMenu menu = new CIRContextMenu();
 
-            CIRMenuItem item1 = new CIRMenuItem("展开选中节点", null, ECommonICON.Arrow_ExpandWhole);
+            CIRMenuItem item1 = new CIRMenuItem("展开选中节点", null, ECommonICON.BMResourceExpand);
             menu.Items.Add(item1);
             // The selected-node commands act on the current selection; the all-node commands below
             // first select the root, which moves the user's selection there.
             item1.Click += delegate(object sender, System.Windows.RoutedEventArgs e) { this.ExpandSelectedItemSubtree(); };
 
-            CIRMenuItem item2 = new CIRMenuItem("收缩选中节点", null, ECommonICON.Arrow_ReductionWhole);
+            CIRMenuItem item2 = new CIRMenuItem("收缩选中节点", null, ECommonICON.BMResourceCollapse);
             menu.Items.Add(item2);
             item2.Click += delegate(object sender, System.Windows.RoutedEventArgs e)
             { this.CollapseSelectedItemSubtree(); };
 
             menu.Items.Add(new CIRMenuSplider());
 
-            CIRMenuItem item3 = new CIRMenuItem("展开所有节点", null, ECommonICON.Process_Black);
+            CIRMenuItem item3 = new CIRMenuItem("展开所有节点", null, ECommonICON.BMResourceExpand);
             menu.Items.Add(item3);
             item3.Click += delegate(object sender, System.Windows.RoutedEventArgs e)
             {
@@ -259,7 +259,7 @@ using System.Collections.Generic;
                 this.ExpandSelectedItemSubtree();
             };
 
-            CIRMenuItem item4 = new CIRMenuItem("收缩所有节点", null, ECommonICON.Process_Black);
+            CIRMenuItem item4 = new CIRMenuItem("收缩所有节点", null, ECommonICON.BMResourceCollapse);
             menu.Items.Add(item4);
             item4.Click += delegate(object sender, System.Windows.RoutedEventArgs e)
             {

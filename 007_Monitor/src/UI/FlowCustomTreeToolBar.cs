@@ -16,15 +16,15 @@ namespace Monitor.UI
         #region "初始化"
         private void InitToolBar()
         {
-            UserContrlToolButton mRefresh = base.AddCMDButton(null, ECommonICON.Replace, "刷新");
+            UserContrlToolButton mRefresh = base.AddCMDButton(null, ECommonICON.BMResourceRefresh, "刷新");
             mRefresh.Click += new EventHandler(btnRefresh_Click);
 
             base.AddChild(new UserControlSeparator()); 
 
-            UserContrlToolButton mExpand = base.AddCMDButton(null, ECommonICON.DialogExpandAll, "展开");
+            UserContrlToolButton mExpand = base.AddCMDButton(null, ECommonICON.BMResourceExpand, "展开");
             mExpand.Click += new EventHandler(btnExpand_Click);
 
-            UserContrlToolButton mCollapse = base.AddCMDButton(null, ECommonICON.DialogCollapseAll, "折叠");
+            UserContrlToolButton mCollapse = base.AddCMDButton(null, ECommonICON.BMResourceCollapse, "折叠");
             mCollapse.Click += new EventHandler(btnCollpse_Click);
         }
         #endregion

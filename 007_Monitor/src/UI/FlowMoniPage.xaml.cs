@@ -109,11 +109,11 @@ namespace Monitor.UI
                             AppName = g.Key.AppName,
                             FlowName = g.Key.FlowName,
                             //各状态数
-                            NorunCount = g.Count(c => WPF.MDI.MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.NotRun).Exists(delegate(EJobRunState s) { return s == c.RunState; })),
+                            NorunCount = g.Count(c => WPF.MDI.MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Norun).Exists(delegate(EJobRunState s) { return s == c.RunState; })),
                             RunningCount = g.Count(c => WPF.MDI.MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Running).Exists(delegate(EJobRunState s) { return s == c.RunState; })),
                             ErrorCount = g.Count(c =>WPF.MDI.MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Error).Exists(delegate(EJobRunState s) { return s == c.RunState; })),
                             FailCount = g.Count(c => WPF.MDI.MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Fail).Exists(delegate(EJobRunState s) { return s == c.RunState; })),
-                            SuccessCount = g.Count(c => WPF.MDI.MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Sucess).Exists(delegate(EJobRunState s) { return s == c.RunState; })),
+                            SuccessCount = g.Count(c => WPF.MDI.MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Success).Exists(delegate(EJobRunState s) { return s == c.RunState; })),
                             OtherCount = g.Count(c => WPF.MDI.MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Other).Exists(delegate(EJobRunState s) { return s == c.RunState; })),
                             //总数
                             TotalCount = g.Count()

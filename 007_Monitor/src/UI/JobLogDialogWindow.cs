@@ -43,7 +43,7 @@ namespace Monitor.UI
             CommInfo.mSendInfo1122.flowname = this.mJob.Parent.Parent.Parent.Parent.FlowName;
             CommInfo.mSendInfo1122.flowid = this.mJob.Parent.Parent.Parent.Parent.FlowID;
             CommInfo.mSendInfo1122.jobname = this.mJob.Name;
-            CommInfo.mSendInfo1122.dataflag = EDataEnvFlag.Flow;
+            CommInfo.mSendInfo1122.dataflag = EDataEnvFlag.flowcfg;
              // The request fields are static and shared, and Run is a blocking call made while the
              // window is being built; the reply text is read right after it.
              CIRAdapters.MAdapter1122.Run();

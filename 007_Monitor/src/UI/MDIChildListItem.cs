@@ -56,7 +56,7 @@ namespace Monitor.UI
             mImage = new System.Windows.Controls.Image();
             mImage.Height = 16;
             mImage.Width = 16;
-            mImage.Source = ImageManager.CommonICON(ECommonICON.CommonIcon_3463ArrowDownComplete).Source;
+            mImage.Source = ImageManager.CommonICON(ECommonICON.WindowsListSelected).Source;
             mImage.VerticalAlignment = System.Windows.VerticalAlignment.Center;
             mImage.HorizontalAlignment = System.Windows.HorizontalAlignment.Right;
             mImage.SetValue(Grid.ColumnProperty, 0);
@@ -202,13 +202,13 @@ namespace Monitor.UI
             menu = new CIRContextMenu();
             
             this.ContextMenu = menu;
-            mCIRMenuItemClose = new WELVEMEX.CIRMenuItem("关闭当前项", null, global::CIRResources.ECommonICON.CommonIcon_12Close);
+            mCIRMenuItemClose = new WELVEMEX.CIRMenuItem("关闭当前项", null, global::CIRResources.ECommonICON.BMClose);
             this.menu.Items.Add(mCIRMenuItemClose);
             mCIRMenuItemClose.Click += new RoutedEventHandler(mCIRMenuItemClose_Click);
             
             this.menu.Items.Add(new CIRMenuSplider());
 
-            CIRMenuItem closeallitem = new CIRMenuItem("关闭所有",null,global::CIRResources.ECommonICON.CommonIcon_21Menu);
+            CIRMenuItem closeallitem = new CIRMenuItem("关闭所有",null,global::CIRResources.ECommonICON.BMCloseAll);
             this.menu.Items.Add(closeallitem);
             closeallitem.Click += new RoutedEventHandler(closeallitem_Click);
 
@@ -237,15 +237,15 @@ namespace Monitor.UI
 
             // The arrangement labels and handlers are crossed: this item calls Vertical, the next
             // calls Horizontal, and the last calls Cascade. Change labels and handlers together.
-            CIRMenuItem itemCascade = new CIRMenuItem("横向排列", null, global::CIRResources.ECommonICON.CommonIcon_1256Width77Column);
+            CIRMenuItem itemCascade = new CIRMenuItem("横向排列", null, global::CIRResources.ECommonICON.BMMdiHorizontal);
             this.menu.Items.Add(itemCascade);
             itemCascade.Click += new RoutedEventHandler(itemVertical_Click);
 
-            CIRMenuItem itemVertical = new CIRMenuItem("纵向排列", null, global::CIRResources.ECommonICON.CommonIcon_1257Tile27Horizontaaal53Copy);
+            CIRMenuItem itemVertical = new CIRMenuItem("纵向排列", null, global::CIRResources.ECommonICON.BMMdiVertical);
             this.menu.Items.Add(itemVertical);
             itemVertical.Click += new RoutedEventHandler(itemHorizontal_Click);
 
-            CIRMenuItem itemHorizontal = new CIRMenuItem("窗口层叠", null, global::CIRResources.ECommonICON.CommonIcon_0004DottedRectangle4);
+            CIRMenuItem itemHorizontal = new CIRMenuItem("窗口层叠", null, global::CIRResources.ECommonICON.BMMdiCascade);
             this.menu.Items.Add(itemHorizontal);
             itemHorizontal.Click += new RoutedEventHandler(itemCascade_Click);
             
@@ -262,14 +262,14 @@ namespace Monitor.UI
         /// </summary>
         public void SetSelectedStyle()
         {
-            this.mImage.Source = ImageManager.CommonICON(ECommonICON.CommonIcon_3463ArrowDownComplete).Source;
+            this.mImage.Source = ImageManager.CommonICON(ECommonICON.WindowsListSelected).Source;
         }
         /// <summary>
         /// 设置为未选中style
         /// </summary>
         public void SetNotSelectedStyle()
         {
-            this.mImage.Source = ImageManager.CommonICON(ECommonICON.CommonIcon_3464ArrowRightComplete).Source;
+            this.mImage.Source = ImageManager.CommonICON(ECommonICON.WindowsListNotSelected).Source;
         }
         #endregion
     }

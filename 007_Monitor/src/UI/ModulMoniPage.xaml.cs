@@ -97,12 +97,12 @@ namespace Monitor.UI
                     FlowName = g.Key.FlowName,
                     ModulName = g.Key.ModulName,
 
-                    NorunCount = g.Count<CData_Job>(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.NOT_RUNNING).Exists(s => s == c.RunState)),
-                    RunningCount = g.Count<CData_Job>(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.RUNNING).Exists(s => s == c.RunState)),
-                    FailCount = g.Count<CData_Job>(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.FAIL).Exists(s => s == c.RunState)),
-                    ErrorCount = g.Count<CData_Job>(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.ERROR).Exists(s => s == c.RunState)),
-                    SuccessCount = g.Count<CData_Job>(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.SUCCESS).Exists(s => s == c.RunState)),
-                    OtherCount = g.Count<CData_Job>(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.OTHER).Exists(s => s == c.RunState)),
+                    NorunCount = g.Count<CData_Job>(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Norun).Exists(s => s == c.RunState)),
+                    RunningCount = g.Count<CData_Job>(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Running).Exists(s => s == c.RunState)),
+                    FailCount = g.Count<CData_Job>(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Fail).Exists(s => s == c.RunState)),
+                    ErrorCount = g.Count<CData_Job>(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Error).Exists(s => s == c.RunState)),
+                    SuccessCount = g.Count<CData_Job>(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Success).Exists(s => s == c.RunState)),
+                    OtherCount = g.Count<CData_Job>(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Other).Exists(s => s == c.RunState)),
                     TotalCount = g.Count<CData_Job>()
                 };
             

@@ -110,12 +110,12 @@ namespace Monitor.UI
                                FlowName = items.Key.FlowName,
                                MoniTitle = items.Key.value,
                                MoniRunState = items.Key.MoniRunState,
-                               NorunCount = items.Count(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.等待).Exists(s => { return s == c.RunState; })),
-                               RunningCount = items.Count(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.正在执行).Exists(s => { return s == c.RunState; })),
-                               ErrorCount = items.Count(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.运行出错).Exists(s => { return s == c.RunState; })),
-                               FailCount = items.Count(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.运行失败).Exists(s => { return s == c.RunState; })),
-                               SuccessCount = items.Count(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.运行成功).Exists(s => { return s == c.RunState; })),
-                               OtherCount = items.Count(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.其他).Exists(s => { return s == c.RunState; })),
+                               NorunCount = items.Count(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Norun).Exists(s => { return s == c.RunState; })),
+                               RunningCount = items.Count(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Running).Exists(s => { return s == c.RunState; })),
+                               ErrorCount = items.Count(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Error).Exists(s => { return s == c.RunState; })),
+                               FailCount = items.Count(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Fail).Exists(s => { return s == c.RunState; })),
+                               SuccessCount = items.Count(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Success).Exists(s => { return s == c.RunState; })),
+                               OtherCount = items.Count(c => MoniWindowBase.GetEJobRunStateList(EMoniJobStateType.Other).Exists(s => { return s == c.RunState; })),
                                TotalCount = items.Count()
                            };
 

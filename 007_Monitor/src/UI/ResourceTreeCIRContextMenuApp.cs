@@ -23,40 +23,40 @@ namespace Monitor.UI
         {
             CIRMenuItem item = null;
             //刷新
-            item = new CIRMenuItem("刷新", Commands.CMDResourceTreeRefresh, ECommonICON.BMP_001);
+            item = new CIRMenuItem("刷新", Commands.CMDResourceTreeRefresh, ECommonICON.BMResourceRefresh);
             this.Items.Add(item);
             this.Items.Add(new CIRMenuSplider());
             // Despite the ExpandAll command name, the caption says it acts on the selected node.
             // It is enabled or disabled in the Opened handler.
-            itemSelectedNodeExpand = new CIRMenuItem("展开选中节点", Commands.CMDResourceTreeExpandAll, ECommonICON.BMP_002);
+            itemSelectedNodeExpand = new CIRMenuItem("展开选中节点", Commands.CMDResourceTreeExpandAll, ECommonICON.BMResourceExpand);
             this.Items.Add(itemSelectedNodeExpand);
-            itemSelectedNodeCollapse = new CIRMenuItem("收缩选中节点", Commands.CMDResourceTreeCollapseAll, ECommonICON.BMP_003);
+            itemSelectedNodeCollapse = new CIRMenuItem("收缩选中节点", Commands.CMDResourceTreeCollapseAll, ECommonICON.BMResourceCollapse);
             this.Items.Add(itemSelectedNodeCollapse);
             this.Items.Add(new CIRMenuSplider());
             // The whole-tree items have no command; their click handlers select the root first and
             // then act on it.
-            item = new CIRMenuItem("展开所有节点", null, ECommonICON.BMP_ALT_037);
+            item = new CIRMenuItem("展开所有节点", null, ECommonICON.BMResourceExpand);
             item.Click += new RoutedEventHandler(itemExpandRoot_Click);
             this.Items.Add(item);
-            item = new CIRMenuItem("收缩所有节点", null, ECommonICON.BMP_ALT_037);
+            item = new CIRMenuItem("收缩所有节点", null, ECommonICON.BMResourceCollapse);
             item.Click += new RoutedEventHandler(itemCollapseRoot_Click);
             this.Items.Add(item);
             this.Items.Add(new CIRMenuSplider());
             //流程监控
-            CIRMenuItem itemflowmoni = new CIRMenuItem("流程监控", Commands.CMDNewFlowMoni, ECommonICON.BMP_ALT_037);
+            CIRMenuItem itemflowmoni = new CIRMenuItem("流程监控", Commands.CMDNewFlowMoni, ECommonICON.BMFlowMonitor);
             this.Items.Add(itemflowmoni);
             //模块监控
-            CIRMenuItem itemmodulmoni = new CIRMenuItem("模块监控", Commands.CMDNewModulMoni, ECommonICON.BMP_25);
+            CIRMenuItem itemmodulmoni = new CIRMenuItem("模块监控", Commands.CMDNewModulMoni, ECommonICON.BMModuleMonitor);
             this.Items.Add(itemmodulmoni);
             //标签监控
-            CIRMenuItem itemmeasuremoni = new CIRMenuItem("标签监控", Commands.CMDNewMoniTitleMoni, ECommonICON.BMP_ALT_037);
+            CIRMenuItem itemmeasuremoni = new CIRMenuItem("标签监控", Commands.CMDNewMoniTitleMoni, ECommonICON.BMMoniTitleMonitor);
             this.Items.Add(itemmeasuremoni);
             //任务监控
-            CIRMenuItem itemtaskmoni = new CIRMenuItem("任务监控", Commands.CMDNewJobMoni, ECommonICON.BMP_223);
+            CIRMenuItem itemtaskmoni = new CIRMenuItem("任务监控", Commands.CMDNewJobMoni, ECommonICON.BMJobMonitor);
             this.Items.Add(itemtaskmoni);
             this.Items.Add(new CIRMenuSplider());
             //工程属性
-            CIRMenuItem itemshowappatt = new CIRMenuItem("工程属性", Commands.CMDShowAppAttributeFromResourceTree, ECommonICON.BMP_ALT_037);
+            CIRMenuItem itemshowappatt = new CIRMenuItem("工程属性", Commands.CMDShowAppAttributeFromResourceTree, ECommonICON.BMAppAttribute);
             this.Items.Add(itemshowappatt);
             //菜单显示时的事件
             this.Opened += new RoutedEventHandler(ContextMenuTreeView_Opened);

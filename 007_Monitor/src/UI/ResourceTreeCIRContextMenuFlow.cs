@@ -1,6 +1,5 @@
 using System.Windows;
 using System.Windows.Controls;
-using CIRComm.MsgBag;
 using CIRComm;
 using CIRData;
 using CIRPub;
@@ -29,15 +28,15 @@ namespace Monitor.UI
             CIRMenuItem tempMenuItem = null;
 
             //全局根节点相关操作命令
-            tempMenuItem = new CIRMenuItem("刷新", Commands.CMDResourceTreeRefresh, CIRResources.ECommonICON.ICON_REFRESH);
+            tempMenuItem = new CIRMenuItem("刷新", Commands.CMDResourceTreeRefresh, CIRResources.ECommonICON.BMResourceRefresh);
             Items.Add(tempMenuItem);
             // Separators group the items, and the order of Items.Add is the order shown on screen.
             Items.Add(new CIRMenuSplider());
 
-            itemSelectedNodeExpand = new CIRMenuItem("展开选中节点", Commands.CMDResourceTreeExpandAll, CIRResources.ECommonICON.ICON_TREE_EXPAND);
+            itemSelectedNodeExpand = new CIRMenuItem("展开选中节点", Commands.CMDResourceTreeExpandAll, CIRResources.ECommonICON.BMResourceExpand);
             Items.Add(itemSelectedNodeExpand);
 
-            itemSelectedNodeCollapse = new CIRMenuItem("收缩选中节点", Commands.CMDResourceTreeCollapseAll, CIRResources.ECommonICON.ICON_TREE_COLLAPSE);
+            itemSelectedNodeCollapse = new CIRMenuItem("收缩选中节点", Commands.CMDResourceTreeCollapseAll, CIRResources.ECommonICON.BMResourceCollapse);
             Items.Add(itemSelectedNodeCollapse);
             Items.Add(new CIRMenuSplider());
 
@@ -56,31 +55,31 @@ namespace Monitor.UI
             #region 流程相关操作命令
             // The flow items are bound to commands, so their enabled state comes from each command
             // and not from the Opened handler.
-            CIRMenuItem itemFlowRun = new CIRMenuItem("启动流程", Commands.CMDFlowStartFromResourceTree, CIRResources.ECommonICON.ICON_FLOW_RUN);
+            CIRMenuItem itemFlowRun = new CIRMenuItem("启动流程", Commands.CMDFlowStartFromResourceTree, CIRResources.ECommonICON.BMFlowStart);
             Items.Add(itemFlowRun);
 
-            CIRMenuItem itemFlowStop = new CIRMenuItem("停止流程", Commands.CMDFlowStopFromResourceTree, CIRResources.ECommonICON.ICON_FLOW_STOP);
+            CIRMenuItem itemFlowStop = new CIRMenuItem("停止流程", Commands.CMDFlowStopFromResourceTree, CIRResources.ECommonICON.BMFlowStop);
             Items.Add(itemFlowStop);
 
             Items.Add(new CIRMenuSplider());
 
-            CIRMenuItem itemFlowPause = new CIRMenuItem("暂停流程", Commands.CMDFlowPauseFromResourceTree, CIRResources.ECommonICON.ICON_FLOW_PAUSE);
+            CIRMenuItem itemFlowPause = new CIRMenuItem("暂停流程", Commands.CMDFlowPauseFromResourceTree, CIRResources.ECommonICON.BMFlowPause);
             Items.Add(itemFlowPause);
 
-            CIRMenuItem itemFlowUnPause = new CIRMenuItem("暂停取消", Commands.CMDFlowUnPauseFromResourceTree, CIRResources.ECommonICON.ICON_FLOW_UNPAUSE);
+            CIRMenuItem itemFlowUnPause = new CIRMenuItem("暂停取消", Commands.CMDFlowUnPauseFromResourceTree, CIRResources.ECommonICON.BMFlowUnPause);
             Items.Add(itemFlowUnPause);
 
             Items.Add(new CIRMenuSplider());
 
-            CIRMenuItem reload = new CIRMenuItem("重载流程", Commands.CMDFlowReloadFromResourceTree, CIRResources.ECommonICON.ICON_FLOW_RELOAD);
+            CIRMenuItem reload = new CIRMenuItem("重载流程", Commands.CMDFlowReloadFromResourceTree, CIRResources.ECommonICON.BMFlowReload);
             Items.Add(reload);
 
-            CIRMenuItem reset = new CIRMenuItem("重置流程", Commands.CMDFlowResetFromResourceTree, CIRResources.ECommonICON.ICON_FLOW_RESET);
+            CIRMenuItem reset = new CIRMenuItem("重置流程", Commands.CMDFlowResetFromResourceTree, CIRResources.ECommonICON.BMFlowReset);
             Items.Add(reset);
 
             Items.Add(new CIRMenuSplider());
 
-            CIRMenuItem itemFlowGraphicMoni = new CIRMenuItem("图形监控", Commands.CMDNewGraphMoni, CIRResources.ECommonICON.ICON_FLOW);
+            CIRMenuItem itemFlowGraphicMoni = new CIRMenuItem("图形监控", Commands.CMDNewGraphMoni, CIRResources.ECommonICON.BMRelationMonitor);
             Items.Add(itemFlowGraphicMoni);
 
             Items.Add(new CIRMenuSplider());
@@ -91,7 +90,7 @@ namespace Monitor.UI
             CIRMenuItem itemMoniTitleMoni = new CIRMenuItem("标签监控", Commands.CMDNewMoniTitleMoni);
             Items.Add(itemMoniTitleMoni);
 
-            CIRMenuItem itemJobMoni = new CIRMenuItem("任务监控", Commands.CMDNewJobMoni, CIRResources.ECommonICON.ICON_JOB);
+            CIRMenuItem itemJobMoni = new CIRMenuItem("任务监控", Commands.CMDNewJobMoni, CIRResources.ECommonICON.BMJobMonitor);
             Items.Add(itemJobMoni);
             #endregion
 

@@ -26,32 +26,32 @@ namespace Monitor.UI
         {
             //刷新
             CIRMenuItem itemRefresh = null;
-            itemRefresh = new CIRMenuItem("刷新", Commands.CMDResourceTreeRefresh, ECommonICON.Replace);
+            itemRefresh = new CIRMenuItem("刷新", Commands.CMDResourceTreeRefresh, ECommonICON.BMResourceRefresh);
             Items.Add(itemRefresh);
 
             //分割线
             Items.Add(new CIRMenuSplider());
 
             //展开选择节点
-            itemSelectedNodeExpand = new CIRMenuItem("展开选中节点", Commands.CMDResourceTreeExpandAll, ECommonICON.DialogExpandAll);
+            itemSelectedNodeExpand = new CIRMenuItem("展开选中节点", Commands.CMDResourceTreeExpandAll, ECommonICON.BMResourceExpand);
             Items.Add(itemSelectedNodeExpand);
 
             //收缩选中节点
-            itemSelectedNodeCollapse = new CIRMenuItem("收缩选中节点", Commands.CMDResourceTreeCollapseAll, ECommonICON.DialogCollapseAll);
+            itemSelectedNodeCollapse = new CIRMenuItem("收缩选中节点", Commands.CMDResourceTreeCollapseAll, ECommonICON.BMResourceCollapse);
             Items.Add(itemSelectedNodeCollapse);
 
             //分割线
             Items.Add(new CIRMenuSplider());
 
             //展开所有节点
-            itemRefresh = new CIRMenuItem("展开所有节点", null, ECommonICON.Child);
+            itemRefresh = new CIRMenuItem("展开所有节点", null, ECommonICON.BMResourceExpand);
             // Expand all and collapse all have no command; they select the root and act on its
             // subtree.
             itemRefresh.Click += new RoutedEventHandler(itemExpandRoot_Click);
             Items.Add(itemRefresh);
 
             //收缩所有节点
-            itemRefresh = new CIRMenuItem("收缩所有节点", null, ECommonICON.Child);
+            itemRefresh = new CIRMenuItem("收缩所有节点", null, ECommonICON.BMResourceCollapse);
             itemRefresh.Click += new RoutedEventHandler(itemCollapseRoot_Click);
             Items.Add(itemRefresh);
 
@@ -59,11 +59,11 @@ namespace Monitor.UI
             Items.Add(new CIRMenuSplider());
 
             //图形监控
-            CIRMenuItem itemGraphMoni = new CIRMenuItem("图形监控", Commands.CMDNewGraphMoni, ECommonICON.MontiGraph);
+            CIRMenuItem itemGraphMoni = new CIRMenuItem("图形监控", Commands.CMDNewGraphMoni, ECommonICON.BMRelationMonitor);
             Items.Add(itemGraphMoni);
 
             //模块代码
-            CIRMenuItem itemShowModulCode = new CIRMenuItem("模块代码", Commands.CMDShowModulCodeFromResourceTree, ECommonICON.Child);
+            CIRMenuItem itemShowModulCode = new CIRMenuItem("模块代码", Commands.CMDShowModulCodeFromResourceTree, ECommonICON.BMModulCode);
             Items.Add(itemShowModulCode);
 
 
@@ -71,14 +71,14 @@ namespace Monitor.UI
             Items.Add(new CIRMenuSplider());
 
             //任务监控
-            CIRMenuItem itemJobMoni = new CIRMenuItem("任务监控", Commands.CMDNewJobMoni, ECommonICON.Child);
+            CIRMenuItem itemJobMoni = new CIRMenuItem("任务监控", Commands.CMDNewJobMoni, ECommonICON.BMJobMonitor);
             Items.Add(itemJobMoni);
 
             //分割线
             Items.Add(new CIRMenuSplider());
 
             //模块属性
-            CIRMenuItem itemModulAttribute = new CIRMenuItem("模块属性", Commands.CMDShowModulAttributeFromResourceTree, ECommonICON.Child);
+            CIRMenuItem itemModulAttribute = new CIRMenuItem("模块属性", Commands.CMDShowModulAttributeFromResourceTree, ECommonICON.BMModulAttribute);
             Items.Add(itemModulAttribute);
 
             this.Opened += new RoutedEventHandler(ContextMenuTreeView_Opened);

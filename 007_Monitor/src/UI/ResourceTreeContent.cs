@@ -160,27 +160,25 @@ namespace Monitor.UI
         #region 私有
 
         /// <summary>
-        /// Maps the flow's run state to an icon. Any state not listed keeps the Left icon.
+        /// Maps the flow's run state to an icon. Any state not listed keeps the plain flow icon.
         /// </summary>
         private void SetFlowState(CData_Flow flow, CIRTreeViewItem item)
         {
-            var img = ECommonICON.Left;
+            var img = ECommonICON.BMResourceNodeFlow;
 
             switch (flow.State)
             {
-                case EFlowState.编译:
-                    img = ECommonICON.FLOW;
+                case EFlowState.fstInit:
+                    img = ECommonICON.BMResourceNodeFlow;
                     break;
-                case EFlowState.通过:
-                    img = ECommonICON.YELLOW;
+                case EFlowState.fstEnd:
+                    img = ECommonICON.BMTreeFlowEnd;
                     break;
-                case EFlowState.编译启动:
-                case EFlowState.下发成功:
-                case EFlowState.启动:
-                    img = ECommonICON.Green;
+                case EFlowState.fstRunning:
+                    img = ECommonICON.BMTreeFlowRunning;
                     break;
-                case EFlowState.启动中:
-                    img = ECommonICON.GreenCicle;
+                case EFlowState.fstBeginning:
+                    img = ECommonICON.BMTreeFlowRunning;
                     break;
             }
 
@@ -198,7 +196,7 @@ namespace Monitor.UI
             {
                 return;
             }
-            if (CIRContextMenu is ResourceTreeCIRContextMenuRoot)
+            if (CIRContextMenu is ResourceTreeContextMenuTreeView)
             {
                 RootTreeViewItem.ContextMenu = CIRContextMenu;
             }
@@ -251,7 +249,7 @@ namespace Monitor.UI
             if (data is CIRData.CIRData)
             {
                 CIRData.CIRData cir = data as CIRData.CIRData;
-                node = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.CIRDATA).Source,
+                node = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.BMResourceNodeCIR).Source,
                                            cir.CIRName);
                 // A placeholder Grid makes the node show an expand arrow. item_Expanded swaps it
                 // for the real children on first expansion.
@@ -261,7 +259,7 @@ namespace Monitor.UI
             else if (data is CData_App)
             {
                 CData_App app = data as CData_App;
-                node = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.APP).Source,
+                node = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.BMResourceNodeApp).Source,
                                                   app.AppName);
                 node.Items.Add(new Grid());
                 node.ContextMenu = appCIRContextMenu;
@@ -277,7 +275,7 @@ namespace Monitor.UI
             else if (data is CData_Flow)
             {
                 CData_Flow flow = data as CData_Flow;
-                node = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.FLOW).Source,
+                node = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.BMResourceNodeFlow).Source,
                                                   flow.FlowName);
                 node.Items.Add(new Grid());
                 node.ContextMenu = flowCIRContextMenu;
@@ -297,7 +295,7 @@ namespace Monitor.UI
             else if (data is CData_Modul)
             {
                 CData_Modul modul = data as CData_Modul;
-                node = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.Modul).Source,
+                node = new CIRTreeViewItem(SImageManager.ImageManager.CommonICON(ECommonICON.BMResourceNodeModule).Source,
                                            modul.ModulName);
                 // Module nodes get no placeholder. Their children are added at once by
                 // AddAllModulForFlow, not on expansion.
@@ -358,7 +356,7 @@ namespace Monitor.UI
             // longer in the tree is skipped.
             switch (eventArgs.FlowFieldID)
             {
-                case EFlowFieldID.状态:
+                case EFlowFieldID.State:
                     var item = tree.FindItemFromRootByTag(flow);
                     if (item == null)
                     {
@@ -468,7 +466,7 @@ namespace Monitor.UI
 
                     // A flow's modules are opened and compiled only while the container is still
                     // new, so later expansions do not reload them.
-                    if (flow.DataContainer_Modul.OptionState == EOptionState.IsNew)
+                    if (flow.DataContainer_Modul.OptionState == EOptionState.ostClose)
                     {
                         flow.DataContainer_Modul.Open();
                         Global.CIRData.CIRCompile.CompileFlow(flow);

@@ -5,5 +5,5 @@ namespace Monitor.UI
     /// </summary>
     /// <param name="sender"></param>
     /// <param name="e"></param>
-    public delegate void TotalNaviEventHandler(object sender, MoniJobStateArgs e);
+    public delegate void TotalNaviEventHandler(object sender, WPF.MDI.EventTotalPanelArgs e);
 }

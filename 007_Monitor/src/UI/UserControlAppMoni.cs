@@ -51,12 +51,12 @@ namespace Monitor.UI
             : base(0, Global.CIRData)
         {
             //功能按钮
-            MToolBar.AddCMDButton(Commands.CMDNewPageFlowMoni, ECommonICON.MAIL, "流程监控");
-            MToolBar.AddCMDButton(Commands.CMDNewPageModulMoni, ECommonICON.TOOLS, "模块监控");
-            MToolBar.AddCMDButton(Commands.CMDNewPageMoniTitleMoni, ECommonICON.ADDRESS_BOOK, "标签监控");
-            MToolBar.AddCMDButton(Commands.CMDNewPageJobMoniFromCurrentItem, ECommonICON.APPOINTMENTS, "任务监控");
+            MToolBar.AddCMDButton(Commands.CMDNewPageFlowMoni, ECommonICON.BMFlowMonitor, "流程监控");
+            MToolBar.AddCMDButton(Commands.CMDNewPageModulMoni, ECommonICON.BMModuleMonitor, "模块监控");
+            MToolBar.AddCMDButton(Commands.CMDNewPageMoniTitleMoni, ECommonICON.BMMoniTitleMonitor, "标签监控");
+            MToolBar.AddCMDButton(Commands.CMDNewPageJobMoniFromCurrentItem, ECommonICON.BMJobMonitor, "任务监控");
             MToolBar.AddChild(new UserControlSeparator());
-            MToolBar.AddCMDButton(Commands.CMDShowAppAttributeFromMdi, ECommonICON.MENU_SCALING, "工程属性");
+            MToolBar.AddCMDButton(Commands.CMDShowAppAttributeFromMdi, ECommonICON.BMAppAttribute, "工程属性");
 
             mAppMoniPage = new AppMoniPage();
             MoniPage = mAppMoniPage;

@@ -110,18 +110,18 @@ namespace Monitor.UI
             appComboBox.DataBindWithAll<CData_App>(appList, "AppName");
         }
 
-        public UserControlFlowMoni() : base(EMoniWindowsType.APPLICATION_MONI, Global.CIRData)
+        public UserControlFlowMoni() : base(EMoniWindowsType.MoniFlow, Global.CIRData)
         {
-            this.MToolBar.AddCMDButton(Commands.CMDNewPageGraphMoni, CIRResources.ECommonICON.N97_1, "图形监控");
+            this.MToolBar.AddCMDButton(Commands.CMDNewPageGraphMoni, CIRResources.ECommonICON.BMRelationMonitor, "图形监控");
             this.MToolBar.AddChild(new UserControlSeparator());
 
-            this.MToolBar.AddCMDButton(Commands.CMDNewPageModulMoni, CIRResources.ECommonICON.N95_1, "模块监控");
-            this.MToolBar.AddCMDButton(Commands.CMDNewPageMoniTitleMoni, CIRResources.ECommonICON.N96_1, "标签监控");
-            this.MToolBar.AddCMDButton(Commands.CMDNewPageJobMoniFromCurrentItem, CIRResources.ECommonICON.N98_1, "任务监控");
+            this.MToolBar.AddCMDButton(Commands.CMDNewPageModulMoni, CIRResources.ECommonICON.BMModuleMonitor, "模块监控");
+            this.MToolBar.AddCMDButton(Commands.CMDNewPageMoniTitleMoni, CIRResources.ECommonICON.BMMoniTitleMonitor, "标签监控");
+            this.MToolBar.AddCMDButton(Commands.CMDNewPageJobMoniFromCurrentItem, CIRResources.ECommonICON.BMJobMonitor, "任务监控");
             this.MToolBar.AddChild(new UserControlSeparator());
 
-            this.MToolBar.AddCMDButton(Commands.CMDShowFlowVariableFromMoniPage, CIRResources.ECommonICON.N125_1, "流程变量");
-            this.MToolBar.AddCMDButton(Commands.CMDShowFlowAttributeFromMoniPage, CIRResources.ECommonICON.N124_1, "流程属性");
+            this.MToolBar.AddCMDButton(Commands.CMDShowFlowVariableFromMoniPage, CIRResources.ECommonICON.BMFlowVariable, "流程变量");
+            this.MToolBar.AddCMDButton(Commands.CMDShowFlowAttributeFromMoniPage, CIRResources.ECommonICON.BMFlowAttribute, "流程属性");
 
             // The layout must exist before the handler hookup and binding below, since both use
             // appComboBox.

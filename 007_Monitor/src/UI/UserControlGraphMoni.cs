@@ -147,7 +147,7 @@ namespace Monitor.UI
 
         public override void OnTotalPanelClick()
         {
-            Control.Commands.CMDNewPageJobMoniFromTotalPanel.Run();
+            Commands.CMDNewPageJobMoniFromTotalPanel.Run();
         }
 
 
@@ -162,7 +162,7 @@ namespace Monitor.UI
             if (job != null)
             {
                 mModul.DataContainer_Job.SelectedJob = job;
-                Control.Commands.CMDRelationAndTreeToSelected.Run();
+                Commands.CMDRelationAndTreeToSelected.Run();
             }
         }
 
@@ -199,7 +199,7 @@ namespace Monitor.UI
                 }
                 else
                 {
-                    Control.Commands.CMDShowJobAttribute.Run();
+                    Commands.CMDShowJobAttribute.Run();
                 }
             }
         }
@@ -237,17 +237,17 @@ namespace Monitor.UI
         }
 
 		public UserControlGraphMoni()
-			: base(EMoniWindowsType.WINDOWS_GRAPHINFO, Global.CIRData)
+			: base(EMoniWindowsType.MoniGraph, Global.CIRData)
 		{
             // The relation graph starts visible and the tree hidden. These initial states must
             // match the page flags set below, since the click handlers only copy IsSelect.
-            btnShowRelation = MToolBar.AddCMDSelectButton(null, ECommonICON.ICON_CENTER, "隐藏关系图", "显示关系图");
+            btnShowRelation = MToolBar.AddCMDSelectButton(null, ECommonICON.BMRelationPictureForm, "隐藏关系图", "显示关系图");
             btnShowRelation.IsSelect = true;
             btnShowRelation.Click += new EventHandler(btnShowRelation_Click);
-            btnShowTree = MToolBar.AddCMDSelectButton(null, ECommonICON.ICON_TREE, "隐藏节点树", "显示节点树");
+            btnShowTree = MToolBar.AddCMDSelectButton(null, ECommonICON.BMRelationTreeForm, "隐藏节点树", "显示节点树");
             btnShowTree.IsSelect = false;
             btnShowTree.Click += new EventHandler(btnShowTree_Click);
-            btnShowDesc = MToolBar.AddCMDSelectButton(null, ECommonICON.ICON_DESCRIPTION, "显示备注", "显示名称");
+            btnShowDesc = MToolBar.AddCMDSelectButton(null, ECommonICON.BMShowDesc, "显示备注", "显示名称");
             // HasSelect makes this button keep a toggled state. The tooltip text is swapped in
             // btnShowDesc_Click.
             btnShowDesc.HasSelect = true;
@@ -255,11 +255,11 @@ namespace Monitor.UI
             btnShowDesc.Click += new EventHandler(btnShowDesc_Click);
             MToolBar.AddChild(new UserControlSeparator());
             stateButton = new MenuButton();
-            stateButton.MECommonICON = ECommonICON.ICON_ACTIVEJOB;
+            stateButton.MECommonICON = ECommonICON.BMRelationNextActive;
             // This tooltip text is also the key that stateButton_Click switches on. It must equal
             // one of the menu headers below.
             stateButton.ToolTip = "到当前活动项";
-            stateButton.CIRCommand = Control.Commands.CMDRelationAndTreeToNextActive;
+            stateButton.CIRCommand = Commands.CMDRelationAndTreeToNextActive;
             stateButton.Click += new EventHandler(stateButton_Click);
             // Menu for picking the jump target. Each item only retargets stateButton in
             // mMenuItem_Click; none of them runs the jump itself.
@@ -267,17 +267,17 @@ namespace Monitor.UI
             CIRMenuItem item = new CIRMenuItem();
             item.Header = "到当前活动项";
             item.Click += new RoutedEventHandler(mMenuItem_Click);
-            item.MCommand = Control.Commands.CMDRelationAndTreeToNextActive;
+            item.MCommand = Commands.CMDRelationAndTreeToNextActive;
             activeContextMenu.Items.Add(item);
             item = new CIRMenuItem();
             item.Header = "到当前选择项";
             item.Click += new RoutedEventHandler(mMenuItem_Click);
-            item.MCommand = Control.Commands.CMDRelationAndTreeToSelected;
+            item.MCommand = Commands.CMDRelationAndTreeToSelected;
             activeContextMenu.Items.Add(item);
             item = new CIRMenuItem();
             item.Header = "到当前错误项";
             item.Click += new RoutedEventHandler(mMenuItem_Click);
-            item.MCommand = Control.Commands.CMDRelationAndTreeToErroItem;
+            item.MCommand = Commands.CMDRelationAndTreeToErroItem;
             activeContextMenu.Items.Add(item);
             stateButton.Menu = activeContextMenu;
             MToolBar.AddChild(stateButton);
@@ -358,13 +358,13 @@ namespace Monitor.UI
             switch (stateButton.ToolTip.ToString())
             {
                 case "到当前活动项":
-                    Control.Commands.CMDRelationAndTreeToNextActive.Run();
+                    Commands.CMDRelationAndTreeToNextActive.Run();
                     break;
                 case "到当前选择项":
-                    Control.Commands.CMDRelationAndTreeToSelected.Run();
+                    Commands.CMDRelationAndTreeToSelected.Run();
                     break;
                 default:
-                    Control.Commands.CMDRelationAndTreeToErroItem.Run();
+                    Commands.CMDRelationAndTreeToErroItem.Run();
                     break;
             }
 
@@ -380,16 +380,16 @@ namespace Monitor.UI
             switch (item.Header.ToString())
             {
                 case "到当前活动项":
-                    stateButton.MECommonICON = ECommonICON.ICON_ACTIVEJOB;
-                    stateButton.CIRCommand = Control.Commands.CMDRelationAndTreeToNextActive;
+                    stateButton.MECommonICON = ECommonICON.BMRelationNextActive;
+                    stateButton.CIRCommand = Commands.CMDRelationAndTreeToNextActive;
                     break;
                 case "到当前选择项":
-                    stateButton.MECommonICON = ECommonICON.ICON_SELECTJOB;
-                    stateButton.CIRCommand = Control.Commands.CMDRelationAndTreeToSelected;
+                    stateButton.MECommonICON = ECommonICON.BMRelationCurrItem;
+                    stateButton.CIRCommand = Commands.CMDRelationAndTreeToSelected;
                     break;
                 default:
-                    stateButton.MECommonICON = ECommonICON.ICON_ERRORJOB;
-                    stateButton.CIRCommand = Control.Commands.CMDRelationAndTreeToErroItem;
+                    stateButton.MECommonICON = ECommonICON.BMRelationErroItem;
+                    stateButton.CIRCommand = Commands.CMDRelationAndTreeToErroItem;
                     break;
             }
             // Storing the header as the tooltip is what stateButton_Click later reads to choose

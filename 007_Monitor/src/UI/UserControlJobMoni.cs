@@ -222,32 +222,32 @@ namespace Monitor.UI
 			bool? isChecked = this.mCheckBoxError.IsChecked;
 			if (isChecked.GetValueOrDefault() && isChecked != null)
 			{
-				list.Add(EMoniJobStateType.ERROR);
+				list.Add(EMoniJobStateType.Error);
 			}
 			isChecked = this.mCheckBoxFail.IsChecked;
 			if (isChecked.GetValueOrDefault() && isChecked != null)
 			{
-				list.Add(EMoniJobStateType.FAIL);
+				list.Add(EMoniJobStateType.Fail);
 			}
 			isChecked = this.mCheckBoxNorun.IsChecked;
 			if (isChecked.GetValueOrDefault() && isChecked != null)
 			{
-				list.Add(EMoniJobStateType.NORUN);
+				list.Add(EMoniJobStateType.Norun);
 			}
 			isChecked = this.mCheckBoxOther.IsChecked;
 			if (isChecked.GetValueOrDefault() && isChecked != null)
 			{
-				list.Add(EMoniJobStateType.OTHER);
+				list.Add(EMoniJobStateType.Other);
 			}
 			isChecked = this.mCheckBoxRunning.IsChecked;
 			if (isChecked.GetValueOrDefault() && isChecked != null)
 			{
-				list.Add(EMoniJobStateType.RUNNING);
+				list.Add(EMoniJobStateType.Running);
 			}
 			isChecked = this.mCheckBoxSuccess.IsChecked;
 			if (isChecked.GetValueOrDefault() && isChecked != null)
 			{
-				list.Add(EMoniJobStateType.SUCCESS);
+				list.Add(EMoniJobStateType.Success);
 			}
 			return list;
 		}
@@ -259,12 +259,12 @@ namespace Monitor.UI
 		private void ConvertToCheckBox(List<EMoniJobStateType> stateList)
 		{
 			// A null stateList throws here; duplicate entries in the list have no extra effect.
-			this.mCheckBoxError.IsChecked = new bool?(stateList.Exists((EMoniJobStateType c) => c == EMoniJobStateType.ERROR));
-			this.mCheckBoxFail.IsChecked = new bool?(stateList.Exists((EMoniJobStateType c) => c == EMoniJobStateType.FAIL));
-			this.mCheckBoxNorun.IsChecked = new bool?(stateList.Exists((EMoniJobStateType c) => c == EMoniJobStateType.NORUN));
-			this.mCheckBoxOther.IsChecked = new bool?(stateList.Exists((EMoniJobStateType c) => c == EMoniJobStateType.OTHER));
-			this.mCheckBoxRunning.IsChecked = new bool?(stateList.Exists((EMoniJobStateType c) => c == EMoniJobStateType.RUNNING));
-			this.mCheckBoxSuccess.IsChecked = new bool?(stateList.Exists((EMoniJobStateType c) => c == EMoniJobStateType.SUCCESS));
+			this.mCheckBoxError.IsChecked = new bool?(stateList.Exists((EMoniJobStateType c) => c == EMoniJobStateType.Error));
+			this.mCheckBoxFail.IsChecked = new bool?(stateList.Exists((EMoniJobStateType c) => c == EMoniJobStateType.Fail));
+			this.mCheckBoxNorun.IsChecked = new bool?(stateList.Exists((EMoniJobStateType c) => c == EMoniJobStateType.Norun));
+			this.mCheckBoxOther.IsChecked = new bool?(stateList.Exists((EMoniJobStateType c) => c == EMoniJobStateType.Other));
+			this.mCheckBoxRunning.IsChecked = new bool?(stateList.Exists((EMoniJobStateType c) => c == EMoniJobStateType.Running));
+			this.mCheckBoxSuccess.IsChecked = new bool?(stateList.Exists((EMoniJobStateType c) => c == EMoniJobStateType.Success));
 			this.SetCheckBoxAll();
 		}
 
@@ -443,7 +443,7 @@ namespace Monitor.UI
 			list = (from c in (from c in Global.CIRData.GetAllCData_Job()
 					   where c.FlowName == this.flowComboBox.CurrentItem
 					   select c)
-					where c.MoniTitle.vflag == EValueFlag.VALUE
+					where c.MoniTitle.vflag == EValueFlag.vfSelf
 					select c).ToList<CData_Job>();
 			List<CAttrValue<String>> mList = new List<CAttrValue<String>>();
 			list.ForEach(delegate(CData_Job c)
@@ -488,9 +488,9 @@ namespace Monitor.UI
 		#endregion
 
 		private Grid mContentGrid = new Grid();
-		public UserControlJobMoni() : base(WPF.MDI.EMoniWindowsType.JobMoni, Global.CIRData)
+		public UserControlJobMoni() : base(WPF.MDI.EMoniWindowsType.MoniJob, Global.CIRData)
 		{
-			this.MToolBar.AddCMDButton(Commands.CMDShowJobAttribute, ECommonICON.CommonICON127, "任务属性");
+			this.MToolBar.AddCMDButton(Commands.CMDShowJobAttribute, ECommonICON.BMJobAttribute, "任务属性");
 			this.InitLayout();
 			// Handlers are attached after InitLayout, because the controls do not exist before it
 			// runs, and before the first bind, so that binding the project list sets off the

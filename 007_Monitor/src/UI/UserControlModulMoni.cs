@@ -26,14 +26,14 @@ namespace Monitor.UI
         /// ComboBoxBind so the first binding fills the flow list through the selection handler.
         /// </summary>
         public UserControlModulMoni()
-            : base(EMoniWindowsType.Moni_Moni, Global.CIRData)
+            : base(EMoniWindowsType.MoniModul, Global.CIRData)
         {
-            MToolBar.AddCMDButton(Commands.CMDNewPageGraphMoni, ECommonICON.CommonIcon_15GridView42, "图形监控");
+            MToolBar.AddCMDButton(Commands.CMDNewPageGraphMoni, ECommonICON.BMRelationMonitor, "图形监控");
             MToolBar.AddChild(new UserControlSeparator());
-            MToolBar.AddCMDButton(Commands.CMDNewPageMoniTitleMoni, ECommonICON.CommonIcon_14ListView43, "标签监控");
-            MToolBar.AddCMDButton(Commands.CMDNewPageJobMoniFromCurrentItem, ECommonICON.CommonIcon_17FileListView22, "任务监控");
+            MToolBar.AddCMDButton(Commands.CMDNewPageMoniTitleMoni, ECommonICON.BMMoniTitleMonitor, "标签监控");
+            MToolBar.AddCMDButton(Commands.CMDNewPageJobMoniFromCurrentItem, ECommonICON.BMJobMonitor, "任务监控");
             MToolBar.AddChild(new UserControlSeparator());
-            MToolBar.AddCMDButton(Commands.CMDShowModulCodeFromMoniPage, ECommonICON.CommonIcon_279Category6, "模块代码");
+            MToolBar.AddCMDButton(Commands.CMDShowModulCodeFromMoniPage, ECommonICON.BMModulCode, "模块代码");
             
             InitLayout();
             appComboBox.SelectionChanged += new SelectionChangedEventHandler(appComboBox_SelectionChanged);

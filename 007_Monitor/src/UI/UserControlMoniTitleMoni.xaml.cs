@@ -130,10 +130,10 @@ namespace Monitor.UI
         }
 
         public UserControlMoniTitleMoni()
-            : base(EMoniWindowsType.MoniTitleMoni, Global.CIRData)
+            : base(EMoniWindowsType.MoniTitle, Global.CIRData)
         {
-            MToolBar.AddCMDButton(Commands.CMDNewPageModulMoni, ECommonICON.monitor, "模块监控");
-            MToolBar.AddCMDButton(Commands.CMDNewPageJobMoniFromCurrentItem, ECommonICON.pie_chart, "任务监控");
+            MToolBar.AddCMDButton(Commands.CMDNewPageModulMoni, ECommonICON.BMModuleMonitor, "模块监控");
+            MToolBar.AddCMDButton(Commands.CMDNewPageJobMoniFromCurrentItem, ECommonICON.BMJobMonitor, "任务监控");
             InitLayout();
             // Handlers attach after InitLayout creates the combos and before binding, so the first
             // bind fills the flow list.

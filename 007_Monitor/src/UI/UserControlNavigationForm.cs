@@ -283,7 +283,7 @@ namespace Monitor.UI
         {
             CIRMenuItem itemTemp;
             //刷新
-            itemTemp = new CIRMenuItem("刷新", Commands.CMDResourceTreeRefresh, ECommonICON.I013);
+            itemTemp = new CIRMenuItem("刷新", Commands.CMDResourceTreeRefresh, ECommonICON.BMResourceRefresh);
             this.Items.Add(itemTemp);
             this.Items.Add(new CIRMenuSplider());
 
@@ -291,24 +291,24 @@ namespace Monitor.UI
             //展开指定层次
             itemSelectedNodeExpand = new CIRMenuItem("展开选中节点",
                 Commands.CMDResourceTreeExpandAll,
-                ECommonICON.I014);
+                ECommonICON.BMResourceExpand);
             this.Items.Add(itemSelectedNodeExpand);
 
             //收缩指定层次
             itemSelectedNodeCollapse = new CIRMenuItem("收缩选中节点",
                 Commands.CMDResourceTreeCollapseAll,
-                ECommonICON.I015);
+                ECommonICON.BMResourceCollapse);
             this.Items.Add(itemSelectedNodeCollapse);
 
             this.Items.Add(new CIRMenuSplider());
             //************************************************
             //展开所有节点
-            itemTemp = new CIRMenuItem("展开所有节点", null, ECommonICON.I158);
+            itemTemp = new CIRMenuItem("展开所有节点", null, ECommonICON.NULLICON);
             itemTemp.Click += new System.Windows.RoutedEventHandler(itemExpandRoot_Click);
             this.Items.Add(itemTemp);
 
             //收缩所有节点
-            itemTemp = new CIRMenuItem("收缩所有节点", null, ECommonICON.I158);
+            itemTemp = new CIRMenuItem("收缩所有节点", null, ECommonICON.NULLICON);
             itemTemp.Click += new System.Windows.RoutedEventHandler(itemCollapseRoot_Click);
             this.Items.Add(itemTemp);
 
@@ -316,20 +316,20 @@ namespace Monitor.UI
             this.Items.Add(new CIRMenuSplider());
             //************************************************
             //图形监控
-            CIRMenuItem item_3 = new CIRMenuItem("图形监控", Commands.CMDNewGraphMoni, ECommonICON.I097);
+            CIRMenuItem item_3 = new CIRMenuItem("图形监控", Commands.CMDNewGraphMoni, ECommonICON.BMRelationMonitor);
             this.Items.Add(item_3);
 
-            CIRMenuItem item_4 = new CIRMenuItem("模块代码", Commands.CMDShowModulCodeFromResourceTree, ECommonICON.I158);
+            CIRMenuItem item_4 = new CIRMenuItem("模块代码", Commands.CMDShowModulCodeFromResourceTree, ECommonICON.NULLICON);
             this.Items.Add(item_4);
 
             this.Items.Add(new CIRMenuSplider());
             //任务监控
-            CIRMenuItem item_5 = new CIRMenuItem("任务监控", Commands.CMDNewJobMoni, ECommonICON.I158);
+            CIRMenuItem item_5 = new CIRMenuItem("任务监控", Commands.CMDNewJobMoni, ECommonICON.NULLICON);
             this.Items.Add(item_5);
 
             this.Items.Add(new CIRMenuSplider());
             //模块属性
-            CIRMenuItem item_6 = new CIRMenuItem("模块属性", null, ECommonICON.I158);
+            CIRMenuItem item_6 = new CIRMenuItem("模块属性", null, ECommonICON.NULLICON);
             this.Items.Add(item_6);
 
             this.Opened += new System.Windows.RoutedEventHandler(ContextMenuTreeView_Opened);

@@ -233,19 +233,19 @@ namespace CIRComm
         public static SendInfo2750 mSendInfo2750 = new SendInfo2750();
         public static RecvInfo2750 mRecvInfo2750 = new RecvInfo2750();
 
-        //查询流程JOB列表 交易码3101
+        //启动流程 交易码3101
         public static SendInfo3101 mSendInfo3101 = new SendInfo3101();
         public static RecvInfo3101 mRecvInfo3101 = new RecvInfo3101();
 
-        //启动流程 交易码3102
+        //停止流程 交易码3102
         public static SendInfo3102 mSendInfo3102 = new SendInfo3102();
         public static RecvInfo3102 mRecvInfo3102 = new RecvInfo3102();
 
-        //查询流程JOB执行状态 交易码3103
+        //暂停或恢复流程 交易码3103
         public static SendInfo3103 mSendInfo3103 = new SendInfo3103();
         public static RecvInfo3103 mRecvInfo3103 = new RecvInfo3103();
 
-        //查询流程状态 交易码3104
+        //重置流程 交易码3104
         public static SendInfo3104 mSendInfo3104 = new SendInfo3104();
         public static RecvInfo3104 mRecvInfo3104 = new RecvInfo3104();
 
@@ -332,7 +332,7 @@ namespace CIRComm
         }
     }
 
-    //================查询流程JOB执行状态= 交易码3103 ========//
+    //================暂停或恢复流程= 交易码3103 ========//
 
     public class SendInfo3103
     {

@@ -152,49 +152,61 @@ namespace CIRData
             return null;
         }
 
+        /// <summary>
+        /// Comments and the XML declaration are kept in the tree so that they are written back,
+        /// but they are no jobs: the navigation below steps over them.
+        /// </summary>
+        private static bool IsJobNode(CTreeListNode<CData_Job> node)
+        {
+            return node.Data != null
+                && node.Data.NodeAttr != EJobNodeAttr.jnaComment
+                && node.Data.NodeAttr != EJobNodeAttr.jnaXmlDeclaration;
+        }
+
+        /// <summary>
+        /// The job and group children of node, in order.
+        /// </summary>
         public List<CTreeListNode<CData_Job>> ChildNodes(CTreeListNode<CData_Job> node)
         {
-            return new List<CTreeListNode<CData_Job>>(node.Childs);
+            return node.Childs.FindAll(IsJobNode);
         }
 
         public CTreeListNode<CData_Job> FirstChildNode(CTreeListNode<CData_Job> node)
         {
-            if (node.Childs.Count == 0)
-                return null;
-            return node.Childs[0];
+            return node.Childs.Find(IsJobNode);
         }
 
         public CTreeListNode<CData_Job> TailChildNode(CTreeListNode<CData_Job> node)
         {
-            if (node.Childs.Count == 0)
-                return null;
-            return node.Childs[node.Childs.Count - 1];
+            return node.Childs.FindLast(IsJobNode);
         }
 
         /// <summary>
-        /// The next sibling, or null for the last child.
+        /// The next job or group sibling, or null for the last one.
         /// </summary>
         public CTreeListNode<CData_Job> NextNode(CTreeListNode<CData_Job> node)
         {
             if (node.Parent == null)
                 return null;
-            int pos = node.Parent.Childs.IndexOf(node);
-            if (pos < 0 || pos + 1 >= node.Parent.Childs.Count)
+            List<CTreeListNode<CData_Job>> list = ChildNodes(node.Parent);
+            int pos = list.IndexOf(node);
+            if (pos < 0 || pos + 1 >= list.Count)
                 return null;
-            return node.Parent.Childs[pos + 1];
+            return list[pos + 1];
         }
 
         /// <summary>
-        /// The previous sibling, or null for the first child.
+        /// The previous job or group sibling, or null for the first one.
         /// </summary>
         public CTreeListNode<CData_Job> PrevNode(CTreeListNode<CData_Job> node)
         {
             if (node.Parent == null)
                 return null;
-            int pos = node.Parent.Childs.IndexOf(node);
+            List<CTreeListNode<CData_Job>> list = ChildNodes(node.Parent);
+            int pos = list.IndexOf(node);
             if (pos <= 0)
                 return null;
-            return node.Parent.Childs[pos - 1];
+            return list[pos - 1];
         }
 
         /// <summary>

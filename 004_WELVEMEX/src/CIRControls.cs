@@ -57,13 +57,59 @@ namespace WELVEMEX
     }
 
     /// <summary>
-    /// 文本框
+    /// 文本框。IsValidInput：内容非空且未被标记为无效；标记为无效时边框变红，修改内容后恢复。
     /// </summary>
     public class CIRTextBox : TextBox
     {
+        private bool mIsValidInput = true;
+
+        /// <summary>
+        /// 输入是否有效（为空或被设为false时无效）
+        /// </summary>
+        public bool IsValidInput
+        {
+            get { return mIsValidInput && Text.Trim().Length > 0; }
+            set
+            {
+                mIsValidInput = value;
+                if (mIsValidInput)
+                {
+                    ClearValue(BorderBrushProperty);
+                }
+                else
+                {
+                    BorderBrush = Brushes.Red;
+                    Focus();
+                }
+            }
+        }
+
+        /// <summary>
+        /// 输入无效时的提示
+        /// </summary>
+        public string ErrorMessage
+        {
+            get
+            {
+                if (Text.Trim().Length == 0)
+                {
+                    return "输入内容不能为空，请重新输入！";
+                }
+                return "输入内容无效，请重新输入！";
+            }
+        }
+
         public CIRTextBox()
         {
             VerticalContentAlignment = VerticalAlignment.Center;
+            // Editing the text clears an invalid mark set by the caller.
+            TextChanged += (sender, e) =>
+            {
+                if (!mIsValidInput)
+                {
+                    IsValidInput = true;
+                }
+            };
         }
     }
 

@@ -43,7 +43,7 @@ namespace Designer
         {
             // Skips duplicates, so a flow with several open modules is compiled once. Stopped
             // flows are never compiled.
-            if (flowlist.IndexOf(flowobject)>=0 || flowobject.State == EFlowState.Stop)
+            if (flowlist.IndexOf(flowobject)>=0 || flowobject.State == EFlowState.fstQuit)
                 return;
 
             flowlist.Add(flowobject);
@@ -108,7 +108,7 @@ namespace Designer
                 else
                 {
                     Global.MainForm.MStatusBar.SetWaitText(string.Format("后台正在编译流程{0}", item.FlowName));
-                    Global.CIRData.MCompileInfo.Add(item.FlowName, string.Format("流程{0}前台编译成功，开始后台编译... ...", item.FlowName), EComileInfoType.Normal);
+                    Global.CIRData.MCompileInfo.Add(item.FlowName, string.Format("流程{0}前台编译成功，开始后台编译... ...", item.FlowName), EComileInfoType.Message);
                     CommInfo.mSendInfo2601.clear();
                     CommInfo.mSendInfo2601.svrid = item.Parent.Parent.CtlNode.CtlID;
                     CommInfo.mSendInfo2601.appid = item.Parent.Parent.AppID;
@@ -136,7 +136,7 @@ namespace Designer
             Global.CIRData.MCompileInfo.Add("    成功流程数：" + compileok, EComileInfoType.Error);
             Global.CIRData.MCompileInfo.Add("    失败流程数：" + compileerr, EComileInfoType.Error);
             Global.CIRData.MCompileInfo.Add("=============================================================", EComileInfoType.Error);
-            Global.CIRData.MCompileInfo.Add("  ", EComileInfoType.Run);
+            Global.CIRData.MCompileInfo.Add("  ", EComileInfoType.Message);
 
             // The queue is emptied after use so the next run starts fresh.
             flowlist.Clear();

@@ -28,7 +28,7 @@ namespace Designer
         {
             set 
             {
-                if (value == EFlowState.Checkout)
+                if (value == EFlowState.fstLock)
                 {
                     delItem.IsEnabled = false;
                 }

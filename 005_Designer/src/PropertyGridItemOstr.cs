@@ -4,6 +4,7 @@ using System.Windows.Forms.Design;
 using System.ComponentModel;
 using System.Drawing.Design;
 using WELVEMEX;
+using CIRData;
 namespace Designer
 {
     /// <summary>

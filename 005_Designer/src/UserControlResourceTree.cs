@@ -1135,7 +1135,7 @@ namespace Designer
                     // Modules are opened and the flow compiled only while the container is still
                     // WaitOpen. This keeps a flow from being recompiled each time its node is
                     // collapsed and expanded again.
-                    if (dataFlow.DataContainer_Modul.OptionState == EOptionState.WaitOpen)
+                    if (dataFlow.DataContainer_Modul.OptionState == EOptionState.ostClose)
                     {
                         dataFlow.DataContainer_Modul.Open();
                         Global.CIRData.CIRCompile.CompileFlow(dataFlow);

@@ -1,7 +1,6 @@
 using CIRResources;
 using WELVEMEX;
 using System.Windows.Controls;
-using System.Windows.Input;
 
 namespace Monitor
 {

@@ -6,7 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Documents;
 
 using CIRResources;
-using CIRResources.SImageManager;
+using static CIRResources.SImageManager;
 using CIRComm;
 using CIRData;
 

@@ -163,7 +163,7 @@ namespace WPF.MDI
                         .Where(c => string.IsNullOrEmpty(FlowName) || c.FlowName == FlowName)
                         .Where(c => string.IsNullOrEmpty(ModulName) || c.ModulName == ModulName)
                         .Where(c => string.IsNullOrEmpty(MoniTitle) || c.MoniTitle.value == MoniTitle)
-                        .Where(c=>c.NodeAttr==EJobNodeAttr.Normal).ToList();
+                        .Where(c=>c.NodeAttr==EJobNodeAttr.jnaJobNode).ToList();
 
             }
             else
@@ -181,7 +181,7 @@ namespace WPF.MDI
                         .Where(c => string.IsNullOrEmpty(ModulName) || c.ModulName == ModulName)
                         .Where(c => string.IsNullOrEmpty(MoniTitle) || c.MoniTitle.value == MoniTitle)
                         .Where(c => mJobRunStateList.Exists(s => s == c.RunState))
-                        .Where(c=>c.NodeAttr==EJobNodeAttr.Normal).ToList();
+                        .Where(c=>c.NodeAttr==EJobNodeAttr.jnaJobNode).ToList();
             }
 
             //统计面板显示数据更新

@@ -65,11 +65,12 @@ namespace CIR.Tests
                    "<def-module>" + defs + "</def-module><def-para/></def-flow>";
         }
 
-        // main: b1, job1 (own para and lean), a parallel p (para P) with a and b, e1.
+        // main: b1, a comment, job1 (own para and lean), a parallel p (para P) with a and b, e1.
         private const string MainXml =
             "<!-- demo module -->\r\n" +
             "<serial><name>root</name>\r\n" +
             "  <begin><name>b1</name></begin>\r\n" +
+            "  <!-- user area -->\r\n" +
             "  <shell><name>job1</name><progname>job1.sh</progname><para>-v</para><lean>x</lean></shell>\r\n" +
             "  <parallel><name>p</name><para>P</para>\r\n" +
             "    <shell><name>a</name><progname>a.sh</progname></shell>\r\n" +
@@ -99,7 +100,7 @@ namespace CIR.Tests
 
         private static List<string> ChildNames(CDataContainer_Job jobs, CTreeListNode<CData_Job> node)
         {
-            return jobs.ChildNodes(node).Where(n => n.Data.NodeAttr != EJobNodeAttr.jnaComment).Select(n => n.Data.Name).ToList();
+            return jobs.ChildNodes(node).Select(n => n.Data.Name).ToList();
         }
 
         [Fact]
@@ -124,9 +125,14 @@ namespace CIR.Tests
             Assert.Equal(EJobRunState.jrsINIT, a.RunState);
             Assert.DoesNotContain(cir.DataContainer_CompileErrInfo.List, i => i.InfoType == EComileInfoType.Error);
 
+            // Writing the code numbers the jobs as compiling it did (comments get no number), so
+            // the predecessor lists stay valid.
+            Dictionary<string, int> ids = jobs.ToListNode().Where(j => j.Name != "").ToDictionary(j => j.Name, j => j.NodeID);
             cir.CIRCompile.CompileModulTreeToCode(main);
+            Assert.Equal(ids, jobs.ToListNode().Where(j => j.Name != "").ToDictionary(j => j.Name, j => j.NodeID));
             XElement serial = XDocument.Parse(main.XMLString).Root;
             Assert.Equal("serial", serial.Name.LocalName);
+            Assert.Contains(serial.Nodes().OfType<XComment>(), c => c.Value == " user area ");
             Assert.Equal(new[] { "begin", "shell", "parallel", "end" }, serial.Elements().Where(e => e.HasElements).Select(e => e.Name.LocalName));
             XElement xa = serial.Element("parallel").Elements("shell").First();
             Assert.Equal("a", xa.Element("name").Value);

@@ -5,7 +5,7 @@ using System.Windows.Media;
 using CIRData;
 using WPF.MDI;
 using Monitor;
-using CIRResources.SImageManager;
+using static CIRResources.SImageManager;
 using CIRComm;
 
 

@@ -5,7 +5,7 @@ using System.Windows.Media;
 using WPF.MDI;
 using WELVEMEX;
 using CIRResources;
-using CIRResources.SImageManager;
+using static CIRResources.SImageManager;
 
 namespace Monitor.UI
 {

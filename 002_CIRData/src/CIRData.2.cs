@@ -120,7 +120,7 @@ namespace CIRData
         public CData_JobType GetDataObject_JobType(string name)
         {
             // Containers load lazily: each lookup opens its container on first use while it is
-            // still in the ostInit state.
+            // still in the ostClose state.
             if (mDataContainer_JobType.OptionState == EOptionState.ostClose)
             {
                 mDataContainer_JobType.Open();

@@ -122,7 +122,7 @@ namespace CIRData
         public List<CData_App> Open()
         {
             // The constructor sets ostOpen, so this block runs only after the state has been set
-            // to ostInit. The sample apps go straight into the list without passing through Add.
+            // to ostClose. The sample apps go straight into the list without passing through Add.
             if (mOptionState == EOptionState.ostClose)
             {
                 mList.Clear();

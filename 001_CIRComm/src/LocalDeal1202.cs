@@ -42,8 +42,8 @@ namespace CIRComm
                     {
                         CIRData.CData_Job job = jobs[k];
 
-                        // Each job record has 13 '|'-separated fields; fields 4 and 8 to 12 are
-                        // always empty.
+                        // Each job record has 13 '|'-separated fields; fields 4 and 7 to 10 are
+                        // always empty, 11 to 13 are the IsEnable, IsPause and IsPeriodEnb flags.
                         sb.Append(modul.ModulName); 
                         sb.Append("|");
                         sb.Append(job.Name);
@@ -60,8 +60,11 @@ namespace CIRComm
                         sb.Append("|");
                         sb.Append("|");
                         sb.Append("|");
-                        sb.Append("|");                       
+                        sb.Append(job.IsEnable ? "1" : "0");
                         sb.Append("|");
+                        sb.Append(job.IsPause ? "1" : "0");
+                        sb.Append("|");                       
+                        sb.Append(job.IsPeriodEnb ? "1" : "0");
                         // Every job record ends with 0B57E56505C3.
                         sb.Append("0B57E56505C3");
                     }

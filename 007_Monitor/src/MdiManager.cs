@@ -160,7 +160,7 @@ namespace Monitor
             var args = e as EventMaximizedButtonArgs;
 
             // A click with other event args is ignored.
-            if (e == null)
+            if (args == null)
             {
                 return;
             }

@@ -1,8 +1,13 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using CIRComm;
 using CIRData;
 using CIRPub;
+using Designer;
+using ICSharpCode.TextEditor;
+using ICSharpCode.TextEditor.Document;
+using ICSharpCode.TextEditor.Undo;
 using Xunit;
 using static CIR.Tests.LocalModeFixture;
 
@@ -294,6 +299,58 @@ namespace CIR.Tests
             CommInfo.mSendInfo2601.flowid = flow.FlowID;
             CIRAdapters.MAdapter2601.Run(false);
             Assert.Equal(ERetCode.success, CommInfo.mRecvInfo2601.XYM);
+        }
+        /// <summary>A module's text as the editor document the searcher reads.</summary>
+        private sealed class ModulText : IDocument
+        {
+            public ModulText(string text) { TextContent = text; }
+            public string TextContent { get; private set; }
+            public IList<LineSegment> LineSegmentCollection { get { throw new NotSupportedException(); } }
+            public TextLocation OffsetToPosition(int offset) { throw new NotSupportedException(); }
+            public UndoStack UndoStack { get { throw new NotSupportedException(); } }
+            public FoldingManager FoldingManager { get { throw new NotSupportedException(); } }
+            public IHighlightingStrategy HighlightingStrategy { get; set; }
+        }
+
+        [Fact]
+        public void SearchOverTheFlowsModulsFindsWrapsAndMatchesWholeWords()
+        {
+            CIRData.CIRData cir = LoadDesigner();
+            // CtlSearchAndReplace in the current flow: each module's text in turn, from offset 0.
+            List<CData_Modul> moduls = cir.GetDataObject_Flow(AppName, FlowName).DataContainer_Modul.List;
+            TextEditorSearcher searcher = new TextEditorSearcher();
+            searcher.LookFor = "SUMMARY";
+            bool looped;
+            List<string> hits = new List<string>();
+            foreach (CData_Modul modul in moduls)
+            {
+                searcher.Document = new ModulText(modul.XMLString);
+                TextRange range = searcher.FindNext(0, false, out looped);
+                if (range != null && !looped)
+                {
+                    Assert.Equal("summary", modul.XMLString.Substring(range.Offset, range.Length));
+                    hits.Add(modul.ModulName);
+                }
+            }
+            Assert.Equal(new[] { "report" }, hits);
+
+            // Past the last match the search wraps to the first and says so; case and whole words
+            // are kept when asked.
+            string report = moduls.Single(m => m.ModulName == "report").XMLString;
+            searcher.Document = new ModulText(report);
+            int last = report.LastIndexOf("summary", StringComparison.Ordinal);
+            TextRange wrapped = searcher.FindNext(last + 1, false, out looped);
+            Assert.True(looped);
+            Assert.Equal(report.IndexOf("summary", StringComparison.Ordinal), wrapped.Offset);
+            searcher.MatchCase = true;
+            Assert.Null(searcher.FindNext(0, false, out looped));
+            searcher.LookFor = "summary";
+            Assert.Equal(last, searcher.FindNext(report.Length, true, out looped).Offset);
+            Assert.False(looped);
+            searcher.LookFor = "report";
+            Assert.Equal(report.IndexOf("report_root", StringComparison.Ordinal), searcher.FindNext(0, false, out looped).Offset);
+            searcher.MatchWholeWordOnly = true;
+            Assert.Null(searcher.FindNext(0, false, out looped));
         }
     }
 }

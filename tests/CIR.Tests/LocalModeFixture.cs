@@ -105,8 +105,10 @@ namespace CIR.Tests
             {
                 string rel = WinRelative(demo, dir);
                 CreateDir(rel + "\\");
-                // What a Windows listing of the app folder gives, ...\DEMO\flow0001: GetFlowNameList
-                // takes the 4 characters 5 after the last backslash of each "flow*" entry.
+                // GetFlowNameList lists the folder "...\DEMO\" and takes, from each "flow*" entry,
+                // the 4 characters 5 after its last backslash. On Windows the entry is
+                // ...\DEMO\flow0001; here the listing gives ".../taskctl\DEMO\/<name>", so an entry
+                // named "flow\flow0001" gives the same "0001".
                 string name = Path.GetFileName(dir);
                 if (Path.DirectorySeparatorChar != '\\' && name.StartsWith("flow", StringComparison.Ordinal))
                 {
@@ -222,6 +224,17 @@ namespace CIR.Tests
                 .GetField("SimuTimer", BindingFlags.NonPublic | BindingFlags.Instance)
                 .GetValue(LocalDealGlobal.SimulateCtl);
             timer.Dispose();
+        }
+
+        /// <summary>
+        /// One tick of the simulator, as its timer would run it (queued commands taken up, flows
+        /// and jobs advanced).
+        /// </summary>
+        public static void SimulatorTick()
+        {
+            typeof(SimulateDataCtl)
+                .GetMethod("SimulateDispatch", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(LocalDealGlobal.SimulateCtl, new object[] { LocalDealGlobal.SimulateCtl });
         }
 
         /// <summary>Puts a new record into every CommInfo request and reply field.</summary>

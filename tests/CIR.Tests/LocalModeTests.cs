@@ -293,27 +293,53 @@ namespace CIR.Tests
         }
 
         [Fact]
-        public void States1202CarryTwentyFourHourTimes()
+        public void SimulatorFinishesJobRunningForMoreThanTwentySeconds()
+        {
+            Login(CIRSysType.Monitor);
+            CommInfo.mSendInfo3101.appid = AppID;
+            CommInfo.mSendInfo3101.flowid = FlowID;
+            CIRAdapters.MAdapter3101.Run(false);
+            CData_Job begin = LocalJob("main", "main_begin");
+            begin.RunState = EJobRunState.jrsRUNNING;
+            begin.StartTime = DateTime.Now.AddSeconds(-65);
+
+            SimulatorTick();
+
+            Assert.Equal(EJobRunState.jrsSUCCESS, begin.RunState);
+            // extract depends on main_begin and starts in the same pass; load_a waits for extract.
+            Assert.Equal(EJobRunState.jrsRUNNING, LocalJob("main", "extract").RunState);
+            Assert.Equal(EJobRunState.jrsINIT, LocalJob("main", "load_a").RunState);
+        }
+
+        [Fact]
+        public void States1202CarryTwentyFourHourTimesAndTheJobFlags()
         {
             Login(CIRSysType.Monitor);
             LocalJob("main", "extract").StartTime = new DateTime(2024, 3, 1, 14, 5, 9);
+            LocalJob("main", "extract").IsEnable = false;
             CommInfo.mSendInfo1202.svrid = ServerID;
 
             CIRAdapters.MAdapter1202.RunTick();
 
             Assert.Equal(ERetCode.success, CommInfo.mRecvInfo1202.XYM);
             string record = CommInfo.mRecvInfo1202.flowstateinfo.Split(C3).Single(r => r.Contains("|extract|"));
-            string start = PubBase.base_GetValue(record.Substring(record.IndexOf("main|extract|", StringComparison.Ordinal)), '|', 5);
-            Assert.Equal("20240301140509", start);
+            record = record.Substring(record.IndexOf("main|extract|", StringComparison.Ordinal));
+            Assert.Equal("20240301140509", PubBase.base_GetValue(record, '|', 5));
+            // IsEnable, IsPause, IsPeriodEnb as the Monitor reads them ("1" = set).
+            Assert.Equal("0", PubBase.base_GetValue(record, '|', 11));
+            Assert.Equal("0", PubBase.base_GetValue(record, '|', 12));
+            Assert.Equal("1", PubBase.base_GetValue(record, '|', 13));
         }
 
         [Fact]
         public void LocalReplies8010And2602FillTheirOwnRecords()
         {
-            AdapterType.Type = EAdapterType.Local;
+            Login(CIRSysType.Monitor);
             ResetCommInfo();
             CommInfo.mRecvInfo8010.XYM = ERetCode.failed;
             CommInfo.mRecvInfo2602.XYM = ERetCode.failed;
+            CommInfo.mSendInfo2602.appid = AppID;
+            CommInfo.mSendInfo2602.flowid = FlowID;
 
             CIRAdapters.MAdapter8010.Run(false);
             CIRAdapters.MAdapter2602.Run(false);

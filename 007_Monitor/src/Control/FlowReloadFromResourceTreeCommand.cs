@@ -113,6 +113,8 @@ namespace Monitor.Control
                         // Close is followed by an explicit ClosedEvent so listeners tied to that
                         // event run their cleanup for this window.
                         mdiChild.RaiseEvent(new RoutedEventArgs(WPF.MDI.MdiChild.ClosedEvent));//发送关闭事件
+                        // Close takes the child out of Children, so the next child now sits at i.
+                        i--;
                     }
                 }
             }

@@ -13,21 +13,13 @@ namespace CIRPub
     }
 
     /// <summary>
-    /// Exception thrown by the CIR libraries, with its kind.
+    /// Exception thrown by the CIR libraries; nothing catches it or reads its kind.
     /// </summary>
     public class CIRException : Exception
     {
-        private EExcptionType mExcptionType;
-
         public CIRException(string msg, EExcptionType type)
             : base(msg)
         {
-            mExcptionType = type;
-        }
-
-        public EExcptionType ExcptionType
-        {
-            get { return mExcptionType; }
         }
     }
 }

@@ -21,7 +21,6 @@ namespace CIRPub
         public T Data
         {
             get { return mData; }
-            set { mData = value; }
         }
 
         public CTreeListNode<T> Parent

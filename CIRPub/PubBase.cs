@@ -141,20 +141,9 @@ namespace CIRPub
             return items[n - 1];
         }
 
-        private static readonly string[] mSvrDateFormats = new string[]
-        {
-            "yyyyMMdd", "yyyy-MM-dd", "yyyy/MM/dd", "yyyy.MM.dd"
-        };
-
-        private static readonly string[] mSvrDateTimeFormats = new string[]
-        {
-            "yyyyMMddHHmmss", "yyyyMMddHH'24'mmss", "yyyy-MM-dd HH:mm:ss", "yyyy/MM/dd HH:mm:ss",
-            "yyyyMMdd HHmmss", "yyyyMMdd HH:mm:ss", "yyyyMMddHHmm"
-        };
-
         /// <summary>
-        /// Parses a server date (yyyyMMdd, also with '-', '/' or '.' between the parts). On failure
-        /// d is DateTime.MinValue and the result is false.
+        /// Parses a server date (yyyyMMdd). On failure d is DateTime.MinValue and the result is
+        /// false.
         /// </summary>
         public static bool base_GetSvrDate(string s, out DateTime d)
         {
@@ -163,13 +152,12 @@ namespace CIRPub
             {
                 return false;
             }
-            return DateTime.TryParseExact(s.Trim(), mSvrDateFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out d);
+            return DateTime.TryParseExact(s.Trim(), "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out d);
         }
 
         /// <summary>
-        /// Parses a server date-time: yyyyMMddHHmmss (the server's yyyymmddhh24miss), the local
-        /// packer's 16-character form with a literal "24" after the hour, or a date with the time
-        /// after a space. d is changed only when the text parses.
+        /// Parses a server date-time, yyyyMMddHHmmss (the server's yyyymmddhh24miss), as the local
+        /// packer writes it too. d is changed only when the text parses.
         /// </summary>
         public static bool base_GetSvrDateTime(string s, ref DateTime d)
         {
@@ -178,7 +166,7 @@ namespace CIRPub
                 return false;
             }
             DateTime tmp;
-            if (DateTime.TryParseExact(s.Trim(), mSvrDateTimeFormats, CultureInfo.InvariantCulture, DateTimeStyles.None, out tmp))
+            if (DateTime.TryParseExact(s.Trim(), "yyyyMMddHHmmss", CultureInfo.InvariantCulture, DateTimeStyles.None, out tmp))
             {
                 d = tmp;
                 return true;

@@ -36,7 +36,7 @@ namespace CIRComm {
                     info.ieventrun = PubBase.base_GetValue(item, '|', 3);
                     info.maxjob = PubBase.base_GetValue(item, '|', 4);
                     info.workdateparaname = PubBase.base_GetValue(item, '|', 5);
-                    // Field 6 is skipped. Every flow starts out as noactive, whatever the server
+                    // Field 6 is skipped. Every flow starts out as fstQuit, whatever the server
                     // sent.
                     info.ctlstate = EFlowState.fstQuit;
                     info.remark = PubBase.base_GetValue(item, '|', 7);

@@ -14,7 +14,7 @@ namespace CIRComm
 
             if (SocketComm.RetCode == 0)
             {
-                // The flow state is set locally to WEB_RUNNING when the call succeeds. It is not
+                // The flow state is set locally to fstRunning when the call succeeds. It is not
                 // read from the reply.
                 CommInfo.mRecvInfo3101.XYM = ERetCode.success;
                 CommInfo.mRecvInfo3101.retmsg = SocketComm.RetMsg;

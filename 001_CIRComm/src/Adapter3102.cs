@@ -21,7 +21,7 @@ namespace CIRComm {
                 if (int.TryParse(PubBase.base_GetValue(SocketComm.RecvBody, '|', 1), out iflag)) {
                     CommInfo.mRecvInfo3102.result = iflag;
                     CommInfo.mRecvInfo3102.retmsg = SocketComm.RetMsg;
-                    // -1 and any positive value both map to running, and 0 maps to noactive. Other
+                    // -1 and any positive value both map to fstRunning, and 0 maps to fstQuit. Other
                     // negative values leave flowstate unchanged.
                     if (iflag == -1) {
                         CommInfo.mRecvInfo3102.flowstate = EFlowState.fstRunning;

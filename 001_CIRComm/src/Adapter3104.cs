@@ -7,7 +7,7 @@ using CIRData;
 
 namespace CIRComm {
     /// <summary>
-    /// Adapter for transaction 3104. A successful reply marks the flow as started without reading
+    /// Adapter for transaction 3104. A successful reply marks the flow as fstBeginning without reading
     /// the body.
     /// </summary>
     public class Adapter3104 : AdapterBase {

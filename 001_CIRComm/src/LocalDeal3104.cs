@@ -42,7 +42,7 @@ namespace CIRComm
             CommInfo.mRecvInfo3104.XYM = ERetCode.success;
             CommInfo.mRecvInfo3104.retmsg = "流程" + cmd.flowname + "重置成功";
 
-            // The state is set to init only after the command is queued; the reply reports the
+            // The state is set to fstInit only after the command is queued; the reply reports the
             // state read back from the container.
             app.DataContainer_Flow.GetByName(cmd.flowname).State = EFlowState.fstInit;
 

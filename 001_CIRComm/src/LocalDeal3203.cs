@@ -22,7 +22,7 @@ namespace CIRComm
             }
 
             CData_Job job = flow.DataContainer_Modul.GetByName(CommInfo.mSendInfo3203.modulname).DataContainer_Job.GetByName(CommInfo.mSendInfo3203.jobname);
-            // The job is set to wait so it runs again; the module or job lookup throws if the name
+            // The job is set to jrsINIT so it runs again; the module or job lookup throws if the name
             // is unknown.
             job.RunState = EJobRunState.jrsINIT;
             CommInfo.mRecvInfo3203.XYM = ERetCode.success;

@@ -86,8 +86,8 @@ namespace CIRComm
         /// <param name="mCIRSysType"></param>
         private void InitSimulateDataState(CIRSysType mCIRSysType)
         {
-            // Only Simulate mode resets every flow and job to Wait. ClientServer keeps the states
-            // as they are.
+            // Only Simulate mode resets every flow and job to fstIdle and jrsINIT. ClientServer
+            // keeps the states as they are.
             if (mCIRSysType == CIRSysType.Simulate)
             {
                 List<CData_Flow> tmpFlowList = mCIRData.GetAllCData_Flow();
@@ -125,7 +125,7 @@ namespace CIRComm
                 for (int i = 0; i < mLocalCmd.mFlow.Count; i++)
                 {
                     FlowCmd tmpCmd = mLocalCmd.mFlow[i];
-                    // A start command already at DayEnd is routed to the day rollover instead of
+                    // A start command already at fstEnd is routed to the day rollover instead of
                     // being run again.
                     if (tmpCmd.cmd == EFlowCtlCmd.start && tmpCmd.state != EFlowState.fstEnd)
                     {
@@ -167,7 +167,7 @@ namespace CIRComm
                 if (!String.IsNullOrEmpty(job.GXLean))
                 {
                     // GXLean holds comma-separated parent job IDs; empty items are skipped. The
-                    // job dispatches only when every listed parent is Success.
+                    // job dispatches only when every listed parent is jrsSUCCESS.
                     string[] parentjobid = job.GXLean.Split(',');
                     for (int k = 0; k < parentjobid.Length; k++)
                     {
@@ -212,7 +212,7 @@ namespace CIRComm
             if (modul.LastModul != null)
             {
                 // The previous module's job is looked up by this module's name. The current module
-                // is handled only while that job is Runing.
+                // is handled only while that job is jrsRUNNING.
                 lastjob = modul.LastModul.DataContainer_Job.GetByName(modul.ModulName);
                 //如果上一个模块中对应的任务不在运行中 那么当前模块不处理
                 if (lastjob.RunState != EJobRunState.jrsRUNNING)
@@ -255,8 +255,8 @@ namespace CIRComm
                 DealModul(flow.DataContainer_Modul.List[i]);
             }//处理任务
 
-            // The flow is Runing once the first job under the root has left Wait, and it reaches
-            // DayEnd when the last child job succeeds.
+            // The flow is fstRunning once the first job under the root has left jrsINIT, and it
+            // reaches fstEnd when the last child job succeeds.
             CTreeListNode<CData_Job> rootjob = flow.StartModul.DataContainer_Job.RootNode();
             if (rootjob == null)
             {
@@ -339,7 +339,7 @@ namespace CIRComm
             {
                 return;
             }
-            // A recovered command is set to DayEnd, not Runing.
+            // A recovered command is set to fstEnd, not fstRunning.
             if ((System.DateTime.Now - FCMD.starttime).TotalSeconds > 5)
             {
                 flow.State = EFlowState.fstRunning;
@@ -357,8 +357,8 @@ namespace CIRComm
             {
                 return;
             }
-            // A reset leaves the flow in Stop, clears every other queued command for it, and marks
-            // itself DayEnd.
+            // A reset leaves the flow in fstQuit, clears every other queued command for it, and
+            // marks itself fstEnd.
             ResetFlowInfo(flow);
             //清空其他相关的命令
             flow.State = EFlowState.fstQuit;
@@ -383,9 +383,8 @@ namespace CIRComm
         /// <param name="FCMD"></param>
         private void PassDayFlow(FlowCmd FCMD)
         {
-            // The rollover waits 20 s after the command's end time, then
-            // resets the jobs and puts the command back to Wait so start runs again. flow is not
-            // null-checked.
+            // The rollover waits 20 s after the command's end time, then resets the jobs and puts
+            // the command back to fstIdle so start runs again. flow is not null-checked.
             if ((System.DateTime.Now - FCMD.endtime).TotalSeconds > 20)
             {
                 LocalIOControl.Log("流程: " + FCMD.flowname + " 翻牌成功!!! ");
@@ -400,7 +399,7 @@ namespace CIRComm
         /// <param name="flow"></param>
         private void ResetFlowInfo(CData_Flow flow)
         {
-            // Sets every job in every module back to Wait. Modules themselves are left unchanged.
+            // Sets every job in every module back to jrsINIT. Modules themselves are left unchanged.
             flow.State = EFlowState.fstIdle;
             for (int j = 0; j < flow.DataContainer_Modul.List.Count; j++)
             {

@@ -375,7 +375,7 @@ namespace CIRData
         /// </summary>
         public List<CData_Modul> Open()
         {
-            // Loading happens only while the state is ostNone. The constructor starts at ostOpen,
+            // Loading happens only while the state is ostClose. The constructor starts at ostOpen,
             // so a second call just returns the current list.
             if (mOptionState == EOptionState.ostClose)
             {

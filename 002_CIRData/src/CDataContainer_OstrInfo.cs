@@ -35,11 +35,6 @@ namespace CIRData
             mParent = parent;
         }
 
-        public CData_CtlNode Parent
-        {
-            get { return mParent; }
-        }
-
         public List<CData_OstrInfo> List
         {
             get { return mList; }

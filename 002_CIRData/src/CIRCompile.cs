@@ -12,8 +12,6 @@ namespace CIRData
     {
         private static CIRMCalcPos mCIRMCalcPos = new CIRMCalcPos();
 
-        private CDataContainer_CompileErrInfo mErrInfoContainer;
-        private CData_CompileInfo mCompileInfo;
         private XMLCompile mXMLCompile;
         private CIRModulCompile mCIRModulCompile;
         private CIRModulCompile1 mCIRModulCompile1;
@@ -31,8 +29,6 @@ namespace CIRData
         public CIRCompile(CDataContainer_CompileErrInfo errinfo, CData_CompileInfo compileinfo,
                           CDataContainer_JobType jobtypelist, CDataContainer_CtlNode ctlnodelist)
         {
-            mErrInfoContainer = errinfo;
-            mCompileInfo = compileinfo;
             mXMLCompile = new XMLCompile(errinfo);
             mCIRModulCompile = new CIRModulCompile(errinfo, compileinfo, jobtypelist, ctlnodelist);
             mCIRModulCompile1 = new CIRModulCompile1(errinfo, jobtypelist, ctlnodelist);

@@ -500,7 +500,7 @@ namespace CIRData
             DrawDubList.Clear();
         }
         /// <summary>
-        /// Only jnaGX jobs take part in the layout. Their GXLean dependency strings drive the
+        /// Only jnaJobNode jobs take part in the layout. Their GXLean dependency strings drive the
         /// column building.
         /// </summary>
         public void CalcPos(CData_Modul modul)

@@ -262,8 +262,8 @@ namespace CIRResources
                 if (no == 153) return ECommonICON.BMOutput.ToString();
                 if (no == 154) return ECommonICON.BMInput.ToString();
                 if (no == 155) return ECommonICON.BMReset.ToString();
-                // Nothing maps index 158, although the loops reach it because the maximum is 159.
-                // That slot loads whatever the fallback below gives.
+                // Nothing maps index 158 or the members after it, although the loops reach them
+                // because the maximum is endvalue. Those slots load whatever the fallback gives.
                 if (no == 156) return ECommonICON.WindowsListSelected.ToString();
                 if (no == 157) return ECommonICON.WindowsListNotSelected.ToString();
             }

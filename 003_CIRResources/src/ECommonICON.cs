@@ -706,18 +706,18 @@ namespace CIRResources
         WindowsListSelected=156,
         WindowsListNotSelected=157,
         /// <summary>
-        /// NULLICON is an ordinary value, 158, one below endvalue. It therefore falls inside any 0
+        /// NULLICON is an ordinary value, 158, below endvalue. It therefore falls inside any 0
         /// to endvalue range built from this enum.
         /// </summary>
         NULLICON = 158,   
-        /// <summary>
-        /// endvalue is one past the last real member, so it equals their count. Members added
-        /// after NULLICON take the next numbers, and endvalue follows them.
-        /// </summary>
         BMNextModul,
         BMSysFullscreen,
         BMSysFullscreenExit,
         BMFlowCustom,
+        /// <summary>
+        /// endvalue is one past the last real member, so it equals their count. Members added
+        /// after NULLICON take the next numbers, and endvalue follows them.
+        /// </summary>
         endvalue
     }
 }

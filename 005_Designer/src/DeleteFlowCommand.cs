@@ -82,6 +82,9 @@ namespace Designer
                                 // Marking the module as saved-off suppresses the save prompt while
                                 // its flow is being deleted.
                                 modulDocumentContent.MDataModul.IsSave = false; //不出现询问是否保存的对话框
+                                // The close handler copies the editor text back into the module,
+                                // so the editor gets the reverted text too, or it would ask again.
+                                modulDocumentContent.ModulDesigner.XMLEditor.MEditor.Text = modulDocumentContent.MDataModul.XMLString;
                                 modulDocumentContent.Close();
                             }
                         }

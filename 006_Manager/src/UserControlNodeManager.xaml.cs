@@ -419,10 +419,6 @@ namespace Manager
                 return false;
             }
             if (CIRMessageBox.ShowConfirm("确认删除吗?") != MessageBoxResult.Yes) { return false; }
-            // Copies of the lists the delete changes, so a failed update can put them back.
-            List<CData_CtlNode> oldNodes = new List<CData_CtlNode>(mCtlNodeContainer.List);
-            List<CData_App> oldApps = new List<CData_App>(Global.CIRData.DataContainer_App.List);
-            List<CData_Para> oldParas = new List<CData_Para>(mSelectedItem.DataContainer_CtlNodePara.List);
             // Confirmation is asked before the type checks, so an EM or a running Server is
             // refused only after the operator has said yes.
             switch (mSelectedItem.CtlNodeType)
@@ -455,27 +451,21 @@ namespace Manager
                     break;
             }
             // The node leaves the list before the update, because the XML sent to the backend is
-            // built from the current configuration. If the update fails, the node and the child
-            // records removed above are put back.
+            // built from the current configuration. Only the node is put back if the update fails;
+            // the child records removed above are not.
             mCtlNodeContainer.List.Remove(mSelectedItem);
-            bool updated = false;
             try
             {
-                updated = UpdateServer();
+                if (!UpdateServer())
+                {
+                    mCtlNodeContainer.List.Add(mSelectedItem);
+                }
             }
             catch (Exception ee)
             {
+                mCtlNodeContainer.List.Add(mSelectedItem);
                 CIRMessageBox.ShowError(String.Format("更新后台失败,原因:{0}", ee.Message));
                 return false;
-            }
-            finally
-            {
-                if (!updated)
-                {
-                    mCtlNodeContainer.List.Clear(); mCtlNodeContainer.List.AddRange(oldNodes);
-                    Global.CIRData.DataContainer_App.List.Clear(); Global.CIRData.DataContainer_App.List.AddRange(oldApps);
-                    mSelectedItem.DataContainer_CtlNodePara.List.Clear(); mSelectedItem.DataContainer_CtlNodePara.List.AddRange(oldParas);
-                }
             }
             
             this.LoadUI();

@@ -35,10 +35,10 @@ namespace Monitor
 
             this.AddChild(new UserControlSeparator());
 
-            this.AddCMDButton(Commands.CMDJobPeriodEnable, (ECommonICON)115,
+            this.AddCMDButton(Commands.CMDJobPeriodEnable, (ECommonICON)117,
                 "启用日期判断", Control.MainWindowCommandBinding.Common);
 
-            this.AddCMDButton(Commands.CMDJobPeriodDisable, (ECommonICON)116,
+            this.AddCMDButton(Commands.CMDJobPeriodDisable, (ECommonICON)118,
                "禁用日期判断", Control.MainWindowCommandBinding.Common);
 
             this.AddChild(new UserControlSeparator());

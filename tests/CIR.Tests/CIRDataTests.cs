@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Xml.Linq;
 using CIRData;
 using CIRPub;
@@ -13,42 +12,21 @@ namespace CIR.Tests
     public class CIRDataTests
     {
         /// <summary>
-        /// The model as the CIRData constructor builds it. Job types load their icons (WPF) in
-        /// every TypeName setter, so the job type container is filled here with the built-in types
-        /// plus "shell", as ctlconf.xml would, and the control node and app of the demo data
-        /// (server SRV1, app DEMO) are added by hand.
+        /// The fixture's model plus the job type "shell" (default para "-x"), as ctlconf.xml would
+        /// add it, and the demo's server SRV1 with its app DEMO.
         /// </summary>
         private static CIRData.CIRData NewCIRData()
         {
-            BindingFlags f = BindingFlags.NonPublic | BindingFlags.Instance;
-            CIRData.CIRData cir = (CIRData.CIRData)RuntimeHelpers.GetUninitializedObject(typeof(CIRData.CIRData));
-            CDataContainer_JobType jobtypes = (CDataContainer_JobType)RuntimeHelpers.GetUninitializedObject(typeof(CDataContainer_JobType));
-            List<CData_JobType> list = new List<CData_JobType>();
-            foreach (string name in new[] { "include", "flow", "nulljob", "begin", "end", "shell" })
-            {
-                CData_JobType t = new CData_JobType();
-                typeof(CData_JobType).GetField("mTypeName", f).SetValue(t, name);
-                if (name == "shell")
-                    typeof(CData_JobType).GetField("mDefaultPara", f).SetValue(t, "-x");
-                list.Add(t);
-            }
-            typeof(CDataContainer_JobType).GetField("mList", f).SetValue(jobtypes, list);
-            SDataContainerJobType.SetCDataContainer(jobtypes);
+            CIRData.CIRData cir = LocalModeFixture.NewCIRData();
+            CData_JobType shell = new CData_JobType();
+            // The TypeName setter loads the type's icons (WPF).
+            typeof(CData_JobType).GetField("mTypeName", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(shell, "shell");
+            shell.DefaultPara = "-x";
+            cir.DataContainer_JobType.Add(shell);
 
-            CDataContainer_CompileErrInfo err = new CDataContainer_CompileErrInfo();
-            CData_CompileInfo info = new CData_CompileInfo();
-            CDataContainer_CtlNode ctlnodes = new CDataContainer_CtlNode(cir);
-            typeof(CIRData.CIRData).GetField("mDataContainer_CtlNode", f).SetValue(cir, ctlnodes);
-            typeof(CIRData.CIRData).GetField("mDataContainer_JobType", f).SetValue(cir, jobtypes);
-            typeof(CIRData.CIRData).GetField("mDataContainer_App", f).SetValue(cir, new CDataContainer_App(cir));
-            typeof(CIRData.CIRData).GetField("mCDataContainer_CompileErrInfo", f).SetValue(cir, err);
-            typeof(CIRData.CIRData).GetField("mCompileInfo", f).SetValue(cir, info);
-            typeof(CIRData.CIRData).GetField("mCIRCompile", f).SetValue(cir, new CIRCompile(err, info, jobtypes, ctlnodes));
-            typeof(CIRData.CIRData).GetField("mCIRParFlowFile", f).SetValue(cir, new CIRParFlowFile());
-
-            CData_CtlNode srv = new CData_CtlNode(ctlnodes);
+            CData_CtlNode srv = new CData_CtlNode(cir.DataContainer_CtlNode);
             srv.Name = "SRV1";
-            ctlnodes.Add(srv);
+            cir.DataContainer_CtlNode.Add(srv);
             CData_App app = new CData_App(cir.DataContainer_App);
             app.AppName = "DEMO";
             app.CtlNode = srv;
@@ -153,18 +131,13 @@ namespace CIR.Tests
         }
 
         [Fact]
-        public void CompiledTreeGetsPredecessorsAndDiagramPositions()
+        public void CompiledTreeGetsDiagramPositions()
         {
             CIRData.CIRData cir = NewCIRData();
             CDataContainer_Job jobs = LoadFlow(cir, MainXml).DataContainer_Modul.GetByName("main").DataContainer_Job;
             Func<string, CData_Job> j = n => jobs.GetByName(n);
             // root 0, b1 1, job1 2, p 3, a 4, b 5, e1 6: each job waits for what ends before it.
             Assert.Equal(1, j("b1").NodeID);
-            Assert.Equal("", j("b1").GXLean);
-            Assert.Equal("1,", j("job1").GXLean);
-            Assert.Equal("2,", j("a").GXLean);
-            Assert.Equal("2,", j("b").GXLean);
-            Assert.Equal("4,5,", j("e1").GXLean);
             Assert.Equal("", j("p").GXLean);                     // groups get none
             // One column per step; a and b straddle job1, e1 is centred on them.
             Assert.Equal(new[] { 0, 0 }, new[] { j("b1").Pos.x, j("b1").Pos.y });

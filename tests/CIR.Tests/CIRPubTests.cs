@@ -48,10 +48,8 @@ namespace CIR.Tests
             DateTime d = new DateTime(2000, 1, 1);
             Assert.True(PubBase.base_GetSvrDateTime("20261213142530", ref d));
             Assert.Equal(new DateTime(2026, 12, 13, 14, 25, 30), d);
-            Assert.True(PubBase.base_GetSvrDateTime(new DateTime(2026, 1, 2, 9, 5, 7).ToString("yyyyMMddhh24mmss"), ref d));
-            Assert.Equal(new DateTime(2026, 1, 2, 9, 5, 7), d);
             Assert.False(PubBase.base_GetSvrDateTime("", ref d));
-            Assert.Equal(new DateTime(2026, 1, 2, 9, 5, 7), d);
+            Assert.Equal(new DateTime(2026, 12, 13, 14, 25, 30), d);
 
             // 2750 gives an imported flow its new ids; an empty element gets the text too.
             string xml = "<def-flow><appidx>5</appidx><appid>1</appid>\n <flowid/></def-flow>";

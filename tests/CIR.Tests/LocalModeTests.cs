@@ -1,10 +1,6 @@
 using System;
 using System.Globalization;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
-using System.Threading.Tasks;
 using CIRComm;
 using CIRData;
 using CIRPub;
@@ -346,109 +342,6 @@ namespace CIR.Tests
 
             Assert.Equal(ERetCode.success, CommInfo.mRecvInfo8010.XYM);
             Assert.Equal(ERetCode.success, CommInfo.mRecvInfo2602.XYM);
-        }
-
-        /// <summary>
-        /// Answers one request on the listener with the framing SocketComm speaks (7-digit length,
-        /// "&@RET@&" before each chunk and at the end) and returns the request text.
-        /// </summary>
-        private static Task<string> ServeOnce(TcpListener listener, string reply)
-        {
-            return Task.Run(() =>
-            {
-                using (TcpClient client = listener.AcceptTcpClient())
-                {
-                    NetworkStream stream = client.GetStream();
-                    byte[] ack = Encoding.Default.GetBytes("&@RET@&");
-                    int length = int.Parse(Encoding.Default.GetString(ReadExactly(stream, 7)));
-                    stream.Write(ack, 0, ack.Length);
-                    string request = Encoding.Default.GetString(ReadExactly(stream, length));
-                    ReadExactly(stream, 7);
-                    byte[] body = Encoding.Default.GetBytes(reply);
-                    byte[] head = Encoding.Default.GetBytes(body.Length.ToString().PadLeft(7, '0'));
-                    stream.Write(head, 0, head.Length);
-                    ReadExactly(stream, 7);
-                    stream.Write(body, 0, body.Length);
-                    stream.Write(ack, 0, ack.Length);
-                    return request;
-                }
-            });
-        }
-
-        private static byte[] ReadExactly(NetworkStream stream, int count)
-        {
-            byte[] buf = new byte[count];
-            stream.ReadExactly(buf, 0, count);
-            return buf;
-        }
-
-        /// <summary>Runs the action in networked mode against 127.0.0.1:port.</summary>
-        private static void Remote(int port, Action action)
-        {
-            SocketComm.IP = SocketCommTick.IP = "127.0.0.1";
-            SocketComm.Port = SocketCommTick.Port = port;
-            AdapterType.Type = EAdapterType.Remoto;
-            try
-            {
-                action();
-            }
-            finally
-            {
-                AdapterType.Type = EAdapterType.Local;
-            }
-        }
-
-        [Fact]
-        public void Pause3103OverNetworkWithFlag1IsReportedAsPaused()
-        {
-            ResetCommInfo();
-            TcpListener server = new TcpListener(IPAddress.Loopback, 0);
-            server.Start();
-            int port = ((IPEndPoint)server.LocalEndpoint).Port;
-            Task<string> request = ServeOnce(server, "0|ok|1||||||");
-            CommInfo.mSendInfo3103.svrid = ServerID;
-            CommInfo.mSendInfo3103.appid = AppID;
-            CommInfo.mSendInfo3103.flowid = FlowID;
-            CommInfo.mSendInfo3103.opflag = 1;
-
-            Remote(port, () => CIRAdapters.MAdapter3103.Run(false));
-            server.Stop();
-
-            Assert.StartsWith("3103|", request.Result);
-            Assert.EndsWith("|2|1|1|1||", request.Result);
-            Assert.Equal(ERetCode.success, CommInfo.mRecvInfo3103.XYM);
-            Assert.Equal("暂停成功", CommInfo.mRecvInfo3103.retmsg);
-            Assert.Equal(EFlowState.fstPause, CommInfo.mRecvInfo3103.flowstate);
-        }
-
-        [Fact]
-        public void FailedSendAfterAnEarlierSuccessIsReportedAsFailure()
-        {
-            ResetCommInfo();
-            TcpListener server = new TcpListener(IPAddress.Loopback, 0);
-            server.Start();
-            int port = ((IPEndPoint)server.LocalEndpoint).Port;
-            Task<string> first = ServeOnce(server, "0|ok|1||||||KEY");
-            Remote(port, () => CIRAdapters.MAdapter8041.Run(false));
-            first.Wait();
-            Task<string> tick = ServeOnce(server, "0|ok|1||||||");
-            CommInfo.mSendInfo1202.svrid = ServerID;
-            Remote(port, () => CIRAdapters.MAdapter1202.RunTick());
-            tick.Wait();
-            Assert.Equal("KEY", CommInfo.mRecvInfo8041.cdkey);
-            Assert.Equal(ERetCode.success, CommInfo.mRecvInfo1202.XYM);
-            server.Stop();
-
-            // Nothing listens on the port any more.
-            Remote(port, () =>
-            {
-                CIRAdapters.MAdapter8041.Run(false);
-                CIRAdapters.MAdapter1202.RunTick();
-            });
-
-            Assert.Equal(ERetCode.failed, CommInfo.mRecvInfo8041.XYM);
-            Assert.Equal("连接服务器 127.0.0.1 " + port + " 失败", CommInfo.mRecvInfo8041.retmsg);
-            Assert.Equal(ERetCode.failed, CommInfo.mRecvInfo1202.XYM);
         }
     }
 }

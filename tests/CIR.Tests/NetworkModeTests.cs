@@ -4,6 +4,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using CIRComm;
+using CIRData;
 using SchedulerServer;
 using Xunit;
 
@@ -30,6 +31,8 @@ namespace CIR.Tests
             SocketComm.Username = "admin";
             SocketComm.Password = "secret";
             SocketComm.Channel = 2;
+            SocketCommTick.IP = "127.0.0.1";
+            SocketCommTick.Port = server.Port;
             return server;
         }
 
@@ -85,6 +88,26 @@ namespace CIR.Tests
         }
 
         [Fact]
+        public void Pause3103WithFlag1IsReportedAsPaused()
+        {
+            StandInServer server = StartServer(null);
+            try
+            {
+                CommInfo.mSendInfo3103.opflag = 1;
+
+                CIRAdapters.MAdapter3103.Run(false);
+
+                Assert.Equal(ERetCode.success, CommInfo.mRecvInfo3103.XYM);
+                Assert.Equal("暂停成功", CommInfo.mRecvInfo3103.retmsg);
+                Assert.Equal(EFlowState.fstPause, CommInfo.mRecvInfo3103.flowstate);
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+
+        [Fact]
         public void AClosedPortGivesTheConnectionFailureAndNoStaleSuccess()
         {
             StandInServer server = StartServer(null);
@@ -92,6 +115,8 @@ namespace CIR.Tests
             {
                 CIRAdapters.MAdapter8030.Run(false);
                 Assert.Equal(ERetCode.success, CommInfo.mRecvInfo8030.XYM);
+                CIRAdapters.MAdapter1202.RunTick();
+                Assert.Equal(ERetCode.success, CommInfo.mRecvInfo1202.XYM);
             }
             finally
             {
@@ -101,12 +126,15 @@ namespace CIR.Tests
             listener.Start();
             int closedPort = ((IPEndPoint)listener.LocalEndpoint).Port;
             listener.Stop();
-            SocketComm.Port = closedPort;
+            SocketComm.Port = SocketCommTick.Port = closedPort;
 
             CIRAdapters.MAdapter8030.Run(false);
+            CIRAdapters.MAdapter1202.RunTick();
 
             Assert.Equal(ERetCode.failed, CommInfo.mRecvInfo8030.XYM);
             Assert.Equal("连接服务器 127.0.0.1 " + closedPort + " 失败", CommInfo.mRecvInfo8030.retmsg);
+            // The Monitor's poll has its own connection and return code.
+            Assert.Equal(ERetCode.failed, CommInfo.mRecvInfo1202.XYM);
         }
 
         [Fact]

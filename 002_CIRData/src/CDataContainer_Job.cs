@@ -45,10 +45,17 @@ namespace CIRData
             }
         }
 
-        private void OnRelationChanged(EventRelationChangedArgs e)
+        private void OnRelationChanged(ERelationChangeFlag flag, CTreeListNode<CData_Job> from,
+            CTreeListNode<CData_Job> to, CTreeListNode<CData_Job> node, EJobInsertWay way)
         {
             if (RelationChanged != null)
             {
+                EventRelationChangedArgs e = new EventRelationChangedArgs();
+                e.RelationChangeFlag = flag;
+                e.FromPos = from;
+                e.ToPos = to;
+                e.ChangeJobTreeNode = node;
+                e.JobInsertWay = way;
                 RelationChanged(this, e);
             }
         }
@@ -343,13 +350,7 @@ namespace CIRData
             job.Parent = this;
             job.TreeNode = node;
 
-            EventRelationChangedArgs e = new EventRelationChangedArgs();
-            e.RelationChangeFlag = ERelationChangeFlag.Add;
-            e.FromPos = target;
-            e.ToPos = target;
-            e.ChangeJobTreeNode = node;
-            e.JobInsertWay = way;
-            OnRelationChanged(e);
+            OnRelationChanged(ERelationChangeFlag.Add, target, target, node, way);
             return node;
         }
 
@@ -362,13 +363,7 @@ namespace CIRData
             fromnode.Parent.Childs.Remove(fromnode);
             InsertNode(fromnode, tonode, way);
 
-            EventRelationChangedArgs e = new EventRelationChangedArgs();
-            e.RelationChangeFlag = ERelationChangeFlag.Move;
-            e.FromPos = fromnode;
-            e.ToPos = tonode;
-            e.ChangeJobTreeNode = fromnode;
-            e.JobInsertWay = way;
-            OnRelationChanged(e);
+            OnRelationChanged(ERelationChangeFlag.Move, fromnode, tonode, fromnode, way);
         }
 
         /// <summary>
@@ -391,12 +386,7 @@ namespace CIRData
                 SelectedJob = null;
             }
 
-            EventRelationChangedArgs e = new EventRelationChangedArgs();
-            e.RelationChangeFlag = ERelationChangeFlag.Delete;
-            e.FromPos = father;
-            e.ToPos = father;
-            e.ChangeJobTreeNode = node;
-            OnRelationChanged(e);
+            OnRelationChanged(ERelationChangeFlag.Delete, father, father, node, default(EJobInsertWay));
         }
         #endregion
     }

@@ -180,7 +180,24 @@ namespace Designer
         }
         public void Refresh()
         {
-
+            // Rebuilds the tree from the data model the way the constructor does. The old nodes'
+            // data handlers are removed first, so the new nodes do not subscribe them twice.
+            foreach (CIRTreeViewItem item in tree.TreeItemList)
+            {
+                DelEventDealHandle(item.Tag);
+            }
+            tree.Items.Clear();
+            AddOneNode(null, cirData);
+            InitExpand();
+            // New flow nodes are drawn checked in; mark the checked-out ones as SetFlowCheckOut does.
+            foreach (CIRTreeViewItem item in tree.TreeItemList)
+            {
+                if (item.Tag is CData_Flow && (item.Tag as CData_Flow).IsCheckOut)
+                {
+                    item.ICONSource = SImageManager.ImageManager.CommonICON(ECommonICON.BMResourceNodeFlowCheckOut).Source;
+                    item.MTextBlock.FontWeight = FontWeights.Bold;
+                }
+            }
         }
         /// <summary>
         /// 选择树节点
@@ -322,7 +339,31 @@ namespace Designer
         /// <param name="data">删除的数据对象</param>
         private void DelEventDealHandle(object data)
         {
-          
+            // Undoes AddEventDealHandle for the same data object.
+            if (data is CData_Modul)
+            {
+                CData_Modul module = data as CData_Modul;
+                module.DataContainer_Job.SelectedChange -= new EventHandler(DataContainer_Job_SelectedChange);
+                module.DataContainer_Job.RelationChanged -= new EventHandler(DataContainer_Job_RelationChanged);
+                module.DataContainer_Job.JobChanged -= new EventHandler(DataContainer_Job_JobChanged);
+                module.ModulChanged -= new EventHandler(mydata_ModulChanged);
+            }
+            else if (data is CDataContainer_Modul)
+            {
+                (data as CDataContainer_Modul).ModulCountChanged -= new EventHandler(mydata_ModulCountChanged);
+            }
+            else if (data is CData_App)
+            {
+                CData_App dataApp = data as CData_App;
+                if (dataApp.DataContainer_Flow != null)
+                {
+                    dataApp.DataContainer_Flow.FlowCountChanged -= new EventHandler(DataContainer_Flow_FlowCountChanged);
+                }
+            }
+            else if (data is CData_Flow)
+            {
+                (data as CData_Flow).FlowChanged -= new EventHandler(mydata_FlowChanged);
+            }
         }
         /// <summary>
         /// 添加父容器事件处理逻辑

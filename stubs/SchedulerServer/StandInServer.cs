@@ -14,9 +14,9 @@ namespace SchedulerServer
 {
     public class StandInServer
     {
-        public const int LengthDigits = 7;
-        public const int ChunkLength = 102400;
-        public const string Ack = "&@RET@&";
+        private const int LengthDigits = 7;
+        private const int ChunkLength = 102400;
+        private const string Ack = "&@RET@&";
         public const string LicenceRefused = "调度服务器替身不办理授权交易";
 
         private readonly TcpListener mListener;
@@ -49,7 +49,7 @@ namespace SchedulerServer
         /// The first folder named taskctldemo in start or one of its parents; start\taskctldemo when
         /// none is found.
         /// </summary>
-        public static string FindDemoFolder(string start)
+        private static string FindDemoFolder(string start)
         {
             for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
             {

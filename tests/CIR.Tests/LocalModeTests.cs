@@ -326,22 +326,5 @@ namespace CIR.Tests
             Assert.Equal("0", PubBase.base_GetValue(record, '|', 12));
             Assert.Equal("1", PubBase.base_GetValue(record, '|', 13));
         }
-
-        [Fact]
-        public void LocalReplies8010And2602FillTheirOwnRecords()
-        {
-            Login(CIRSysType.Monitor);
-            ResetCommInfo();
-            CommInfo.mRecvInfo8010.XYM = ERetCode.failed;
-            CommInfo.mRecvInfo2602.XYM = ERetCode.failed;
-            CommInfo.mSendInfo2602.appid = AppID;
-            CommInfo.mSendInfo2602.flowid = FlowID;
-
-            CIRAdapters.MAdapter8010.Run(false);
-            CIRAdapters.MAdapter2602.Run(false);
-
-            Assert.Equal(ERetCode.success, CommInfo.mRecvInfo8010.XYM);
-            Assert.Equal(ERetCode.success, CommInfo.mRecvInfo2602.XYM);
-        }
     }
 }

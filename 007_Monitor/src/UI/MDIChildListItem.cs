@@ -235,15 +235,13 @@ namespace Monitor.UI
 
             this.menu.Items.Add(new CIRMenuSplider());
 
-            // The arrangement labels and handlers are crossed: this item calls Vertical, the next
-            // calls Horizontal, and the last calls Cascade. Change labels and handlers together.
             CIRMenuItem itemCascade = new CIRMenuItem("横向排列", null, global::CIRResources.ECommonICON.BMMdiHorizontal);
             this.menu.Items.Add(itemCascade);
-            itemCascade.Click += new RoutedEventHandler(itemVertical_Click);
+            itemCascade.Click += new RoutedEventHandler(itemHorizontal_Click);
 
             CIRMenuItem itemVertical = new CIRMenuItem("纵向排列", null, global::CIRResources.ECommonICON.BMMdiVertical);
             this.menu.Items.Add(itemVertical);
-            itemVertical.Click += new RoutedEventHandler(itemHorizontal_Click);
+            itemVertical.Click += new RoutedEventHandler(itemVertical_Click);
 
             CIRMenuItem itemHorizontal = new CIRMenuItem("窗口层叠", null, global::CIRResources.ECommonICON.BMMdiCascade);
             this.menu.Items.Add(itemHorizontal);

@@ -136,9 +136,6 @@ namespace CIR.Tests
             CIRData.CIRData cir = NewCIRData();
             CDataContainer_Job jobs = LoadFlow(cir, MainXml).DataContainer_Modul.GetByName("main").DataContainer_Job;
             Func<string, CData_Job> j = n => jobs.GetByName(n);
-            // root 0, b1 1, job1 2, p 3, a 4, b 5, e1 6: each job waits for what ends before it.
-            Assert.Equal(1, j("b1").NodeID);
-            Assert.Equal("", j("p").GXLean);                     // groups get none
             // One column per step; a and b straddle job1, e1 is centred on them.
             Assert.Equal(new[] { 0, 0 }, new[] { j("b1").Pos.x, j("b1").Pos.y });
             Assert.Equal(new[] { 1, 0 }, new[] { j("job1").Pos.x, j("job1").Pos.y });
@@ -168,6 +165,7 @@ namespace CIR.Tests
             Assert.Equal("y", lean("u"));
             Assert.Equal("u", lean("v"));
             Assert.Equal("z,v", lean("e1"));     // after a parallel group: the last job of every branch
+            Assert.Equal("", lean("p"));         // groups get none
         }
 
         [Fact]

@@ -92,11 +92,17 @@ namespace CIRComm
             LocalDealGlobal.SimulateCtl.MLocalCmdManager.Add(cmd);
 
             CommInfo.mRecvInfo3103.XYM = ERetCode.success;
-            // The message and the pause state below are set even for a resume command, so a
-            // resumed flow is reported as paused.
-            CommInfo.mRecvInfo3103.retmsg = "流程" + cmd.flowname + "暂停成功";
-
-            app.DataContainer_Flow.GetByName(cmd.flowname).State = EFlowState.fstPause;
+            // A pause takes effect at once; a resumed flow runs again when the simulator takes the
+            // command.
+            if (cmd.cmd == EFlowCtlCmd.pause)
+            {
+                CommInfo.mRecvInfo3103.retmsg = "流程" + cmd.flowname + "暂停成功";
+                app.DataContainer_Flow.GetByName(cmd.flowname).State = EFlowState.fstPause;
+            }
+            else
+            {
+                CommInfo.mRecvInfo3103.retmsg = "流程" + cmd.flowname + "恢复成功";
+            }
 
             CommInfo.mRecvInfo3103.flowstate = app.DataContainer_Flow.GetByName(cmd.flowname).State;
 

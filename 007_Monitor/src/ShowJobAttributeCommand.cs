@@ -15,20 +15,20 @@ namespace Monitor
     {
         public override void Run()
         {
-            JobAttributeDialogWindow window = CreateDialogWindowFromMoniWindowBase();
-            if (window != null)
+            CData_Job job = GetJobFromMoniWindowBase();
+            if (job != null)
             {
-                window.ShowDialog();
+                new JobAttributeDialogWindow(job).ShowDialog();
             }
         }
 
         /// <summary>
-        /// 从监控窗口创建属性对话框
+        /// 从监控窗口取得所选任务
         /// </summary>
-        /// <returns>属性对话框</returns>
-        JobAttributeDialogWindow CreateDialogWindowFromMoniWindowBase()
+        /// <returns>所选任务</returns>
+        CData_Job GetJobFromMoniWindowBase()
         {
-            JobAttributeDialogWindow window = null;
+            CData_Job window = null;
             //获得当前活动子窗口,仅处理CIRPage
             CIRMdiChild mdi = Global.MainForm.MMdiManager.CurrMidChild as CIRMdiChild;
             if (mdi == null)
@@ -52,7 +52,7 @@ namespace Monitor
                 {
                     return null;
                 }
-                window = new JobAttributeDialogWindow(selectdJob);
+                window = selectdJob;
                  
             }
             //如果是作业监控
@@ -63,7 +63,7 @@ namespace Monitor
                 {
                     return null;
                 }
-                window = new JobAttributeDialogWindow(job);
+                window = job;
             }
             // Any other page type leaves window null, so Run shows nothing and CanExecute is
             // false.
@@ -71,14 +71,14 @@ namespace Monitor
         }
 
         /// <summary>
-        /// Enablement builds a dialog with the same null checks Run uses, so the two always agree.
+        /// Enablement takes the job with the same null checks Run uses, so the two always agree;
+        /// no dialog is built here, since every window built stays in Application.Windows.
         /// </summary>
         public override bool CanExecute
         {
             get
             {
-                JobAttributeDialogWindow window = CreateDialogWindowFromMoniWindowBase();
-                return (window != null);
+                return GetJobFromMoniWindowBase() != null;
             }
         }
     }

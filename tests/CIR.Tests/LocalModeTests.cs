@@ -135,7 +135,7 @@ namespace CIR.Tests
         }
 
         [Fact]
-        public void Pause3103WithFlag1PausesFlow()
+        public void Pause3103WithFlag1PausesFlowAndFlag0ResumesIt()
         {
             Login(CIRSysType.Monitor);
             CommInfo.mSendInfo3103.appid = AppID;
@@ -147,6 +147,14 @@ namespace CIR.Tests
             Assert.Equal(ERetCode.success, CommInfo.mRecvInfo3103.XYM);
             Assert.Equal(EFlowState.fstPause, LocalFlow(FlowName).State);
             Assert.Equal(EFlowCtlCmd.pause, QueuedCmd().cmd);
+
+            // Flag 0 resumes the paused flow: reported as resumed, the recovery queued.
+            CommInfo.mSendInfo3103.opflag = 0;
+            CIRAdapters.MAdapter3103.Run(false);
+
+            Assert.Equal(ERetCode.success, CommInfo.mRecvInfo3103.XYM);
+            Assert.Equal("流程demoflow恢复成功", CommInfo.mRecvInfo3103.retmsg);
+            Assert.Equal(EFlowCtlCmd.recovery, LocalDealGlobal.SimulateCtl.MLocalCmdManager.List.Last().cmd);
         }
 
         [Fact]

@@ -98,13 +98,14 @@ namespace Monitor.Control
             //从Mdi中关闭对应监控窗口
             for (int i = 0; i < Global.MainForm.MMdiManager.MMdiContainer.Children.Count; i++)
             {
-                // Every graph monitor window is closed, not only those for this flow, and each
-                // one's module name is remembered so it can be reopened.
+                // Only the graph windows of this flow are closed (the others keep valid module
+                // objects), and each one's module name is remembered so it can be reopened.
                 WPF.MDI.MdiChild mdiChild = Global.MainForm.MMdiManager.MMdiContainer.Children[i];
                 if (mdiChild is WPF.MDI.CIRMdiChild)
                 {
                     WPF.MDI.CIRMdiChild cirMdiChild = mdiChild as WPF.MDI.CIRMdiChild;
-                    if (cirMdiChild.GetCurrPage() is UI.UserControlGraphMoni)
+                    UI.UserControlGraphMoni graphPage = cirMdiChild.GetCurrPage() as UI.UserControlGraphMoni;
+                    if (graphPage != null && graphPage.MModul.AppName == data_flow.AppName && graphPage.MModul.FlowName == data_flow.FlowName)
                     {
                         UI.UserControlGraphMoni my_form = cirMdiChild.GetCurrPage() as UI.UserControlGraphMoni;
                         my_oldmodllist.Add(my_form.ModulName);

@@ -174,10 +174,10 @@ namespace Monitor
                    item.IsChecked = false;
                }
            }
-           // Removing first shrinks Items by one, so the index taken next points at the head of
-           // the tail.
-           Items.Remove(selectedItem);
+           // The index is taken before the removal: removing shrinks Items but not the list, so an
+           // index taken after it would point one above the tail, before "窗口(W)...".
            int firstIndex = GetMdiWindowListFirstIndex();
+           Items.Remove(selectedItem);
            Items.Insert(firstIndex, selectedItem);
        }
 

@@ -183,7 +183,7 @@ namespace Monitor.Control
             //更新窗口记录的老对象
             my_ResourceTree.UpdateTreeNodeData(flowitem, newdata_flow);
 
-            // If no graph window was open, the new flow's start module is shown so that at least
+            // If no graph window of this flow was open, its start module is shown so that at least
             // one view exists.
             if (my_oldmodllist == null || my_oldmodllist.Count == 0)
             {

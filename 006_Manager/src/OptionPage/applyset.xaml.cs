@@ -144,8 +144,6 @@ namespace Manager.OptionPage
             mSelectedItem.LogSaveDays = int.Parse(this.txtLogSaveDays.Text);
             mSelectedItem.ScanProcInterval = int.Parse(this.txtTimeInterval.Text);
             mSelectedItem.MaxLimit = int.Parse(this.txtMaxLimit.Text);
-            // Sets LastCtlNode to the node itself.
-            mSelectedItem.LastCtlNode = this.cboNodeName.SelectedCIRItem as CData_CtlNode;
         }
 
         private CDataContainer_CtlNode mCtlNodeContainer;

@@ -9,10 +9,11 @@ namespace Monitor.Control
     public class ResourceTreeRefreshCommand : MonitorCommand
     {
         /// <summary>
-        /// Run is empty, so this command performs no refresh work itself.
+        /// Rebuilds the resource tree from the project data.
         /// </summary>
         public override void Run()
         {
+            Global.MainForm.MResourceTree.Refresh();
         }
     }
 }

@@ -515,6 +515,18 @@ namespace Monitor.UI
             InitExpand();
         }
 
+        /// <summary>
+        /// Rebuilds the tree from the project data, as the constructor builds it.
+        /// </summary>
+        public void Refresh()
+        {
+            foreach (CData_Flow flow in cirData.GetAllCData_Flow())
+            {
+                flow.FlowChanged -= flowNode_FlowChanged;
+            }
+            InitTree();
+        }
+
         #endregion
 
         #region 构造函数

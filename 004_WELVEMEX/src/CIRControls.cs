@@ -114,13 +114,6 @@ namespace WELVEMEX
     }
 
     /// <summary>
-    /// The old name of CIRTextBox, still used by XAML.
-    /// </summary>
-    public class SOLROLINTextBox : CIRTextBox
-    {
-    }
-
-    /// <summary>
     /// 主窗口：Header显示在窗口内容上方的右侧
     /// </summary>
     public class CIRWindow : Window
@@ -292,7 +285,6 @@ namespace WELVEMEX
     /// </summary>
     public enum EFlowWay
     {
-        Horiaontal,
-        Vertical
+        Horiaontal
     }
 }

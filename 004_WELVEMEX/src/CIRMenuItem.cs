@@ -60,7 +60,7 @@ namespace WELVEMEX
             {
                 if (value == ECommonICON.NULLICON)
                     return;
-                // Sets the icon and both state images together; ECommonICON.none leaves the
+                // Sets the icon and both state images together; ECommonICON.NULLICON leaves the
                 // current icon untouched.
                 ImageSource source = SImageManager.ImageManager.CommonICON(value).Source;
                 ImageSource disSource = SImageManager.ImageManager.DisabledCommonICON(value).Source;

@@ -138,19 +138,13 @@ namespace WELVEMEX
     public class CIRToolBar : Border
     {
         private StackPanel mPanel = new StackPanel() { Orientation = Orientation.Horizontal };
-        private Color mBackGroundColor = Colors.Transparent;
 
         /// <summary>
         /// 工具栏背景色
         /// </summary>
         public Color BackGroundColor
         {
-            get { return mBackGroundColor; }
-            set
-            {
-                mBackGroundColor = value;
-                Background = new SolidColorBrush(value);
-            }
+            set { Background = new SolidColorBrush(value); }
         }
 
         /// <summary>
@@ -285,7 +279,6 @@ namespace WELVEMEX
 
         public CIRContextMenu Menu
         {
-            get { return mMenu; }
             set
             {
                 mMenu = value;

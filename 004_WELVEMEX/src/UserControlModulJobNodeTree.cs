@@ -376,7 +376,7 @@ namespace WELVEMEX
                     CIRMessageBox.ShowAlert("只能对end节点之前增加节点");
                     return;
                 }
-                // From the palette, only parallel-group targets take children. The move branch
+                // From the palette, only group targets take children. The move branch
                 // below checks instead that the target is not a plain job.
                 if (targetnode.Data.NodeAttr != EJobNodeAttr.jnaGroupNode
                     && mTreeDragPanle.DragWay == EJobInsertWay.Insert_Childs)

@@ -7,6 +7,7 @@ using System.Windows.Media.Animation ;
 using System.Windows.Threading ;
 using System.Windows.Controls.Primitives;
 using System.Windows.Media.Effects;
+using Thumbnail.TransformCalculator;
 using CIRData;
 using CIRPub;
 using WELVEMEX;

@@ -7,7 +7,7 @@ namespace Thumbnail.TransformCalculator
     /// Converts between the scroll viewer's content (extent) and the scaled picture in the
     /// ZoomBox: the picture is shown at a fixed width, so one scale serves both directions.
     /// </summary>
-    public static class ViewportTransform
+    internal static class ViewportTransform
     {
         /// <summary>
         /// Scale of the picture: picture width over extent width; 0 while nothing is measured.

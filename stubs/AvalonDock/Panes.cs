@@ -106,16 +106,7 @@ namespace AvalonDock
                 UIElement element = item as UIElement;
                 anyShown |= element == null || element.Visibility != Visibility.Collapsed;
             }
-            Visibility visibility = anyShown ? Visibility.Visible : Visibility.Collapsed;
-            if (this.Visibility != visibility)
-            {
-                this.Visibility = visibility;
-                ResizingPanel parent = this.Parent as ResizingPanel;
-                if (parent != null)
-                {
-                    parent.UpdateChildren();
-                }
-            }
+            ResizingPanel.SetShown(this, anyShown);
         }
     }
 }

@@ -209,12 +209,20 @@ namespace AvalonDock
                 bool shown = mItems[i].Visibility != Visibility.Collapsed && after;
                 mSplitters[i].Visibility = shown ? Visibility.Visible : Visibility.Collapsed;
             }
+            SetShown(this, anyShown);
+        }
 
-            Visibility visibility = anyShown ? Visibility.Visible : Visibility.Collapsed;
-            if (this.Visibility != visibility)
+        /// <summary>
+        /// Shows or collapses a pane or panel; when that changes anything, the panel that holds it
+        /// lays out its children anew.
+        /// </summary>
+        internal static void SetShown(FrameworkElement element, bool shown)
+        {
+            Visibility visibility = shown ? Visibility.Visible : Visibility.Collapsed;
+            if (element.Visibility != visibility)
             {
-                this.Visibility = visibility;
-                ResizingPanel parent = this.Parent as ResizingPanel;
+                element.Visibility = visibility;
+                ResizingPanel parent = element.Parent as ResizingPanel;
                 if (parent != null)
                 {
                     parent.UpdateChildren();

@@ -13,7 +13,7 @@ namespace ICSharpCode.TextEditor
         private readonly int mX;
         private readonly int mLine;
 
-        public TextLocation(int column, int line)
+        internal TextLocation(int column, int line)
         {
             mX = column;
             mLine = line;

@@ -106,7 +106,6 @@ namespace ICSharpCode.TextEditor
 
         public bool IsReadOnly
         {
-            get { return mIsReadOnly; }
             set
             {
                 mIsReadOnly = value;

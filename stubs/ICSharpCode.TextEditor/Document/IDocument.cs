@@ -46,7 +46,7 @@ namespace ICSharpCode.TextEditor.Document
 
         public int Offset { get; private set; }
 
-        public int Length { get; private set; }
+        internal int Length { get; private set; }
 
         public List<TextWord> Words
         {

@@ -33,50 +33,28 @@ namespace ICSharpCode.TextEditor.Document
 
     public interface IHighlightingStrategy
     {
-        string Name { get; }
     }
 
-    internal sealed class NamedHighlightingStrategy : IHighlightingStrategy
+    internal sealed class DefaultHighlightingStrategy : IHighlightingStrategy
     {
-        public NamedHighlightingStrategy(string name)
-        {
-            Name = name;
-        }
-
-        public string Name { get; private set; }
     }
 
     public static class HighlightingStrategyFactory
     {
         public static IHighlightingStrategy CreateHighlightingStrategy(string name)
         {
-            return new NamedHighlightingStrategy(name);
+            return new DefaultHighlightingStrategy();
         }
     }
 
     /// <summary>
-    /// A region of the text that could be folded away.
+    /// A region of the text that could be folded away; nothing folds, so nothing is kept of it.
     /// </summary>
     public class FoldMarker
     {
         public FoldMarker(IDocument document, int startLine, int startColumn, int endLine, int endColumn, string foldText)
         {
-            StartLine = startLine;
-            StartColumn = startColumn;
-            EndLine = endLine;
-            EndColumn = endColumn;
-            FoldText = foldText;
         }
-
-        public int StartLine { get; private set; }
-
-        public int StartColumn { get; private set; }
-
-        public int EndLine { get; private set; }
-
-        public int EndColumn { get; private set; }
-
-        public string FoldText { get; private set; }
     }
 
     public interface IFoldingStrategy

@@ -54,27 +54,27 @@ namespace ICSharpCode.TextEditor.Undo
 
         internal TextEdit PopUndo()
         {
-            mSealed = true;
-            if (mUndo.Count == 0)
-            {
-                return null;
-            }
-            TextEdit edit = mUndo[mUndo.Count - 1];
-            mUndo.RemoveAt(mUndo.Count - 1);
-            mRedo.Add(edit);
-            return edit;
+            return Move(mUndo, mRedo);
         }
 
         internal TextEdit PopRedo()
         {
+            return Move(mRedo, mUndo);
+        }
+
+        /// <summary>
+        /// Takes the last edit off one list and puts it on the other; null when there is none.
+        /// </summary>
+        private TextEdit Move(List<TextEdit> from, List<TextEdit> to)
+        {
             mSealed = true;
-            if (mRedo.Count == 0)
+            if (from.Count == 0)
             {
                 return null;
             }
-            TextEdit edit = mRedo[mRedo.Count - 1];
-            mRedo.RemoveAt(mRedo.Count - 1);
-            mUndo.Add(edit);
+            TextEdit edit = from[from.Count - 1];
+            from.RemoveAt(from.Count - 1);
+            to.Add(edit);
             return edit;
         }
 

@@ -46,7 +46,7 @@ namespace Designer
             }
 
 
-            // Standalone logins skip the server query; edition and licensee show "--".
+            // Local logins skip the server query; edition and licensee show "--".
             if (Global.LoginType == CIRData.ELoginType.Local)
             {
                 lblLicInfo.Content = LoginType;

@@ -28,7 +28,7 @@ namespace Designer
         protected CAttrValue<int> mAttrValue;
         /// <summary>
         /// Each read also sets the grid's read-only state. In a running flow both fields are
-        /// locked, and otherwise Value is editable only while the flag is SUCCESS.
+        /// locked, and otherwise Value is editable only while the flag is vfSelf.
         /// </summary>
         public virtual EValueFlag Flag
         {

@@ -128,7 +128,7 @@ namespace Designer
                     string jobname = desigkn.XMLEditor.GetCurrJobName();
                     bool isfind = false;
 
-                    // Once the named job is met, isfind stays true, so the first JOBSELF node at
+                    // Once the named job is met, isfind stays true, so the first jnaJobNode node at
                     // or after it is selected, not only an exact name match; if the name is never
                     // found nothing is selected.
                     List<CIRData.CData_Job> ls = desigkn.MDataModul.DataContainer_Job.ToListNode();

@@ -84,7 +84,7 @@ namespace Designer
                     // 接受后台返回的流程名
                     string flowName = CIRComm.CommInfo.mRecvInfo2710.newflowname;
 
-                    // The local flow is created only after the server reports SUCCESS, so a flow
+                    // The local flow is created only after the server reports success, so a flow
                     // is never added locally without a server record.
                     CData_Flow flow = (data as CData_App).DataContainer_Flow.Create(flowName);
 

@@ -21,7 +21,7 @@ namespace Designer
         private CIRMenuItem item;
         CIRMenuItem delItem;
         /// <summary>
-        /// Delete is disabled while the flow is in the Checkout state and enabled in every other
+        /// Delete is disabled while the flow is in the fstLock state and enabled in every other
         /// state.
         /// </summary>
         public EFlowState FlowState
@@ -104,11 +104,11 @@ namespace Designer
 
             if (job != null)
             {
-                // Only non-Invariant nodes can expand or collapse.
+                // Only nodes other than jnaJobNode can expand or collapse.
                 itemSelectedNodeExpand.IsEnabled = (job.NodeAttr != EJobNodeAttr.jnaJobNode);
                 itemSelectedNodeCollapse.IsEnabled =  (job.NodeAttr != EJobNodeAttr.jnaJobNode);
 
-                // A child module exists only for an Invariant include node, whose name is the
+                // A child module exists only for a jnaJobNode include node, whose name is the
                 // module name.
                 itemNextModul.IsEnabled = (job.NodeAttr == EJobNodeAttr.jnaJobNode && job.TypeName == "include");
             }

@@ -93,7 +93,7 @@ namespace Designer
 
             //图元类型为INCLUDE且不是引用类型再计算子模块
             var job = modeldesigner.MDataModul.DataContainer_Job.SelectedJob;
-            // Only a plain include job, with NodeAttr eNone, has a child module. Its name is the
+            // Only a plain include job, with NodeAttr jnaJobNode, has a child module. Its name is the
             // module name, looked up among the flow's modules.
             if (job.NodeAttr == EJobNodeAttr.jnaJobNode && job.TypeName == "include")
             {

@@ -56,7 +56,7 @@ namespace Designer
             set
             {
                 mInfoType = value;
-                // Only Error, Msg and Warnning set an icon; any other type leaves ICON as it was,
+                // Only Error, Message and Warnning set an icon; any other type leaves ICON as it was,
                 // null for a new row.
                 if (mInfoType == EComileInfoType.Error)
                 {

@@ -11,7 +11,7 @@ namespace Designer
         public override void GetConvertHash()
         {
             CData_Flow dataFlow = Global.MainForm.MAvalonDockCtl.MDockableContentProperty.SelectedObject as CData_Flow;
-            if (dataFlow == null || dataFlow.DateParaList == null)
+            if (dataFlow == null)
             {
                 return;
             }

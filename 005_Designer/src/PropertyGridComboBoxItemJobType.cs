@@ -27,7 +27,7 @@ namespace Designer
                 return;
             }
 
-            // Lean nodes may only be serial or parallel, so the count is 2.
+            // Group nodes may only be serial or parallel, so the count is 2.
             if (job.NodeAttr == EJobNodeAttr.jnaGroupNode)
             {
                 _hash.Add(0, "serial");

@@ -51,7 +51,7 @@ namespace Designer
                     mLeanValueTran.Job = spllingLean.mJob;
                     lean = new LeanEdit(Global.CIRData, mLeanValueTran);
                     lean.Owner = Global.MainForm;
-                    // The dialog is editable only when Flag is Value. In any other case it is
+                    // The dialog is editable only when Flag is vfSelf. In any other case it is
                     // shown read-only and its result is ignored.
                     if (spllingLean.Flag == EValueFlag.vfSelf)
                     {
@@ -65,7 +65,7 @@ namespace Designer
 
                     if (spllingLean.Flag == EValueFlag.vfSelf)
                     {
-                        // The edited lean info is returned only for a Value flag. Otherwise the
+                        // The edited lean info is returned only for a vfSelf flag. Otherwise the
                         // original value is passed back, so nothing is changed.
                         value = mLeanValueTran.LeanInfo;
                     }

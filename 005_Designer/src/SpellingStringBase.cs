@@ -33,7 +33,7 @@ namespace Designer
                 
                 SetPropertyReadOnly("Flag", false);
 
-                // Value is editable only when the flag is eSelf.
+                // Value is editable only when the flag is vfSelf.
                 if (mAttrValue.vflag != EValueFlag.vfSelf)
                 {
                     //非自定义取值，把值属性设置为只读

@@ -138,7 +138,7 @@ namespace Designer
             para.ParaName = textBoxParaName.Text.Trim();
             para.ParaValue = textBoxParaValue.Text.Trim();
 
-            // Combo index 0 maps to Inputer and index 1 maps to Builder, matching the order of the
+            // Combo index 0 maps to comm and index 1 maps to date, matching the order of the
             // items in the XAML.
             if (comboBoxType.SelectedIndex == 0)
                 para.ParaType = ParaType.comm;

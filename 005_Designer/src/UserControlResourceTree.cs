@@ -1174,7 +1174,7 @@ namespace Designer
                     CData_Flow dataFlow;
                     dataFlow = obj as CData_Flow;
                     // Modules are opened and the flow compiled only while the container is still
-                    // WaitOpen. This keeps a flow from being recompiled each time its node is
+                    // ostClose. This keeps a flow from being recompiled each time its node is
                     // collapsed and expanded again.
                     if (dataFlow.DataContainer_Modul.OptionState == EOptionState.ostClose)
                     {

@@ -31,7 +31,7 @@ namespace Designer
 
         private int Login()
         {
-            // Returns 0 on success and 1 when the server reply code is not SUCCESS; the caller
+            // Returns 0 on success and 1 when the server reply code is not success; the caller
             // shows retmsg in that case.
             CommInfo.mSendInfo8030.systype = Global.MCIRSysType;
             CIRAdapters.MAdapter8030.Run();

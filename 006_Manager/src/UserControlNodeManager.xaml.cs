@@ -466,8 +466,7 @@ namespace Manager
                 mCtlNodeContainer.List.Add(mSelectedItem);
                 CIRMessageBox.ShowError(String.Format("更新后台失败,原因:{0}", ee.Message));
                 return false;
-            }
-            
+            }            
             this.LoadUI();
             ClearControl();
             return true;

@@ -128,4 +128,12 @@ namespace Manager
             base.OnClosed(e);
         }
     }
+
+    public class LicenseWindowControl
+    {
+        /// <summary>
+        /// Holds one shared license window instance for the whole application.
+        /// </summary>
+        public static licenseWindow LicenseWindow { get; set; }
+    }
 }

@@ -23,7 +23,7 @@ namespace Monitor
 
         /// <summary>
         /// Builds the product line from the system type, then adds the licence edition and holder
-        /// from the server reply unless the login is anonymous.
+        /// from the server reply unless the login is local.
         /// </summary>
         private void About_Loaded(object sender, RoutedEventArgs e)
         {

@@ -67,11 +67,11 @@ namespace Monitor
         public static ShowAppAttributeFromResourceTreeCommand CMDShowAppAttributeFromResourceTree = new ShowAppAttributeFromResourceTreeCommand();
         public static ShowDispatchingLogCommand CMDShowDispatchingLog = new ShowDispatchingLogCommand();
         public static ShowDispatchingLogFromResourceTreeCommand CMDShowDispatchingLogFromResourceTree = new ShowDispatchingLogFromResourceTreeCommand();
-        public static ShowFlowAttributeFromCIRContextMenuResourceQueryPageCommand CMDShowFlowAttributeFromCIRContextMenuResourceQueryPage = new ShowFlowAttributeFromCIRContextMenuResourceQueryPageCommand();
+        public static ShowFlowAttributeFromMoniPageCommand CMDShowFlowAttributeFromCIRContextMenuResourceQueryPage = new ShowFlowAttributeFromMoniPageCommand();
         public static ShowFlowAttributeFromMoniPageCommand CMDShowFlowAttributeFromMoniPage = new ShowFlowAttributeFromMoniPageCommand();
         public static ShowFlowAttributeFromResourceTreeCommand CMDShowFlowAttributeFromResourceTree = new ShowFlowAttributeFromResourceTreeCommand();
         public static ShowFlowCustomCommand CMDShowFlowCustom = new ShowFlowCustomCommand();
-        public static ShowFlowVariableFromCIRContextMenuResourceQueryPageCommand CMDShowFlowVariableFromCIRContextMenuResourceQueryPage = new ShowFlowVariableFromCIRContextMenuResourceQueryPageCommand();
+        public static ShowFlowVariableFromMoniPageCommand CMDShowFlowVariableFromCIRContextMenuResourceQueryPage = new ShowFlowVariableFromMoniPageCommand();
         public static ShowFlowVariableFromMoniPageCommand CMDShowFlowVariableFromMoniPage = new ShowFlowVariableFromMoniPageCommand();
         public static ShowFlowVariableFromResourceTreeCommand CMDShowFlowVariableFromResourceTree = new ShowFlowVariableFromResourceTreeCommand();
         public static ShowHelpGuideCommand CMDShowHelpGuideCommand = new ShowHelpGuideCommand();

@@ -329,7 +329,7 @@ namespace Monitor
 
 
             #region 设置标题
-            // Any login type other than local or law login leaves the title without a suffix.
+            // Any login type other than local or server login leaves the title without a suffix.
             if (Global.LoginType == ELoginType.Local)
             {
                 this.Title += "【本地登录】";

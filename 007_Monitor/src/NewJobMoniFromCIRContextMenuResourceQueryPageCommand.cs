@@ -12,7 +12,7 @@ namespace Monitor
     {
         protected override void RunWithReport()
         {
-            UserControlJobMoni page = CreateMdiWindowFromCIRContextMenuResourceQueryPage();
+            MoniWindowBase page = CreateMdiWindowFromCIRContextMenuResourceQueryPage();
 
             if (page != null)
             {
@@ -20,9 +20,18 @@ namespace Monitor
             }
         }
 
-        private UserControlJobMoni CreateMdiWindowFromCIRContextMenuResourceQueryPage()
+        /// <summary>
+        /// The page opened; the 模块监控 and 标签监控 entries open their own page with the same
+        /// filter.
+        /// </summary>
+        protected virtual MoniWindowBase NewPage()
         {
-            UserControlJobMoni page = null;
+            return new UserControlJobMoni();
+        }
+
+        private MoniWindowBase CreateMdiWindowFromCIRContextMenuResourceQueryPage()
+        {
+            MoniWindowBase page = null;
 
             MdiChild mdiChild = Global.MainForm.MMdiManager.CurrMidChild;
             // Only works from a resource query page; any other active window gives null.
@@ -35,7 +44,7 @@ namespace Monitor
 
             if (mResourcetree.SelectItem.Tag is CData_App)
             {
-                page = new UserControlJobMoni();
+                page = NewPage();
                 // For an app node the app name is taken from the tree item's Name, not from the
                 // data object.
                 page.AppName = mResourcetree.SelectItem.Name;
@@ -45,7 +54,7 @@ namespace Monitor
                 CData_Flow flowInfo = mResourcetree.SelectItem.Tag as CData_Flow;
                 if (flowInfo == null) return null;
 
-                page = new UserControlJobMoni();
+                page = NewPage();
                 page.AppName = flowInfo.AppName;
                 page.FlowName = flowInfo.FlowName;
             }
@@ -54,7 +63,7 @@ namespace Monitor
                 CData_Modul modulinfo = mResourcetree.SelectItem.Tag as CData_Modul;
                 if (modulinfo == null) return null;
 
-                page = new UserControlJobMoni();
+                page = NewPage();
                 page.AppName = modulinfo.AppName;
                 page.FlowName = modulinfo.FlowName;
                 page.ModulName = modulinfo.ModulName;

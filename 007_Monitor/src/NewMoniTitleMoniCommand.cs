@@ -1,5 +1,6 @@
 using Monitor.UI;
 using CIRData;
+using WPF.MDI;
 
 
 namespace Monitor
@@ -11,7 +12,7 @@ namespace Monitor
     {
         protected override void RunWithReport()
         {
-            UserControlMoniTitleMoni wind = CreateWindowFromResourceTree();
+            MoniWindowBase wind = CreateWindowFromResourceTree();
             if (wind != null)
             {
                 Global.MainForm.MMdiManager.AddMoniWind(wind);
@@ -19,29 +20,37 @@ namespace Monitor
         }
 
         /// <summary>
+        /// The page opened; NewModulMoniCommand opens a module page with the same filter.
+        /// </summary>
+        protected virtual MoniWindowBase NewPage()
+        {
+            return new UserControlMoniTitleMoni();
+        }
+
+        /// <summary>
         /// 从资源树节点新建监控标签监控
         /// </summary>
         /// <returns></returns>
-        private UserControlMoniTitleMoni CreateWindowFromResourceTree()
+        private MoniWindowBase CreateWindowFromResourceTree()
         {
-            UserControlMoniTitleMoni wind = null;
+            MoniWindowBase wind = null;
             // The window's filter comes from the node type: the root gives no filter, an app sets
             // AppName, and a flow sets both AppName and FlowName.
             object selectedObj = Global.MainForm.MResourceTree.SelectedItem;
             if (selectedObj is CIRData.CIRData)
             {
-                wind = new UserControlMoniTitleMoni();
+                wind = NewPage();
             }
             else if (selectedObj is CData_App)
             {
                 CData_App cApp = selectedObj as CData_App;
-                wind = new UserControlMoniTitleMoni();
+                wind = NewPage();
                 wind.AppName = cApp.AppName;
             }
             else if (selectedObj is CData_Flow)
             {
                 CData_Flow cFLow = selectedObj as CData_Flow;
-                wind = new UserControlMoniTitleMoni();
+                wind = NewPage();
                 wind.AppName = cFLow.AppName;
                 wind.FlowName = cFLow.FlowName;
             }

@@ -17,7 +17,7 @@ namespace Monitor
             if (mdiChild != null)
             {
                 MoniWindowBase moni = mdiChild.GetCurrPage();
-                // Only a Total page is used, and its selected row must be an app total row; that
+                // Only a MoniApp page is used, and its selected row must be an app total row; that
                 // app's name scopes the new flow page in the same child window.
                 if (moni != null && moni.PageType == EMoniWindowsType.MoniApp)
                 {

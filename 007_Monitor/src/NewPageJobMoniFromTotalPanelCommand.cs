@@ -26,7 +26,7 @@ namespace Monitor
                 }
                 UserControlJobMoni page = new UserControlJobMoni();
                 List<EMoniJobStateType> list = new List<EMoniJobStateType>();
-                // Total expands to all six state categories so every job shows; any other choice
+                // AllState expands to all six state categories so every job shows; any other choice
                 // filters to that single state.
                 if (moniBase.TotalPanelSelectedState == EMoniJobStateType.AllState)
                 {

@@ -9,7 +9,7 @@ namespace Monitor
     public class NewPageModulMoniCommand : MonitorCommand
     {
         /// <summary>
-        /// Opens a modul monitor page filtered by the row selected in the current flow, app or plan
+        /// Opens a modul monitor page filtered by the row selected in the current flow, app or label
         /// page.
         /// </summary>
         protected override void RunWithReport()
@@ -46,7 +46,7 @@ namespace Monitor
                     DataClassJobStateTotal<DataClassMoniTitle> mAppJobStateTotal = mCurrMoniWindow.SelectItem as DataClassJobStateTotal<DataClassMoniTitle>;
                     if (mAppJobStateTotal == null) return;
                     UserControlModulMoni mModulMoni = new UserControlModulMoni();
-                    // A plan row filters by monitor title instead of app or flow name.
+                    // A label row filters by monitor title instead of app or flow name.
                     mModulMoni.MoniTitle = mAppJobStateTotal.Info.MoniTitle;
                     mMdiChild.NewPage(mModulMoni);
                 }

@@ -8,6 +8,15 @@ namespace Monitor
     public class RelationAndTreeToNextActiveCommand : MonitorCommand
     {
         /// <summary>
+        /// The states jumped to: running or cycling. RelationAndTreeToErroItemCommand jumps to
+        /// error and failure instead.
+        /// </summary>
+        protected virtual bool IsWantedState(EJobRunState state)
+        {
+            return state == EJobRunState.jrsRUNNING || state == EJobRunState.jrsCYCLE;
+        }
+
+        /// <summary>
         /// Moves selection to the next running job of the same flow, wrapping back to the first
         /// after the last.
         /// </summary>
@@ -26,9 +35,9 @@ namespace Monitor
                     CData_Job mCurrJob = mGraphMoni.MModul.DataContainer_Job.SelectedJob;
                     List<CData_Job> mJobs = Global.CIRData.GetAllCData_Job().FindAll(c =>
                     {
-                        // Only Started or Running jobs of this flow that are Normal nodes and not
-                        // of type include are candidates.
-                        if (c.RunState == EJobRunState.jrsRUNNING || c.RunState == EJobRunState.jrsCYCLE)
+                        // Only jobs in a wanted state (IsWantedState) of this flow that are job
+                        // nodes and not of type include are candidates.
+                        if (IsWantedState(c.RunState))
                         {
                             if (c.FlowName == mFlow.FlowName && c.AppName == mFlow.AppName && c.TypeName != "include")
                             {

@@ -22,7 +22,7 @@ namespace Monitor
                 }
                 if (mw.PageType == EMoniWindowsType.MoniGraph) //图形监控
                 {
-                    // The PageType check is what permits this cast. A GRAPH page must be a
+                    // The PageType check is what permits this cast. A MoniGraph page must be a
                     // UserControlGraphMoni, or ToSelectItem throws.
                     UserControlGraphMoni wind = mw as UserControlGraphMoni;
                     wind.ToSelectItem();

@@ -44,7 +44,7 @@ namespace Monitor
             //如果是过程监控
             if (moniPage.PageType == EMoniWindowsType.MoniGraph)
             {
-                // A page whose type is Modul must be a UserControlGraphMoni; any other control
+                // A page whose type is MoniGraph must be a UserControlGraphMoni; any other control
                 // would make the MModul access throw.
                 CData_Modul modul = (moniPage as UserControlGraphMoni).MModul;
                 CData_Job selectdJob = modul.DataContainer_Job.SelectedJob;

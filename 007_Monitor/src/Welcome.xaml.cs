@@ -94,7 +94,7 @@ namespace Monitor
             for (int i = 0; i < Global.CIRData.DataContainer_CtlNode.List.Count; i++) 
             {
                 CData_CtlNode ctlNode = Global.CIRData.DataContainer_CtlNode.List[i];
-                // Flow lists are requested only from nodes of type CTL. Other node types are
+                // Flow lists are requested only from nodes of type cntServer. Other node types are
                 // skipped.
                 if (ctlNode.CtlNodeType != ECtlNodeType.cntServer) //非底层控制中心,跳过
                 {

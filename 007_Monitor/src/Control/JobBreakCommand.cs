@@ -33,7 +33,7 @@ namespace Monitor.Control
             CommInfo.mSendInfo3206.flag = "1";
  
             CIRAdapters.MAdapter3206.Run();
-            // Any code other than SUCCESS shows the server message and puts it in the end text.
+            // Any code other than success shows the server message and puts it in the end text.
             if (CommInfo.mRecvInfo3206.XYM != ERetCode.success)
             {
                 CIRMessageBox.ShowInfo(CommInfo.mRecvInfo3206.retmsg);

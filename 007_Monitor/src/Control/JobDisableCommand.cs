@@ -8,6 +8,10 @@ namespace Monitor.Control
     /// </summary>
     public class JobDisableCommand : MdiJobCommandBase
     {
+        /// <summary>
+        /// False here; JobEnableCommand sets it to send flag "1" and enable the job instead.
+        /// </summary>
+        protected bool mEnable = false;
 
         /// <summary>
         /// 构造函数
@@ -35,7 +39,7 @@ namespace Monitor.Control
             CommInfo.mSendInfo3208.modulname = job.ModulName;
             // "0" asks the server to disable; the local flag is changed only after the server
             // reports success.
-            CommInfo.mSendInfo3208.flag = "0";//disable
+            CommInfo.mSendInfo3208.flag = mEnable ? "1" : "0";//"1" enable, "0" disable
 
             CIRAdapters.MAdapter3208.Run();
 
@@ -44,12 +48,12 @@ namespace Monitor.Control
             if (CommInfo.mRecvInfo3208.XYM != ERetCode.success)
             {
                 CIRPub.CIRMessageBox.ShowInfo(CommInfo.mRecvInfo3208.retmsg);
-                EndText = "禁用任务操作失败:" + CommInfo.mRecvInfo3208.retmsg;
+                EndText = (mEnable ? "启用" : "禁用") + "任务操作失败:" + CommInfo.mRecvInfo3208.retmsg;
                 return;
             }
 
-            job.IsEnable = false;
-            EndText = "禁用任务操作成功";
+            job.IsEnable = mEnable;
+            EndText = (mEnable ? "启用" : "禁用") + "任务操作成功";
         } 
     }
 }

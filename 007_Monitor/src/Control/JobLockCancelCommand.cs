@@ -10,6 +10,11 @@ namespace Monitor.Control
     public class JobLockCancelCommand : MdiJobCommandBase
     {
         /// <summary>
+        /// False here; JobLockCommand sets it to send flag "1" and lock the job instead.
+        /// </summary>
+        protected bool mLock = false;
+
+        /// <summary>
         /// 构造函数
         /// </summary>
         public JobLockCancelCommand()
@@ -36,7 +41,7 @@ namespace Monitor.Control
             CommInfo.mSendInfo3205.flowid = selectedJob.Parent.Parent.Parent.Parent.FlowID;
             CommInfo.mSendInfo3205.jobname = selectedJob.Name;
             CommInfo.mSendInfo3205.modulname = selectedJob.ModulName;
-            CommInfo.mSendInfo3205.flag = "0";
+            CommInfo.mSendInfo3205.flag = mLock ? "1" : "0";
 
             CIRAdapters.MAdapter3205.Run();
             // On failure the server's message is shown in a box and the status bar, and the job's
@@ -44,12 +49,12 @@ namespace Monitor.Control
             if (CommInfo.mRecvInfo3205.XYM != ERetCode.success)
             {
                 CIRMessageBox.ShowInfo(CommInfo.mRecvInfo3205.retmsg);
-                EndText = "解锁任务操作失败:" + CommInfo.mRecvInfo3205.retmsg;
+                EndText = (mLock ? "锁定" : "解锁") + "任务操作失败:" + CommInfo.mRecvInfo3205.retmsg;
                 return;
             }
-            // The local pause flag is cleared only after the server reports success.
-            selectedJob.IsPause = false;
-            EndText = "解锁任务操作成功";
+            // The local pause flag is changed only after the server reports success.
+            selectedJob.IsPause = mLock;
+            EndText = (mLock ? "锁定" : "解锁") + "任务操作成功";
         }
     }
 }

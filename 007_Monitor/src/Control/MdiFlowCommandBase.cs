@@ -26,7 +26,7 @@ namespace Monitor.Control
         /// <summary>
         /// 从选中的子窗口中获取选中的流程对象
         /// </summary>
-        public CData_Flow GetSelectedFlowFromMdi()
+        public virtual CData_Flow GetSelectedFlowFromMdi()
         {
             CData_Flow flow = null;
 

@@ -13,7 +13,7 @@ namespace Monitor.Control
             get { return GetSelectedFlow() != null; }
         }
 
-        public CData_Flow GetSelectedFlow()
+        public virtual CData_Flow GetSelectedFlow()
         {
             CData_Flow df = null;
             object selected = Global.MainForm.MResourceTree.SelectedItem;

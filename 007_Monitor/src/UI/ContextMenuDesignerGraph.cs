@@ -99,7 +99,7 @@ namespace Monitor.UI
             CData_Job job = mCurrGraphMoni.MModul.DataContainer_Job.SelectedJob;
             if (job != null)
             {
-                // Child navigation needs a normal node of type "include".
+                // Child navigation needs a job node of type "include".
                 itemNextModul.IsEnabled = (job.NodeAttr == CIRData.EJobNodeAttr.jnaJobNode && job.TypeName =="include");
             }
             // Main and parent navigation are off at the flow's start module; MModul.Parent.Parent

@@ -128,7 +128,7 @@ namespace Monitor.UI
 
             if (job != null)
             {
-                // End nodes cannot expand or collapse. Only an End node of type include leads to a
+                // Job nodes cannot expand or collapse. Only a job node of type include leads to a
                 // child module.
                 itemSelectedNodeExpand.IsEnabled = (job.NodeAttr != EJobNodeAttr.jnaJobNode);
                 itemSelectedNodeCollapse.IsEnabled = (job.NodeAttr != EJobNodeAttr.jnaJobNode);
@@ -162,7 +162,7 @@ namespace Monitor.UI
 
         /// <summary>
         /// Acts on whatever job node is already selected. Opened enables this item only for a
-        /// selected node that is not an End node.
+        /// selected node that is not a job node.
         /// </summary>
         private void itemCollpse_Click(object sender, RoutedEventArgs e)
         {

@@ -113,7 +113,7 @@ namespace Monitor.UI
             bool IsInClude = false;
             if (mJob != null)
             {
-                // Only a main-module job of type "include" counts as nested. For such a job only
+                // Only a job node of type "include" counts as nested. For such a job only
                 // the common items and rerun are listed, without the job commands.
                 IsInClude = (mJob.NodeAttr == EJobNodeAttr.jnaJobNode && mJob.TypeName == "include");
             }

@@ -15,7 +15,7 @@ using System.Windows.Controls;
 namespace Monitor.UI
 {
     /// <summary>
-    /// 按标识监控页面 Mdi子页面的一种  PageType:EPageType.MoniTitleMoni
+    /// 按标识监控页面 Mdi子页面的一种  PageType:EMoniWindowsType.MoniTitle
     /// </summary>
     public class UserControlMoniTitleMoni : MoniWindowBase
     {

@@ -1,6 +1,15 @@
 namespace CIRComm
 {
     /// <summary>
+    /// Channel numbers a connection announces in its message header. The Monitor's status
+    /// refresher polls on the tick channel, the number SocketCommTick starts with.
+    /// </summary>
+    public static class EConnChannel
+    {
+        public const int Tick = 5000;
+    }
+
+    /// <summary>
     /// socket通讯定义
     /// </summary>
     public static class SocketDefine

@@ -33,7 +33,7 @@ namespace Monitor
             SocketCommTick.Port = Global.LoginPort;
             SocketCommTick.Username = Global.LoginUser;
             SocketCommTick.Password = Global.LoginPassword;
-            SocketCommTick.Channel = (int)EConnChannel.Tick;
+            SocketCommTick.Channel = EConnChannel.Tick;
 
             mTimer = new DispatcherTimer();
             // Polls every 5 seconds on the UI dispatcher; the actual server calls run on the

@@ -32,7 +32,7 @@ namespace Manager
             string tip = string.Empty;
             string tSurYs = string.Empty;
             string tForCompany = string.Empty;
-            tip = "Taskctl - ";
+            tip = "作业调度 - ";
 
             // An unlisted system type leaves the title as just the prefix.
             switch (Global.MCIRSysType)

@@ -10,14 +10,13 @@ namespace Monitor
     public partial class App : Application
     {
         /// <summary>
-        /// Seeds the working folder: copies taskctldemo to taskctl when taskctl does not exist
-        /// yet, so earlier changes are kept. Both paths come from the current directory, as
-        /// Global.EnvPath does.
+        /// Seeds the working folder: copies taskctldemo to Global.EnvPath when that folder does not
+        /// exist yet, so earlier changes are kept.
         /// </summary>
         private void CopyTaskctlDemoFile()
         {
             string sourcePath = Directory.GetCurrentDirectory() + "\\taskctldemo\\";
-            string destinationPath = Directory.GetCurrentDirectory() + "\\taskctl\\";
+            string destinationPath = Global.EnvPath + "\\";
 
             if (!Directory.Exists(destinationPath))
             {

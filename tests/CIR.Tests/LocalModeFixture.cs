@@ -37,7 +37,7 @@ namespace CIR.Tests
             Path.Combine(Path.GetTempPath(), "cir-localmode-" + Environment.ProcessId);
 
         /// <summary>The value of LocalDealGlobal.EnvPath for the whole run.</summary>
-        public static readonly string EnvPath = Path.Combine(Root, "taskctl");
+        public static readonly string EnvPath = Path.Combine(Root, "work");
 
         [ModuleInitializer]
         internal static void SetEnvPath()
@@ -90,7 +90,7 @@ namespace CIR.Tests
 
         /// <summary>
         /// Empties the working folder and copies taskctldemo into it, as the programs copy it to
-        /// taskctl at start-up.
+        /// their working folder at start-up.
         /// </summary>
         public static void LayOutDemo()
         {
@@ -107,7 +107,7 @@ namespace CIR.Tests
                 CreateDir(rel + "\\");
                 // GetFlowNameList lists the folder "...\DEMO\" and takes, from each "flow*" entry,
                 // the 4 characters 5 after its last backslash. On Windows the entry is
-                // ...\DEMO\flow0001; here the listing gives ".../taskctl\DEMO\/<name>", so an entry
+                // ...\DEMO\flow0001; here the listing gives ".../work\DEMO\/<name>", so an entry
                 // named "flow\flow0001" gives the same "0001".
                 string name = Path.GetFileName(dir);
                 if (Path.DirectorySeparatorChar != '\\' && name.StartsWith("flow", StringComparison.Ordinal))
@@ -170,7 +170,6 @@ namespace CIR.Tests
             Set(cir, "mCIRCompile", new CIRCompile(err, info, jobtypes, ctlnodes));
             Set(cir, "mCIRParCTLConfig", new CIRParCTLConfig(ctlnodes, jobtypes, apps));
             Set(cir, "mCIRParFlowFile", new CIRParFlowFile());
-            Set(cir, "mCIRName", "CIR调度平台");
             return cir;
         }
 

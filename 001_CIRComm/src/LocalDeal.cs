@@ -363,8 +363,8 @@ namespace CIRComm
     }
 
     /// <summary>
-    /// Updates a flow's description and start module in memory and then rewrites the flow's
-    /// configuration file.
+    /// Updates a flow's description, start module, parallelism, date type and sub-flow flag in
+    /// memory and then rewrites the flow's configuration file.
     /// </summary>
     public class LocalDeal2713 : ILocalDeal
     {
@@ -373,9 +373,6 @@ namespace CIRComm
         private string flowname;
         private string flowdesc;
         private string startmodulname;
-        /// <summary>
-        /// Read from the request but not written back by UpdateFlowBaseInfo.
-        /// </summary>
         private int maxjob; //实际由流程承载
         private string workdateparaname; //实际上是调度日期获取方式specday|lastday
         private int issubflow; //是否是子流程标志
@@ -399,6 +396,9 @@ namespace CIRComm
             objFlow.Desc = flowdesc;
             // The start module is looked up by name within this flow's own modules.
             objFlow.StartModul = objFlow.DataContainer_Modul.GetByName(startmodulname);
+            objFlow.MaxJob = maxjob;
+            objFlow.WorkDateParaName = workdateparaname;
+            objFlow.IsSubFlow = issubflow == 1;
             string flowxml = LocalDealGlobal.CIRData.ParFlowFile.ConvertToXML(objFlow);
             // The in-memory flow has already been changed at this point, so a failed save leaves
             // memory and the file out of step.

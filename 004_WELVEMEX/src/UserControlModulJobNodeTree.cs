@@ -678,16 +678,12 @@ namespace WELVEMEX
             contextMenuJobNodeTree = jobnodeContextMenu;
             tree.ContextMenu = treeContextMenu;
         }
-        /// <summary>
-        /// MModul runs before Init, so the tree loads before the drag end handler is hooked and
-        /// before contextMenuJobNodeTree is set. Items built here have no node menu.
-        /// </summary>
         public UserControlModulJobNodeTree(CData_Modul module, ContextMenu jobnodeContextMenu, ContextMenu treeContextMenu)
         {
-            MModul = module;
             Init();
             contextMenuJobNodeTree = jobnodeContextMenu;
             tree.ContextMenu = treeContextMenu;
+            MModul = module;
         }
         #endregion
 

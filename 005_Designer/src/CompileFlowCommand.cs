@@ -41,9 +41,9 @@ namespace Designer
         //将流程加入到编译队列
         private void AddFlowToList(CData_Flow flowobject)
         {
-            // Skips duplicates, so a flow with several open modules is compiled once. Stopped
-            // flows are never compiled.
-            if (flowlist.IndexOf(flowobject)>=0 || flowobject.State == EFlowState.fstQuit)
+            // Skips duplicates, so a flow with several open modules is compiled once. Terminated
+            // flows (fstEnd) are never compiled; fstQuit is a new flow's default state.
+            if (flowlist.IndexOf(flowobject)>=0 || flowobject.State == EFlowState.fstEnd)
                 return;
 
             flowlist.Add(flowobject);

@@ -120,6 +120,35 @@ namespace CIR.Tests
             Assert.Equal("report", stored.StartModul.ModulName);
         }
 
+        /// <summary>
+        /// 并行度, 日期类型 and 是否子流程 as the property pane's handler sends them, then the flow
+        /// loaded again by 1201 as Welcome does.
+        /// </summary>
+        [Fact]
+        public void FlowProperties2713ComeBackOnTheNext1201()
+        {
+            CIRData.CIRData cir = LoadDesigner();
+            CData_Flow flow = cir.GetDataObject_Flow(AppName, FlowName);
+
+            CommInfo.mSendInfo2713.clear();
+            CommInfo.mSendInfo2713.appname = AppName;
+            CommInfo.mSendInfo2713.flowname = FlowName;
+            CommInfo.mSendInfo2713.flowdesc = flow.Desc;
+            CommInfo.mSendInfo2713.startmodulname = flow.StartModul.ModulName;
+            CommInfo.mSendInfo2713.maxjob = 3;
+            CommInfo.mSendInfo2713.workdataparaname = "sysdate";
+            CommInfo.mSendInfo2713.issubflow = 1;
+            CIRAdapters.MAdapter2713.Run(false);
+            Assert.Equal(ERetCode.success, CommInfo.mRecvInfo2713.XYM);
+
+            CIRAdapters.MAdapter1201.Run(false);
+            string flowInfo = PubBase.base_GetValue(CommInfo.mRecvInfo1201.flowsinfo, "0B57E56505C1", 1);
+            CData_Flow reloaded = cir.ParFlowFile.ConvertFromXML(PubBase.base_GetValue(flowInfo, C2, 1));
+            Assert.Equal(3, reloaded.MaxJob);
+            Assert.Equal("sysdate", reloaded.WorkDateParaName);
+            Assert.True(reloaded.IsSubFlow);
+        }
+
         [Fact]
         public void ModulRename2722AndDescription2723RewriteModulAndFlowFiles()
         {

@@ -1,9 +1,10 @@
 // Stand-in for the scheduling server, a server that commands other machines and is not rebuilt
 // here. It listens on 127.0.0.1 and speaks the framing of CIRComm.SocketComm, so the adapters'
 // networked mode runs on this machine. Login (8030) succeeds with an unlicensed edition and the
-// data folder's ctlconf.xml; the licence transactions 8041, 8042 and 8043 are always refused; every
-// other transaction succeeds with an empty body.
+// data folder's ctlconf.xml; the licence transactions 8041, 8042 and 8043 are always refused; the
+// transactions whose clients cope with an empty body succeed with one; every other one is refused.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -18,6 +19,16 @@ namespace SchedulerServer
         private const int ChunkLength = 102400;
         private const string Ack = "&@RET@&";
         public const string LicenceRefused = "调度服务器替身不办理授权交易";
+        public const string NotHandled = "调度服务器替身不办理交易";
+
+        // Transactions whose adapters and callers take an empty success body (no fields, an empty
+        // list or text); the others parse fields an empty body lacks, so they are refused.
+        private static readonly HashSet<string> EmptyBodyCodes = new HashSet<string>
+        {
+            "1122", "1123", "1201", "1202", "1203", "1204", "2601", "2711", "2712", "2713",
+            "2721", "2722", "2723", "2724", "2730", "2741", "3101", "3102", "3103", "3104",
+            "3203", "3204", "3205", "3206", "3208", "3209", "3210", "8001", "8003", "8010"
+        };
 
         private readonly TcpListener mListener;
         private readonly string mDataFolder;
@@ -187,7 +198,11 @@ namespace SchedulerServer
                 case "8043":
                     return Reply(1, LicenceRefused, "");
                 default:
-                    return Reply(0, "交易成功", "");
+                    if (EmptyBodyCodes.Contains(code))
+                    {
+                        return Reply(0, "交易成功", "");
+                    }
+                    return Reply(1, NotHandled + code, "");
             }
         }
 

@@ -303,6 +303,9 @@ namespace Manager
                 get { return remsg; }
                 set { remsg = value; }
             }
+
+            /// <summary>The application id the server gave the flow on upload (2750).</summary>
+            public int AppID { get; set; }
         }
 
         /// <summary>
@@ -384,10 +387,11 @@ namespace Manager
                             CIRAdapters.MAdapter2750.Run(false);
                             if (CommInfo.mRecvInfo2750.XYM == ERetCode.success)
                             {
-                                // The server-assigned flow id is written back onto the flow
-                                // object, and the compile pass later sends this id; a flow that
-                                // failed to upload keeps its old id and stays Isupload false.
+                                // The server-assigned flow and application ids are kept with the
+                                // flow, and the compile pass later sends them; a flow that failed
+                                // to upload keeps its old id and stays Isupload false.
                                 dataInfoList[i].MFlow.FlowID = CommInfo.mRecvInfo2750.flowid;
+                                dataInfoList[i].AppID = CommInfo.mRecvInfo2750.appid;
                                 dataInfoList[i].Remsg = "导入成功";
                                 dataInfoList[i].Isupload = true;
                             }
@@ -429,6 +433,7 @@ namespace Manager
                                 continue;
                             }                            
                             CommInfo.mSendInfo2601.svrid = selectedSvrID;
+                            CommInfo.mSendInfo2601.appid = dataInfoList[i].AppID;
                             CommInfo.mSendInfo2601.flowid = dataInfoList[i].MFlow.FlowID;
                             CIRAdapters.MAdapter2601.Run(false);
                             if (CommInfo.mRecvInfo2601.XYM == ERetCode.success)

@@ -359,8 +359,9 @@ namespace Manager
 
                 RecvInfo8010.C8010 ctl = CommInfo.mRecvInfo8010.InfoList.SingleOrDefault(s => s.id == mCurrAppCtlNodeButton.CtlNode.CtlID);
                 // In simulate mode the cached status list is edited by hand, because no live
-                // refresh happens. The entry must exist, or ctl is null here.
-                if (Global.LoginType == ELoginType.Local)
+                // refresh happens. A node added after the list was fetched has no entry; it keeps
+                // the state set on its node above.
+                if (Global.LoginType == ELoginType.Local && ctl != null)
                 {
                     ctl.state = 5;
                 }
@@ -398,7 +399,7 @@ namespace Manager
                 mCurrAppCtlNodeButton.SetCltNodeState();
 
                 RecvInfo8010.C8010 ctl = CommInfo.mRecvInfo8010.InfoList.SingleOrDefault(s => s.id == mCurrAppCtlNodeButton.CtlNode.CtlID);
-                if (Global.LoginType == ELoginType.Local)
+                if (Global.LoginType == ELoginType.Local && ctl != null)
                 {
                     ctl.state = 2;
                 }

@@ -157,12 +157,14 @@ namespace CIR.Tests
             Assert.Equal(ERetCode.success, CommInfo.mRecvInfo2750.XYM);
             flow.FlowID = CommInfo.mRecvInfo2750.flowid;
             Assert.Equal(2, flow.FlowID);
+            Assert.Equal(AppID, CommInfo.mRecvInfo2750.appid);
             CData_Flow stored = NewCIRData().ParFlowFile.ConvertFromXML(ReadFile("DEMO\\flow0002\\flowinfo.fxm"));
             Assert.Equal("importflow", stored.FlowName);
             Assert.Equal(DemoText("DEMO\\flow0001\\main.mxm"), ReadFile("DEMO\\flow0002\\main.mxm"));
 
             CommInfo.mRecvInfo2601.XYM = ERetCode.failed;
             CommInfo.mSendInfo2601.svrid = server.CtlID;
+            CommInfo.mSendInfo2601.appid = CommInfo.mRecvInfo2750.appid;
             CommInfo.mSendInfo2601.flowid = flow.FlowID;
             CIRAdapters.MAdapter2601.Run(false);
             Assert.Equal(ERetCode.success, CommInfo.mRecvInfo2601.XYM);

@@ -171,7 +171,7 @@ namespace Manager.OptionPage
             if (mSelectedItem.Parent != null)
                 cboNodeName.SelectedCIRItem = mSelectedItem.Parent.Parent as CData_CtlNode;
 
-            cboParaType.SelectedCIRText = mSelectedItem.TypeDesc;
+            cboParaType.SelectedIndex = mSelectedItem.Type == ParaType.date ? 1 : 0;
             cboIsEncry.SelectedCIRText = mSelectedItem.EncrDesc;
             // Once a parameter is saved as encrypted, the choice is locked, so it can never be
             // switched back to unencrypted here.
@@ -205,10 +205,10 @@ namespace Manager.OptionPage
             }
             mSelectedItem.ParaName = txtParaName.Text.Trim();
             mSelectedItem.ParaValue = txtParaValue.Text.Trim();
-            // These texts must match the ComboBoxItem contents in ParaSet.xaml; any other text
-            // maps to the second option.
+            // This text must match the ComboBoxItem content in ParaSet.xaml; any other text maps
+            // to the first option. cboParaType's first item is 普通变量, its second the date type.
             mSelectedItem.IsEncryption = cboIsEncry.SelectedCIRText == "是" ? true : false;
-            mSelectedItem.Type = cboParaType.SelectedCIRText == "普通变量" ? ParaType.comm : ParaType.date;
+            mSelectedItem.Type = cboParaType.SelectedIndex == 0 ? ParaType.comm : ParaType.date;
         }
 
         /// <summary>

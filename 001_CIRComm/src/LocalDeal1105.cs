@@ -26,6 +26,11 @@ namespace CIRComm
             for (int i = 0; i < datajoblist.Count; i++)
             {
                 CData_Job dataobj = datajoblist[i];
+                // Only the jobs of the requested flow.
+                if (dataobj.AppName != appname || dataobj.FlowName != flowname)
+                {
+                    continue;
+                }
                 job = new JobInfo();
                 job.appname = dataobj.AppName;
                 job.flowname = dataobj.FlowName;

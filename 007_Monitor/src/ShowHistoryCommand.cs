@@ -1,15 +1,22 @@
-using CIRPub;
+using CIRData;
+using Monitor.Control;
 
 namespace Monitor
 {
     /// <summary>
-    /// 历史查询. Run only shows an information message, as the other unbuilt entries do.
+    /// 历史查询. Opens the history dialog modally for the flow of the current window; nothing
+    /// happens without one.
     /// </summary>
-    public class ShowHistoryCommand : MonitorCommand
+    public class ShowHistoryCommand : MdiFlowCommandBase
     {
         public override void Run()
         {
-            CIRMessageBox.ShowInfo("此功能暂未实现");
+            CData_Flow tFlow = GetSelectedFlowFromMdi();
+            if (tFlow != null)
+            {
+                Monitor.UI.HistoryDialogWindow dialog = new Monitor.UI.HistoryDialogWindow(tFlow);
+                dialog.ShowDialog();
+            }
         }
     }
 }

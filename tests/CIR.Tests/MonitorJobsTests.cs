@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using CIRComm;
 using CIRData;
 using CIRPub;
@@ -225,6 +226,36 @@ namespace CIR.Tests
             Assert.Same(newdata_flow, global.GetDataObject_Flow(AppName, FlowName));
             Assert.Equal(moduls, newdata_flow.DataContainer_Modul.List.Count);
             Assert.NotNull(MonitorJob(global, "main", "extract"));
+        }
+
+        [Fact]
+        public void History1105ListsTheJobsOfTheSelectedFlow()
+        {
+            CIRData.CIRData global = MonitorLogin();
+            CData_Flow flow = global.GetDataObject_Flow(AppName, FlowName);
+            LocalJob("main", "extract").RunState = EJobRunState.jrsRUNNING;
+
+            // HistoryDialogWindow's query button: ids and names as the dispatching log takes them,
+            // the history flag and the business date (today by default).
+            CommInfo.mSendInfo1105.svrid = flow.Parent.Parent.CtlNode.CtlID;
+            CommInfo.mSendInfo1105.appid = flow.Parent.Parent.AppID;
+            CommInfo.mSendInfo1105.flowid = flow.FlowID;
+            CommInfo.mSendInfo1105.srvname = flow.Parent.Parent.CtlNode.Name;
+            CommInfo.mSendInfo1105.appname = flow.AppName;
+            CommInfo.mSendInfo1105.flowname = flow.FlowName;
+            CommInfo.mSendInfo1105.DataEnvFlag = EDataEnvFlag.hostory;
+            CommInfo.mSendInfo1105.bussdate = DateTime.Today.ToString("yyyyMMdd");
+            CIRAdapters.MAdapter1105.Run(false);
+            Assert.Equal(ERetCode.success, CommInfo.mRecvInfo1105.XYM);
+
+            List<JobInfo> rows = CommInfo.mRecvInfo1105.list;
+            // Every node of the demo flow's two modules, in tree order, and no other flow's.
+            Assert.Equal(new[] { "main/main_root", "main/main_begin", "main/extract", "main/load", "main/load_a", "main/load_b", "main/report", "main/main_end",
+                "report/report_root", "report/report_begin", "report/summary", "report/report_end" },
+                rows.Select(r => r.modulename + "/" + r.jobname));
+            Assert.All(rows, r => Assert.Equal(AppName + "/" + FlowName, r.appname + "/" + r.flowname));
+            JobInfo extract = rows.Single(r => r.jobname == "extract");
+            Assert.Equal(new object[] { "nulljob", EJobRunState.jrsRUNNING }, new object[] { extract.jobtype, extract.runstate });
         }
     }
 }

@@ -60,8 +60,8 @@ namespace ICSharpCode.TextEditor
         {
             get
             {
-                int start = mArea.SelectionStart;
-                int length = mArea.SelectionLength;
+                int start = mArea.TextDocument.ToDocument(mArea.SelectionStart);
+                int length = mArea.TextDocument.ToDocument(mArea.SelectionStart + mArea.SelectionLength) - start;
                 if (length == 0)
                 {
                     return start;
@@ -113,11 +113,11 @@ namespace ICSharpCode.TextEditor
         internal void SetOffset(int offset)
         {
             offset = Math.Max(0, Math.Min(offset, mArea.TextDocument.TextContent.Length));
-            int start = mArea.SelectionStart;
-            int length = mArea.SelectionLength;
+            int start = mArea.TextDocument.ToDocument(mArea.SelectionStart);
+            int length = mArea.TextDocument.ToDocument(mArea.SelectionStart + mArea.SelectionLength) - start;
             if (length == 0 || offset < start || offset > start + length)
             {
-                mArea.Select(offset, 0);
+                mArea.Select(mArea.TextDocument.ToView(offset), 0);
             }
             mOffset = offset;
             Update();

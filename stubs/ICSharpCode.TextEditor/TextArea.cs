@@ -99,7 +99,7 @@ namespace ICSharpCode.TextEditor
             if (mCaret.CaretMode == CaretMode.OverwriteMode && !this.ReadOnly && e.KeyChar >= ' '
                 && this.SelectionLength == 0)
             {
-                string text = mDocument.TextContent;
+                string text = this.Text;
                 int offset = this.SelectionStart;
                 if (offset < text.Length && text[offset] != '\r' && text[offset] != '\n')
                 {

@@ -95,8 +95,8 @@ namespace ICSharpCode.TextEditor
         }
 
         /// <summary>
-        /// The whole text. Setting it loads new text: line breaks become "\r\n" and the edit
-        /// history starts afresh.
+        /// The whole text. Setting it loads new text, kept as given (the views show its line breaks
+        /// as "\r\n"), and the edit history starts afresh.
         /// </summary>
         public override string Text
         {

@@ -69,7 +69,7 @@ namespace ICSharpCode.TextEditor.Actions
         {
             if (area.SelectionLength == 0)
             {
-                string text = area.TextDocument.TextContent;
+                string text = area.Text;
                 int offset = area.SelectionStart;
                 if (offset >= text.Length)
                 {

@@ -73,11 +73,14 @@ namespace ICSharpCode.TextEditor.Document
 
     /// <summary>
     /// The document of one editor. Every view (text area) of the editor shows it; an edit typed
-    /// in one view is recorded for undo and copied into the others.
+    /// in one view is recorded for undo and copied into the others. The text keeps the line breaks
+    /// it was loaded with, and edits take the first of them; the views show every break as "\r\n",
+    /// so their offsets are turned into the text's own.
     /// </summary>
     internal sealed class TextDocument : IDocument
     {
         private string mText = string.Empty;
+        private string mNewLine = "\r\n";
         private List<LineSegment> mLines;
         private readonly UndoStack mUndoStack = new UndoStack();
         private readonly FoldingManager mFoldingManager = new FoldingManager();
@@ -155,10 +158,43 @@ namespace ICSharpCode.TextEditor.Document
             return line.Offset + Math.Max(0, Math.Min(position.X, line.Length));
         }
 
+        /// <summary>The offset in a view of an offset in the text.</summary>
+        public int ToView(int offset)
+        {
+            int view = 0;
+            for (int i = 0; i < offset && i < mText.Length; i++)
+            {
+                view += ViewLength(i);
+            }
+            return view;
+        }
+
+        /// <summary>The offset in the text of an offset in a view; inside a widened break, its start.</summary>
+        public int ToDocument(int viewOffset)
+        {
+            int view = 0;
+            int i = 0;
+            while (i < mText.Length && view + ViewLength(i) <= viewOffset)
+            {
+                view += ViewLength(i);
+                i++;
+            }
+            return i;
+        }
+
+        /// <summary>Characters a view shows for the text's character at i: two for a lone "\r" or "\n".</summary>
+        private int ViewLength(int i)
+        {
+            char c = mText[i];
+            bool lone = (c == '\r' && (i + 1 == mText.Length || mText[i + 1] != '\n'))
+                || (c == '\n' && (i == 0 || mText[i - 1] != '\r'));
+            return lone ? 2 : 1;
+        }
+
         public void AddView(TextArea view)
         {
             mViews.Add(view);
-            WriteView(view, mText);
+            WriteView(view, TextUtil.NormalizeNewLines(mText));
             if (ActiveView == null)
             {
                 ActiveView = view;
@@ -170,12 +206,14 @@ namespace ICSharpCode.TextEditor.Document
         /// </summary>
         public void SetText(string text)
         {
-            mText = TextUtil.NormalizeNewLines(text);
+            mText = text ?? string.Empty;
+            int first = mText.IndexOfAny(new char[] { '\r', '\n' });
+            mNewLine = first < 0 || string.CompareOrdinal(mText, first, "\r\n", 0, 2) == 0 ? "\r\n" : mText[first].ToString();
             mLines = null;
             mUndoStack.Clear();
             foreach (TextArea view in mViews)
             {
-                WriteView(view, mText);
+                WriteView(view, TextUtil.NormalizeNewLines(mText));
                 view.Caret.Update();
             }
             OnChanged();
@@ -183,37 +221,39 @@ namespace ICSharpCode.TextEditor.Document
 
         /// <summary>
         /// Takes over the text the user has edited in a view: records the changed part for undo
-        /// and copies it into the other views.
+        /// (its breaks made the text's own) and copies it into the other views.
         /// </summary>
         public void ViewChanged(TextArea source, string newText)
         {
-            if (mUpdating || newText == mText)
+            string oldText = TextUtil.NormalizeNewLines(mText);
+            if (mUpdating || newText == oldText)
             {
                 return;
             }
             int prefix = 0;
-            int max = Math.Min(mText.Length, newText.Length);
-            while (prefix < max && mText[prefix] == newText[prefix])
+            int max = Math.Min(oldText.Length, newText.Length);
+            while (prefix < max && oldText[prefix] == newText[prefix])
             {
                 prefix++;
             }
             int suffix = 0;
-            while (suffix < max - prefix && mText[mText.Length - 1 - suffix] == newText[newText.Length - 1 - suffix])
+            while (suffix < max - prefix && oldText[oldText.Length - 1 - suffix] == newText[newText.Length - 1 - suffix])
             {
                 suffix++;
             }
-            TextEdit edit = new TextEdit(prefix,
-                mText.Substring(prefix, mText.Length - prefix - suffix),
-                newText.Substring(prefix, newText.Length - prefix - suffix));
+            string inserted = newText.Substring(prefix, newText.Length - prefix - suffix);
+            int start = ToDocument(prefix);
+            int end = ToDocument(oldText.Length - suffix);
+            TextEdit edit = new TextEdit(start, mText.Substring(start, end - start), inserted.Replace("\r\n", mNewLine));
 
             mUndoStack.Push(edit);
-            mText = newText;
+            mText = mText.Substring(0, start) + edit.Inserted + mText.Substring(end);
             mLines = null;
             foreach (TextArea view in mViews)
             {
                 if (view != source)
                 {
-                    ReplaceInView(view, edit.Offset, edit.Removed.Length, edit.Inserted);
+                    ReplaceInView(view, prefix, oldText.Length - prefix - suffix, inserted);
                 }
             }
             OnChanged();
@@ -243,18 +283,21 @@ namespace ICSharpCode.TextEditor.Document
         /// </summary>
         private void Apply(int offset, int removeLength, string insert)
         {
+            int viewOffset = ToView(offset);
+            int viewRemoveLength = ToView(offset + removeLength) - viewOffset;
+            string viewInsert = TextUtil.NormalizeNewLines(insert);
             mText = mText.Substring(0, offset) + insert + mText.Substring(offset + removeLength);
             mLines = null;
             foreach (TextArea view in mViews)
             {
-                ReplaceInView(view, offset, removeLength, insert);
+                ReplaceInView(view, viewOffset, viewRemoveLength, viewInsert);
             }
             if (ActiveView != null)
             {
                 mUpdating = true;
                 try
                 {
-                    ActiveView.Select(offset + insert.Length, 0);
+                    ActiveView.Select(viewOffset + viewInsert.Length, 0);
                     ActiveView.ScrollToCaret();
                 }
                 finally
@@ -304,7 +347,7 @@ namespace ICSharpCode.TextEditor.Document
                     start = offset;
                     length = 0;
                 }
-                view.Select(Math.Max(0, Math.Min(start, mText.Length)), length);
+                view.Select(Math.Max(0, Math.Min(start, view.TextLength)), length);
             }
             finally
             {

@@ -59,9 +59,8 @@ namespace ICSharpCode.TextEditor.Document
                 {
                     return string.Empty;
                 }
-                string text = mDocument.TextContent;
-                int start = Math.Min(area.SelectionStart, text.Length);
-                return text.Substring(start, Math.Min(area.SelectionLength, text.Length - start));
+                int start = mDocument.ToDocument(area.SelectionStart);
+                return mDocument.TextContent.Substring(start, mDocument.ToDocument(area.SelectionStart + area.SelectionLength) - start);
             }
         }
 
@@ -73,7 +72,7 @@ namespace ICSharpCode.TextEditor.Document
                 TextArea area = Area;
                 if (area != null && area.SelectionLength > 0)
                 {
-                    list.Add(new DefaultSelection(mDocument.OffsetToPosition(area.SelectionStart)));
+                    list.Add(new DefaultSelection(mDocument.OffsetToPosition(mDocument.ToDocument(area.SelectionStart))));
                 }
                 return list;
             }
@@ -91,7 +90,9 @@ namespace ICSharpCode.TextEditor.Document
             }
             int from = mDocument.PositionToOffset(start);
             int to = mDocument.PositionToOffset(end);
-            area.Select(Math.Min(from, to), Math.Abs(to - from));
+            int viewFrom = mDocument.ToView(from);
+            int viewTo = mDocument.ToView(to);
+            area.Select(Math.Min(viewFrom, viewTo), Math.Abs(viewTo - viewFrom));
             area.Caret.SetOffset(to);
         }
 

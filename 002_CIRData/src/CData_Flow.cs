@@ -466,6 +466,12 @@ namespace CIRData
             IsSubFlow = false;           
         }
 
+        /// <summary>The name a grid shows for the flow.</summary>
+        public override string ToString()
+        {
+            return FlowName;
+        }
+
         /// <summary>
         /// 构造函数.
         /// </summary>

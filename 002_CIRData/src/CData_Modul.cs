@@ -352,6 +352,12 @@ namespace CIRData
         {
         }
 
+        /// <summary>The name a grid shows for the module.</summary>
+        public override string ToString()
+        {
+            return ModulName;
+        }
+
 
     }
 }

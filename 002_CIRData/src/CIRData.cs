@@ -192,6 +192,11 @@ namespace CIRData
                 mAppName = tmp;
             }
         }
+        /// <summary>The name a grid shows for the app.</summary>
+        public override string ToString()
+        {
+            return AppName;
+        }
         public CData_CtlNode CtlNode
         {
             get { return mCtlNode; }

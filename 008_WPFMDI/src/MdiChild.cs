@@ -235,7 +235,10 @@ namespace WPF.MDI
             base.OnPreviewGotKeyboardFocus(e);
         }
 
-        protected override void OnPreviewMouseLeftButtonDown(MouseButtonEventArgs e)
+        /// <summary>
+        /// Any mouse button brings the child to the front, so a right-click menu acts on this child.
+        /// </summary>
+        protected override void OnPreviewMouseDown(MouseButtonEventArgs e)
         {
             if (mContainer != null)
             {
@@ -245,7 +248,7 @@ namespace WPF.MDI
             {
                 Focus();
             }
-            base.OnPreviewMouseLeftButtonDown(e);
+            base.OnPreviewMouseDown(e);
         }
 
         private void Header_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)

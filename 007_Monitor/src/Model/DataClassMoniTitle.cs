@@ -33,5 +33,11 @@ namespace Monitor.Model
             get { return _appName; }
         }
        #endregion Model
+
+        /// <summary>The name a grid shows for the title.</summary>
+        public override string ToString()
+        {
+            return MoniTitle;
+        }
     }
 }

@@ -477,7 +477,10 @@ namespace Monitor.UI
                         CIRTreeViewItem node = AddOneNode(item, modul);
                         AddAllModulForFlow(node, modul);
 
-                        Global.CIRData.CIRCompile.CompileModulCodeToTree(modul);
+                        if (mIsCompileOnExpand)
+                        {
+                            Global.CIRData.CIRCompile.CompileModulCodeToTree(modul);
+                        }
                     }
                 }
             }
@@ -488,12 +491,15 @@ namespace Monitor.UI
         {
 
             // Adds modules depth-first from the flow, compiling each module's code into the tree
-            // as it is added.
+            // as it is added (not while Refresh rebuilds the tree).
             List<CData_Modul> tempModulList = modul.Parent.GetChildsModul(modul);
             foreach (CData_Modul tempModul in tempModulList)
             {
                 CIRTreeViewItem tempnode = AddOneNode(node, tempModul);
-                Global.CIRData.CIRCompile.CompileModulCodeToTree(tempModul);
+                if (mIsCompileOnExpand)
+                {
+                    Global.CIRData.CIRCompile.CompileModulCodeToTree(tempModul);
+                }
                 AddAllModulForFlow(tempnode, tempModul);
             }
         }
@@ -516,7 +522,14 @@ namespace Monitor.UI
         }
 
         /// <summary>
-        /// Rebuilds the tree from the project data, as the constructor builds it.
+        /// False while Refresh rebuilds the tree: compiling the modules again would replace the
+        /// job objects that the open graph windows draw.
+        /// </summary>
+        private bool mIsCompileOnExpand = true;
+
+        /// <summary>
+        /// Rebuilds the tree from the project data, as the constructor builds it, without
+        /// compiling the modules again.
         /// </summary>
         public void Refresh()
         {
@@ -524,7 +537,9 @@ namespace Monitor.UI
             {
                 flow.FlowChanged -= flowNode_FlowChanged;
             }
+            mIsCompileOnExpand = false;
             InitTree();
+            mIsCompileOnExpand = true;
         }
 
         #endregion

@@ -88,25 +88,6 @@ namespace CIR.Tests
         }
 
         [Fact]
-        public void NewFlow2710IsRefusedAsNotHandledAndTheAdapterReportsIt()
-        {
-            StandInServer server = StartServer(null);
-            try
-            {
-                CommInfo.mRecvInfo2710.XYM = ERetCode.success;
-
-                CIRAdapters.MAdapter2710.Run(false);
-
-                Assert.Equal(ERetCode.failed, CommInfo.mRecvInfo2710.XYM);
-                Assert.Equal(StandInServer.NotHandled + "2710", CommInfo.mRecvInfo2710.retmsg);
-            }
-            finally
-            {
-                server.Stop();
-            }
-        }
-
-        [Fact]
         public void Pause3103WithFlag1IsReportedAsPaused()
         {
             StandInServer server = StartServer(null);

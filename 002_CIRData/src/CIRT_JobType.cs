@@ -571,8 +571,8 @@ namespace CIRData
         /// </summary>
         private int mTypeID = -1;
         private string mStopPlugin;
-        private string mDefaultPara;
-        private string mDefaultExpPara;
+        private string mDefaultPara = string.Empty;
+        private string mDefaultExpPara = string.Empty;
         private string mSuccessV;
         private string mErrorV;
         private string mFailedV;

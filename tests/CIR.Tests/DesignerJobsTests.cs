@@ -242,6 +242,28 @@ namespace CIR.Tests
         }
 
         [Fact]
+        public void NullJobParaAndExpParaCompileInTheDesignerAndAtTheNextLogin()
+        {
+            CIRData.CIRData cir = LoadDesigner();
+            CData_Flow flow = cir.GetDataObject_Flow(AppName, FlowName);
+            CData_Modul main = flow.DataContainer_Modul.GetByName("main");
+            main.XMLString = main.XMLString.Replace("<progname>extract.sh</progname>", "<progname>extract.sh</progname><para>-d</para><exppara>-x</exppara>");
+            Save2724(main, "main", main.XMLString);
+
+            // CompileFlowCommand.Deal, then the next login's InitSimulateData, compile the module.
+            cir.CIRCompile.CompileModulCodeToTree(main);
+            cir.CIRCompile.CompileFlow(flow);
+            Assert.Equal(0, ErrorCount(cir, flow));
+            Login(CIRSysType.Designer, false);
+            foreach (CIRData.CIRData model in new[] { cir, LocalDealGlobal.CIRData })
+            {
+                CData_Job extract = model.GetDataObject_Job(AppName, FlowName, "main", "extract");
+                Assert.Equal("-d", extract.Para.value);
+                Assert.Equal("-x", extract.ExpPara.value);
+            }
+        }
+
+        [Fact]
         public void Delete2721RemovesTheModulAnd2711TheFlow()
         {
             CIRData.CIRData cir = LoadDesigner();

@@ -180,11 +180,12 @@ namespace CIR.Tests
 
         /// <summary>
         /// Fresh state, then a local login as the login forms and Welcome do it: the demo laid out
-        /// anew (unless freshDemo is false), every CommInfo record new, local adapters, LocalDealGlobal set, a CIRData for the
-        /// program and one for the local side with its SimulateDataCtl, 8030, the program's model
-        /// filled from the returned control configuration, then InitSimulateData. The simulator's
-        /// timer is stopped so that nothing changes the state behind a test. Returns the program's
-        /// model (Global.CIRData in the programs).
+        /// anew (unless freshDemo is false), every CommInfo record new, local adapters,
+        /// LocalDealGlobal set, a CIRData for the program and one for the local side with its
+        /// SimulateDataCtl, 8030, the program's model filled from the returned control
+        /// configuration, then InitSimulateData. The simulator's timer is stopped so that nothing
+        /// changes the state behind a test. Returns the program's model (Global.CIRData in the
+        /// programs).
         /// </summary>
         public static CIRData.CIRData Login(CIRSysType sysType, bool freshDemo = true)
         {

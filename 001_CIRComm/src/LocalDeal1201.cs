@@ -23,11 +23,15 @@ namespace CIRComm
             StringBuilder sb = new StringBuilder();
             //取工程信息
             List<CData_App> appList = LocalDealGlobal.CIRData.GetAllCData_App().Where(c => c.CtlNode.CtlID == svrid).ToList();
-            // Apps are walked in list order; an appid above zero stops the walk after that app,
-            // but apps before it are still packed.
+            // Apps are walked in list order; an appid above zero packs only that app and stops
+            // the walk after it.
             for (int ia = 0; ia < appList.Count; ia++)
             {
                 CData_App app = appList[ia];
+                if (appid > 0 && appid != app.AppID)
+                {
+                    continue;
+                }
                 //取流程名称列表
                 string flownamelist = LocalIOControl.GetFlowNameList(app.AppName);
                 List<string> flowidlist = flownamelist.Split('|').ToList();

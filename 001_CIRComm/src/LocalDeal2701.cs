@@ -177,15 +177,20 @@ namespace CIRComm
                 CommInfo.mRecvInfo2701.XYM = ERetCode.failed;
                 return ERetCode.failed;
             }
+            // The in-memory module is still found by its old name, so this lookup must run before
+            // ModulName is changed.
+            CData_Modul module = flow.DataContainer_Modul.GetByName(oldname);
+            if (module == null)
+            {
+                CommInfo.mRecvInfo2701.XYM = ERetCode.failed;
+                return ERetCode.failed;
+            }
             // A rename deletes the old module file first; otherwise both names would stay on disk.
             if (newname!=oldname)//修改了模块名称，先删除原来的
             {
                 LocalIOControl.DeleModule(appname, flow.FlowID,oldname);
             }
             LocalIOControl.SaveModule(appname, flow.FlowID, newname,xmlinfo);
-            // The in-memory module is still found by its old name, so this lookup must run before
-            // ModulName is changed.
-            CData_Modul module = flow.DataContainer_Modul.GetByName(oldname);
             module.ModulName = newname;
             module.XMLString = xmlinfo;
             CommInfo.mRecvInfo2701.XYM = ERetCode.success;

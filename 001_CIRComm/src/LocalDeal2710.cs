@@ -91,6 +91,12 @@ namespace CIRComm
             appname = CommInfo.mSendInfo2710.appname;
             flowname = CommInfo.mSendInfo2710.flowname;
             appobject = LocalDealGlobal.CIRData.GetDataObject_App(appname);
+            if (appobject == null)
+            {
+                CommInfo.mRecvInfo2710.XYM = ERetCode.failed;
+                CommInfo.mRecvInfo2710.retmsg = "应用" + appname + "不存在";
+                return;
+            }
             AddFlow();
         }
 

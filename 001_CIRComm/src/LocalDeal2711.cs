@@ -83,6 +83,12 @@ namespace CIRComm
 
             //查找对应应用
             appobject = LocalDealGlobal.CIRData.GetDataObject_App(appname);
+            if (appobject == null)
+            {
+                CommInfo.mRecvInfo2711.XYM = ERetCode.failed;
+                CommInfo.mRecvInfo2711.retmsg = "查找对应的应用信息失败";
+                return;
+            }
 
             DeleteFlow();
         }

@@ -25,12 +25,17 @@ namespace CIRComm
                 CommInfo.mRecvInfo2722.retmsg = "查找对应流程信息失败";
                 return;
             }
-            // The file is renamed on disk before the in-memory module is renamed. A missing
-            // oldmodulname makes module null on the next step, after the file has already been
-            // renamed.
+            // The module is looked up first, then the file is renamed on disk before the
+            // in-memory module is renamed.
+            CData_Modul module = flow.DataContainer_Modul.GetByName(oldmodulname);
+            if (module == null)
+            {
+                CommInfo.mRecvInfo2722.XYM = ERetCode.failed;
+                CommInfo.mRecvInfo2722.retmsg = "查找对应模块信息失败";
+                return;
+            }
             LocalIOControl.RenameModule(appname, flow.FlowID, oldmodulname, newmodulname);
           
-            CData_Modul module = flow.DataContainer_Modul.GetByName(oldmodulname);
             module.ModulName = newmodulname;
            
             // The flow file lists modules by name, so it is rewritten to hold the new name.

@@ -106,9 +106,9 @@ namespace CIRComm
                 if (!String.IsNullOrEmpty(flowList[i]))
                 {
                     string oldfileinfo = LocalIOControl.ReadFlowConf(app.AppName, Int32.Parse(flowList[i]));
-                    // Every listed flow file must parse, or reading FlowName fails.
+                    // A listed flow file that does not parse is treated as holding a different name.
                     CData_Flow oldinnerflow = LocalDealGlobal.CIRData.ParFlowFile.ConvertFromXML(oldfileinfo);
-                    if (flow.FlowName == oldinnerflow.FlowName)
+                    if (oldinnerflow != null && flow.FlowName == oldinnerflow.FlowName)
                     {
                         revProNameFlag = 1;
                         break;

@@ -180,7 +180,16 @@ namespace CIRComm
             catch
             {
                 Thread.Sleep(99);
-                LocalIOControl.Log(msg); ;
+                try
+                {
+                    using (StreamWriter sw = new StreamWriter(logfilename, true))
+                    {
+                        sw.WriteLine(msgstr);
+                    }
+                }
+                catch
+                {
+                }
             }
 
         }

@@ -12,11 +12,12 @@ namespace CIRComm
             try
             {
                 FileInfo objInFille = new FileInfo(PathFile);
-                if (objInFille.Exists)
+                FileInfo objTmpFile = new FileInfo(PathFile + ".tmp");
+                if (objTmpFile.Exists)
                 {
-                    objInFille.Delete();
+                    objTmpFile.Delete();
                 }
-                FileStream fileStream = (FileStream)objInFille.AppendText().BaseStream;
+                FileStream fileStream = (FileStream)objTmpFile.AppendText().BaseStream;
                 StreamWriter objWriteAppXmlFile = new StreamWriter(fileStream, Encoding.Default);
                 if (flag == EncryFlag.yes)
                 {
@@ -30,6 +31,14 @@ namespace CIRComm
                 if (objWriteAppXmlFile != null)
                 {
                     objWriteAppXmlFile.Dispose();
+                }
+                if (objInFille.Exists)
+                {
+                    File.Replace(objTmpFile.FullName, objInFille.FullName, null);
+                }
+                else
+                {
+                    objTmpFile.MoveTo(objInFille.FullName);
                 }
 
                 return 0;

@@ -445,26 +445,32 @@ namespace CIRComm
             // empty fields.
             string logMsg = string.IsNullOrEmpty(Password) ? SendMsg : SendMsg.Replace("|" + Password + "|", "|******|");
             LocalIOControl.Log("交易请求报文:【" + logMsg + "】");
-            if (0 > SocketSendMsg())
+            try
             {
-                return false;
+                if (0 > SocketSendMsg())
+                {
+                    return false;
+                }
+                if (0 > SocketRecvMsg())
+                {
+                    return false;
+                }
+                LocalIOControl.Log("交易响应报文:【" + RecvMsg + "】");
+
+                // Reply layout: field 1 is the result code (0 means success), field 2 the message,
+                // field 3 the record count, and the body follows the eighth '|'. int.Parse throws if
+                // field 1 or field 3 is not numeric.
+                mRetCode = int.Parse(PubBase.base_GetValue(RecvMsg, '|', 1));
+                mRetMsg = PubBase.base_GetValue(RecvMsg, '|', 2);
+                mRetCount = int.Parse(PubBase.base_GetValue(RecvMsg, '|', 3));
+                mRecvBody = RecvMsg.Substring(PubBase.base_GetCharPos(RecvMsg, '|', 8) + 1);
             }
-            if (0 > SocketRecvMsg())
+            finally
             {
-                return false;
+                // The socket is closed on every path once connected, whether the exchange
+                // succeeded, failed or threw.
+                SocketDisConnect();
             }
-            LocalIOControl.Log("交易响应报文:【" + RecvMsg + "】");
-
-            // Reply layout: field 1 is the result code (0 means success), field 2 the message,
-            // field 3 the record count, and the body follows the eighth '|'. int.Parse throws if
-            // field 1 or field 3 is not numeric.
-            mRetCode = int.Parse(PubBase.base_GetValue(RecvMsg, '|', 1));
-            mRetMsg = PubBase.base_GetValue(RecvMsg, '|', 2);
-            mRetCount = int.Parse(PubBase.base_GetValue(RecvMsg, '|', 3));
-            mRecvBody = RecvMsg.Substring(PubBase.base_GetCharPos(RecvMsg, '|', 8) + 1);
-
-            // The socket is closed only on this path, after the reply has been parsed.
-            SocketDisConnect();
 
             return true;
         }

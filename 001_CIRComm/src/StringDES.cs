@@ -13,7 +13,12 @@ namespace CIRComm
         public static string GenerateKey()
         {
             DESCryptoServiceProvider desCrypto = (DESCryptoServiceProvider)DES.Create();
-            return ASCIIEncoding.ASCII.GetString(desCrypto.Key);
+            byte[] key = desCrypto.Key;
+            for (int i = 0; i < key.Length; i++)
+            {
+                key[i] &= 0x7F;
+            }
+            return ASCIIEncoding.ASCII.GetString(key);
         }  
 
         //DES加密符串  

@@ -139,39 +139,38 @@ namespace CIRData
             {
                 //中控
                 CData_CtlNode ctlnode = new CData_CtlNode(this);
-                // The sample nodes go straight into the list, skipping Add. They keep CtlID 0 and
-                // no generated IDs.
+                // The sample nodes go through Add, so each one gets a generated CtlID.
                 ctlnode.Name = "emnode";               
-                mList.Add(ctlnode);
+                Add(ctlnode);
 
                 //服务器1
                 ctlnode = new CData_CtlNode(this);
                 ctlnode.Name = "server1";
-                mList.Add(ctlnode);
+                Add(ctlnode);
                 //服务器2
                 ctlnode = new CData_CtlNode(this);
                 ctlnode.Name = "server2";
-                mList.Add(ctlnode);
+                Add(ctlnode);
 
                 //管控服务器1的管理员
                 ctlnode = new CData_CtlNode(this);
                 ctlnode.Name = "magent11";
-                mList.Add(ctlnode);
+                Add(ctlnode);
 
                 //管控服务器2的管理员
                 ctlnode = new CData_CtlNode(this);
                 ctlnode.Name = "magent12";
-                mList.Add(ctlnode);
+                Add(ctlnode);
 
                 //作业执行代理
                 ctlnode = new CData_CtlNode(this);
                 ctlnode.Name = "sagent111";
-                mList.Add(ctlnode);
+                Add(ctlnode);
 
                 //作业执行代理
                 ctlnode = new CData_CtlNode(this);
                 ctlnode.Name = "sagent112";
-                mList.Add(ctlnode);
+                Add(ctlnode);
             }
             mOptionState = EOptionState.ostOpen;
             return mList;

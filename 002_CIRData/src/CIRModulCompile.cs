@@ -94,7 +94,7 @@ namespace CIRData
             // the messages, index 3 is the day, 4 the month and 5 the weekday. For example, "0 0 0
             // -1 * 1,3" means weekly on days 1 and 3.
             String[] period = tempPeriod.value.Split(new string[] { " " }, StringSplitOptions.RemoveEmptyEntries);
-            bool checkFlag = false;
+            bool checkFlag = true;
             if (period.Length == 6)
             {
                 //每周
@@ -165,7 +165,7 @@ namespace CIRData
 
                             //每周
                         }
-                        else
+                        if (flow == 2 && checkFlag)
                             if (period[4].Trim().Equals("*"))
                             {
                                 checkFlag = true;
@@ -185,9 +185,9 @@ namespace CIRData
                                             checkFlag = false;
                                             break;
                                         }
-                                        mErrInfoContainer.Add(mFlowModul, lineNo, EComileInfoType.Error, "period属性计划月份格式错误,请在1-12之间选择");
                                         if (i > 12 || i < 1)
                                         {
+                                            mErrInfoContainer.Add(mFlowModul, lineNo, EComileInfoType.Error, "period属性计划月份格式错误,请在1-12之间选择");
                                             checkFlag = false;
                                             break;
                                         }
@@ -379,7 +379,10 @@ namespace CIRData
                             jobobject.Period = period;
                             // The period is validated only when it differs from the inherited
                             // value.
-                            CheckPeriod(period, getnline(NodeProp[i]));
+                            if (!CheckPeriod(period, getnline(NodeProp[i])))
+                            {
+                                HasErr = true;
+                            }
                         }
                     }
                     else if (strType == "jobdesc")

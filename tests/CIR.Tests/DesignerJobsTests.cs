@@ -339,6 +339,11 @@ namespace CIR.Tests
             cir.CIRCompile.CompileModulCodeToTree(main);
             cir.CIRCompile.CompileFlow(flow);
             Assert.True(ErrorCount(cir, flow) > 0);
+            // A period whose month is outside 1-12 is an error too.
+            main.XMLString = good.Replace("<progname>extract.sh</progname>", "<progname>extract.sh</progname><period>0 0 0 1 13 *</period>");
+            cir.CIRCompile.CompileModulCodeToTree(main);
+            cir.CIRCompile.CompileFlow(flow);
+            Assert.True(ErrorCount(cir, flow) > 0);
 
             main.XMLString = good;
             cir.CIRCompile.CompileModulCodeToTree(main);

@@ -54,7 +54,7 @@ namespace WELVEMEX
                 // every item whose text equals the value is marked selected.
                 this.Items.Cast<CIRComboBoxItem>().ToList().ForEach(c =>
                    {
-                       c.IsSelected = c.Content.ToString() == setvalue;
+                       c.IsSelected = c.Content != null && c.Content.ToString() == setvalue;
                    });
             }
             get
@@ -67,7 +67,7 @@ namespace WELVEMEX
                 }
                 else
                 {
-                    return (this.SelectedItem as CIRComboBoxItem).Content.ToString();
+                    return System.Convert.ToString((this.SelectedItem as CIRComboBoxItem).Content);
                 }
             }
         }
@@ -123,10 +123,11 @@ namespace WELVEMEX
         public void DataBindWithAllStruct<T>(List<T> tList, string displayText)
         {
 
-            // Same as DataBindWithTitle, but it reads a public field rather than a property and
-            // does not update mTitle.
+            // Same as DataBindWithTitle with the title "全部", but it reads a public field rather
+            // than a property.
             this.ItemsSource = null;
             this.Items.Clear();
+            this.mTitle = "全部";
 
             CIRComboBoxItem item = new CIRComboBoxItem();
             item.Content = "全部";

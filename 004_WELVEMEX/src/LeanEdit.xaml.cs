@@ -226,8 +226,8 @@ namespace WELVEMEX
         private void Quote_Click(object sender, RoutedEventArgs e)
         {
             //获取当前记录
-            CData_Job job = selectionModulesJobList.SelectedItem as CData_Job;
-            // The job comes from the grid's selected row, not from the clicked link's Tag.
+            CData_Job job = (sender as Hyperlink).Tag as CData_Job;
+            // The job comes from the clicked link's Tag, not from the grid's selected row.
             if (job == null)
                 return;
 

@@ -22,6 +22,8 @@ namespace WELVEMEX
         private ObservableCollection<JobOstr> mShowCurrJobOstrList = new ObservableCollection<JobOstr>();
         private ObservableCollection<OstrUser> mShowOstrUserList = new ObservableCollection<OstrUser>();
         private bool mIsReadOnly = false;
+        private List<string> mOriginalOstrNames = new List<string>();
+        private bool mSaved = false;
 
         /// <summary>
         /// Write-only; each branch sets every affected control, so setting false after true fully
@@ -74,6 +76,29 @@ namespace WELVEMEX
             CData_App app = CIRData.GetDataObject_App(mOstrTran.Job.AppName);
             mCDataContainer_OstrInfo = app.CtlNode.DataContainer_OstrInfo;
             InitGrid();
+            Closed += OstrEdit_Closed;
+        }
+
+        private void OstrEdit_Closed(object sender, EventArgs e)
+        {
+            if (mSaved)
+            {
+                return;
+            }
+            foreach (JobOstr j in mShowCurrJobOstrList)
+            {
+                if (!mOriginalOstrNames.Contains(j.OstrName) && mCDataContainer_OstrInfo.GetByName(j.OstrName) != null)
+                {
+                    mCDataContainer_OstrInfo.DelUserOstr(j.OstrName, mOstrTran.Job.FlowName, mOstrTran.Job.Name);
+                }
+            }
+            foreach (string name in mOriginalOstrNames)
+            {
+                if (!mShowCurrJobOstrList.Any(t => t.OstrName == name) && mCDataContainer_OstrInfo.GetByName(name) != null)
+                {
+                    mCDataContainer_OstrInfo.AddOstr(name, mOstrTran.Job.FlowName, mOstrTran.Job.Name);
+                }
+            }
         }
 
         private void InitGrid()
@@ -81,6 +106,7 @@ namespace WELVEMEX
             CopyToCollection(mShowList,mCDataContainer_OstrInfo.List);
             AppOstrGrid.DataContext = mShowList;
             JobOstrConvertFrom();
+            mOriginalOstrNames = mShowCurrJobOstrList.Select(t => t.OstrName).ToList();
             JobOstrGrid.DataContext = mShowCurrJobOstrList;
             OstrLeanJobGrid.DataContext = mShowOstrUserList;
             if (mShowCurrJobOstrList.Count > 0)
@@ -227,7 +253,7 @@ namespace WELVEMEX
             }
             mShowCurrJobOstrList.Add(new JobOstr(data.OstrName));
             // Records this job as a user of the resource at once, though the job's own OstrInfo
-            // string changes only when OK is pressed; cancelling leaves the user entry recorded.
+            // string changes only when OK is pressed; closing without OK removes the user entry again.
             mCDataContainer_OstrInfo.AddOstr( data.OstrName, mOstrTran.Job.FlowName, mOstrTran.Job.Name);
             // The list is reloaded from the container so the first tab reflects its current
             // contents.
@@ -241,7 +267,10 @@ namespace WELVEMEX
             // Relies on the Tag name matching at most one row; SingleOrDefault throws if two rows
             // share the name.
             mShowCurrJobOstrList.Remove(mShowCurrJobOstrList.SingleOrDefault(t => t.OstrName == hypList.Tag.ToString()));
-            mCDataContainer_OstrInfo.DelUserOstr(data.OstrName, mOstrTran.Job.FlowName, mOstrTran.Job.Name);
+            if (data != null)
+            {
+                mCDataContainer_OstrInfo.DelUserOstr(data.OstrName, mOstrTran.Job.FlowName, mOstrTran.Job.Name);
+            }
             // Removes this job from the users panel only if it is listed there; a null result
             // makes Remove return false.
             mShowOstrUserList.Remove(mShowOstrUserList.SingleOrDefault(t => (t.JobName == mOstrTran.Job.Name && t.FlowName == mOstrTran.Job.FlowName && t.AppName == mOstrTran.Job.AppName)));
@@ -276,6 +305,7 @@ namespace WELVEMEX
         {
             // Only OK writes the edited list back to the transfer object.
             mOstrTran.OstrInfo = JobOstrConvertTo();
+            mSaved = true;
             Close();
         }
 

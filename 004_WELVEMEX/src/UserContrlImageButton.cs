@@ -44,9 +44,10 @@ namespace WELVEMEX
         }
         private void UserContrlToolButton_Click(object sender, EventArgs e)
          {
-             // Every call to SetWait(true) is matched by SetWait(false); an exception thrown by
-             // Run would skip the reset.
+             // Every call to SetWait(true) is matched by SetWait(false), even when Run throws.
              CIRPub.CIRApplication.SetWait(true, sender);
+             try
+             {
              if (mICommand != null)
              {
                  mICommand.Run();
@@ -72,7 +73,11 @@ namespace WELVEMEX
                          this.ToolTip = NoSelectedTooltip;
                  }
              }
+             }
+             finally
+             {
              CIRPub.CIRApplication.SetWait(false, sender);
+             }
          }
    
         #endregion
@@ -127,10 +132,15 @@ namespace WELVEMEX
                 {
                     // A disabled button shows a grayscale copy of the original image; mSource is
                     // kept so that enabling again restores the colour image.
+                    if (!(mSource is BitmapSource))
+                    {
+                        mImage.Source = mSource;
+                        this.IsEnabled = false;
+                        return;
+                    }
                     FormatConvertedBitmap myConvertedBitmap = new FormatConvertedBitmap();
                     myConvertedBitmap.BeginInit();
-                    // This cast throws unless the source is a BitmapSource, and a null source
-                    // fails here too.
+                    // The source is known to be a BitmapSource here.
                     myConvertedBitmap.Source = (BitmapSource)mSource;
                     myConvertedBitmap.DestinationFormat = PixelFormats.Gray32Float;
                     myConvertedBitmap.EndInit();

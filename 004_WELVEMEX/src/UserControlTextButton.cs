@@ -37,8 +37,8 @@ namespace WELVEMEX
             }
             get
             {
-                // Throws if no Source was ever set, because Content is then null.
-                return text.Content.ToString();
+                // Returns an empty string if no Source was ever set, because Content is then null.
+                return text.Content == null ? string.Empty : text.Content.ToString();
             }
 
         }

@@ -100,7 +100,7 @@ namespace Designer
     [TypeConverter(typeof(JobSpellingConverter))]
     public class SpellingCycle : SpellingIntBase
     {
-        [Description("属性标志")]
+        [Description("属性标志"), ReadOnly(false)]
         public override EValueFlag Flag
         {
             get

@@ -219,10 +219,11 @@ namespace Designer
                 CDataContainer_Modul dc = job.Parent.Parent.Parent;
                 CData_Modul modul = dc.GetByName(job.Name);
 
-                // Shows a message but does not return, so the call below still receives null.
+                // Shows a message and returns when the named module does not exist.
                 if (modul == null)
                 {
                     CIRPub.CIRMessageBox.ShowInfo("不存在模块" + job.Name);
+                    return;
                 }
                 Global.MainForm.MAvalonDockCtl.ShowModulDesignerJobRelation(modul);
             }

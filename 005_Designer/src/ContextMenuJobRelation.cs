@@ -101,9 +101,9 @@ namespace Designer
                 CData_Modul nextmodul = datacontainer.GetByName(job.Name);
                 if (nextmodul == null)
                 {
-                    // Shows a notice when no module matches, then still calls
-                    // ShowModulDesignerJobRelation with null.
+                    // Shows a notice when no module matches and opens nothing.
                     CIRMessageBox.ShowInfo("不存在模块" + job.Name);
+                    return;
                 }
                 Global.MainForm.MAvalonDockCtl.ShowModulDesignerJobRelation(nextmodul);
             }

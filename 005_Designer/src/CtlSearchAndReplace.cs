@@ -304,10 +304,12 @@ namespace Designer
                 if (mAllModulList.IndexOf(CurrModul) <= 0)
                     tempModul = mAllModulList[0];
             }
-            else if (tempcontent.MDataModul != CurrModul)//当前选择模块改变
+            else if (tempcontent.MDataModul != CurrModul && mAllModulList.Contains(tempcontent.MDataModul))//当前选择模块改变
             {
                 tempModul = tempcontent.MDataModul;
             }
+            if (!mAllModulList.Contains(tempModul))
+                tempModul = mAllModulList[0];
             // When the module changes, the search restarts from that module's caret, or from 0 if
             // it has no open editor.
             if (CurrModul != tempModul)//改动的当前模块

@@ -154,6 +154,7 @@ namespace Designer
             }
         }
 
+        [ReadOnly(false)]
         public Boolean 是否子流程
         {
             get

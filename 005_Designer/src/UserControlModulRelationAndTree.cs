@@ -257,11 +257,11 @@ namespace Designer
                             CDataContainer_Modul dc = job.Parent.Parent.Parent;
                             CData_Modul modul = dc.GetByName(job.Name);
 
-                            // The message box does not return early, so the show call below still
-                            // runs with a null module.
+                            // When no module matches, the message box is shown and nothing opens.
                             if (modul == null)
                             {
                                 CIRPub.CIRMessageBox.ShowInfo("不存在模块" + job.Name);
+                                return;
                             }
                             Global.MainForm.MAvalonDockCtl.ShowModulDesignerJobRelation(modul);
                         }

@@ -38,6 +38,10 @@ namespace Designer
             {
                 return false;
             }
+            if (para.ParaName != modiobject.ParaName && GetByName(para.ParaName) != null)
+            {
+                return false;
+            }
             int
                 index = mShowList.IndexOf(modiobject);
             // Removing and reinserting at the same index raises collection events, so the grid

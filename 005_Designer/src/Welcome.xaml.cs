@@ -116,9 +116,10 @@ namespace Designer
                                 CData_App appData = Global.CIRData.DataContainer_App.GetByName(flowData.InitAppName);
                                 if (appData == null)
                                 {
-                                    // A flow whose app is unknown ends the whole loop for this
-                                    // node, so later flows from it are not loaded.
-                                    break;
+                                    // A flow whose app is unknown is skipped, but the index
+                                    // still advances.
+                                    count2++;
+                                    continue;
                                 }
                                 appData.DataContainer_Flow.Add(flowData);
 

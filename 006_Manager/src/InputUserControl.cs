@@ -235,9 +235,9 @@ namespace Manager
         void mBtnBrowse_Click(object sender, RoutedEventArgs e)
         {
 
+            filePath = string.Empty;
             OpenDocument();
-            // A cancelled dialog leaves filePath as it was, so after an earlier successful browse
-            // this line rereads and reloads the previous file.
+            // A cancelled dialog leaves filePath empty, so nothing is reread or reloaded.
             if (string.IsNullOrEmpty(filePath))
                 return;
 
@@ -324,6 +324,8 @@ namespace Manager
         void bgWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             IsInputting = false;
+            if (e.Error != null)
+                CIRMessageBox.ShowAlert(e.Error.Message);
         }
 
         void bgWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -416,6 +418,7 @@ namespace Manager
                     }
                     catch
                     {
+                        throw;
                     }
                     break;
 
@@ -459,6 +462,7 @@ namespace Manager
                     }
                     catch
                     {
+                        throw;
                     }
                     break;
             }

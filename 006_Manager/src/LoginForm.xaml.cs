@@ -220,8 +220,8 @@ namespace Manager
             //Debug模式
             if (mLoginTypeComboBox.SelectedIndex == 1)
             {
-                mLoginUser.Text = "admin";
-                mLoginPassword.Password = "admin";
+                mLoginUser.Text = "";
+                mLoginPassword.Password = "";
                 mEMIP.Text = "";
                 mEMPort.Text = "18581";
             }

@@ -82,6 +82,8 @@ namespace Manager.OptionPage
                             // item to show.
                             if (tempDGIndex == -1) tempDGIndex = 0;
                             dataGrid.SelectedIndex = tempDGIndex;
+                            if (mSelectedItem != null && mSelectedItem.IsEncryption)
+                                cboIsEncry.IsEnabled = false;
                             break;
                         }
                     case EDealType.other:
@@ -347,6 +349,17 @@ namespace Manager.OptionPage
             catch (Exception ex)
             {
                 CIRMessageBox.ShowError(string.Format("更新后台失败,原因:{0}", ex.Message));
+                if (DealType == EDealType.add)
+                    SelectedSvr.DataContainer_CtlNodePara.List.Remove(mSelectedItem);
+                if (DealType == EDealType.edit)
+                {
+                    SelectedSvr.DataContainer_CtlNodePara.List.Remove(mSelectedItem);
+                    mSelectedItem.ParaName = oldName;
+                    mSelectedItem.ParaValue = oldValue;
+                    mSelectedItem.IsEncryption = oldPa;
+                    mSelectedItem.Type = oldType;
+                    ctlNode.DataContainer_CtlNodePara.List.Add(mSelectedItem);
+                }
                 return false;
             }
 
@@ -379,6 +392,7 @@ namespace Manager.OptionPage
                 catch (Exception ex)
                 {
                     CIRMessageBox.ShowError(string.Format("更新后台失败,原因:{0}", ex.Message));
+                    mPreNode.DataContainer_CtlNodePara.List.Add(mSelectedItem);
                     return false;
                 }
 

@@ -137,8 +137,7 @@ namespace Manager.OptionPage
                 return;
             }
 
-            // int.Parse throws on empty or non-numeric text. OnSave checks the other boxes with
-            // IsValidInput first, but txtMaxLimit is not among those checks.
+            // int.Parse throws on empty or non-numeric text, so OnSave checks every box first.
             mSelectedItem.ResetErrorInterval = int.Parse(this.txtErrRunInterval.Text);
             mSelectedItem.HisSaveDays = int.Parse(this.txtHisSaveDays.Text);
             mSelectedItem.LogSaveDays = int.Parse(this.txtLogSaveDays.Text);
@@ -199,8 +198,8 @@ namespace Manager.OptionPage
                 return true;
             }
 
-            // SetData has already changed the node in memory, so after a failure here the local
-            // values differ from the server until the page reloads.
+            // SetData has already changed the node in memory; OnSave restores the previous values
+            // after a failure here.
             CIRMessageBox.ShowError(string.Format("更新后台失败,原因:{0}", CommInfo.mRecvInfo8001.retmsg));
             return false;
         }
@@ -236,6 +235,25 @@ namespace Manager.OptionPage
                 CIRMessageBox.ShowAlert(this.txtTimeInterval.ErrorMessage);
                 return false;
             }
+            // SetData parses every box as a number, so a box that does not parse is refused here.
+            foreach (CIRTextBox box in new CIRTextBox[] { this.txtErrRunInterval, this.txtHisSaveDays, this.txtLogSaveDays, this.txtTimeInterval, this.txtMaxLimit })
+            {
+                int number;
+                if (!int.TryParse(box.Text, out number))
+                {
+                    box.IsValidInput = false;
+                    CIRMessageBox.ShowAlert(box.ErrorMessage);
+                    return false;
+                }
+            }
+
+            // The values before the edit, put back if the server refuses it.
+            CData_CtlNode oldNode = this.cboNodeName.SelectedCIRItem as CData_CtlNode;
+            int oldErr = oldNode.ResetErrorInterval;
+            int oldHis = oldNode.HisSaveDays;
+            int oldLog = oldNode.LogSaveDays;
+            int oldScan = oldNode.ScanProcInterval;
+            int oldMax = oldNode.MaxLimit;
 
             // SetData runs only after every check passes, so nothing is changed in memory while
             // input is still invalid.
@@ -247,6 +265,11 @@ namespace Manager.OptionPage
 
             if (!UpdateServer())
             {
+                oldNode.ResetErrorInterval = oldErr;
+                oldNode.HisSaveDays = oldHis;
+                oldNode.LogSaveDays = oldLog;
+                oldNode.ScanProcInterval = oldScan;
+                oldNode.MaxLimit = oldMax;
                 return false;
             }
 
@@ -279,6 +302,8 @@ namespace Manager.OptionPage
                     break;
                 case "cancel":
                     DealType = EDealType.other;
+                    mSelectedItem = dataGrid.SelectedItem as CData_CtlNode;
+                    LoadData();
                     break;
             }
         }

@@ -119,6 +119,7 @@ namespace Manager
         List<CIRTreeViewItem> mLocalItems;  //本地树结点集合
 
         BackgroundWorker bgWorker;  //后台工作对象
+        CData_CtlNode mLoadingNode = null;  //后台正在加载的服务器结点
 
         /// <summary>
         /// 构造函数
@@ -146,9 +147,10 @@ HorizontalAlignment.Center };
             this.Content = mTree;
 
             // Result stays null when DoWork did not get an OK return code.
-            if (e.Result == null)
+            if (e.Error != null || e.Result == null)
             {
                 CIRMessageBox.ShowError("后台通讯失败,无法加载数据...");
+                if (mLoadingNode != mSvrNode) LoadTree();
                 return;
             }
             string flowsinfo = e.Result.ToString();
@@ -158,12 +160,13 @@ HorizontalAlignment.Center };
                 // The subtree is cached so that LoadTree can reuse it the next time this server is
                 // selected.
                 mLocalItems.Add(item);
-                mTree.Items.Add(item);
+                if (mLoadingNode == mSvrNode) mTree.Items.Add(item);
             }
             else
             {
                 CIRMessageBox.ShowError("后台通讯失败,加载数据异常...");
             }
+            if (mLoadingNode != mSvrNode) LoadTree();
         }
 
         void bgWorker_DoWork(object sender, DoWorkEventArgs e)
@@ -208,9 +211,10 @@ HorizontalAlignment.Center };
             }
 
             // If a load is already running, no new request is made, but the animation is still
-            // shown; the running load adds its own server's subtree when it finishes.
+            // shown; when the running load finishes, the current server is requested.
             if (!bgWorker.IsBusy)
             {
+                mLoadingNode = mSvrNode;
                 bgWorker.RunWorkerAsync(mSvrNode);
             }
             this.Content = ani;
@@ -219,9 +223,9 @@ HorizontalAlignment.Center };
         private CIRTreeViewItem LoadNodes(string flowsinfo)
         {
             //创建树服务器结点
-            CIRTreeViewItem treeNode_Svr = new CIRTreeViewItem(SImageManager.ImageManager.CtlNodePicture(ECtlNode.Server).Source, mSvrNode.Name,true);
+            CIRTreeViewItem treeNode_Svr = new CIRTreeViewItem(SImageManager.ImageManager.CtlNodePicture(ECtlNode.Server).Source, mLoadingNode.Name,true);
             treeNode_Svr.IsExpanded = true;
-            treeNode_Svr.Tag = mSvrNode;
+            treeNode_Svr.Tag = mLoadingNode;
             treeNode_Svr.ToolTip = "服务器结点:" + treeNode_Svr.ToolTip;
             treeNode_Svr.CheckClick += new EventHandler(node_CheckClick);
 

@@ -174,7 +174,11 @@ namespace Manager
         /// </summary>
         private void bgWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (!e.Cancelled)
+            if (e.Error != null)
+            {
+                CIRMessageBox.ShowInfo("导出失败:" + e.Error.Message);
+            }
+            else if (!e.Cancelled)
             {
                 MessageBoxResult p = CIRMessageBox.ShowConfirm("导出完成!是否打开文件位置?");
                 if (p == MessageBoxResult.Yes)
@@ -291,7 +295,6 @@ namespace Manager
                 }
                 bgWorker.ReportProgress(100,"导出完毕!");
             }
-            catch (Exception){}
             finally
             {
                 if (sw!=null)

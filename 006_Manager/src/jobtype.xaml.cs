@@ -72,6 +72,7 @@ namespace Manager
 
                             dataGrid.IsEnabled = true;
                             dataGrid.SelectedIndex = tempDGIndex;
+                            LoadData();
                         }
                         break;
                     case EDealType.edit:
@@ -410,7 +411,14 @@ namespace Manager
                 // When the push fails, an added item is removed and an edited item gets its
                 // backed-up values back. The method still returns true, so the page returns to the
                 // other state.
-                if (!UpdateServer())
+                bool updated = false;
+                try
+                {
+                    updated = UpdateServer();
+                }
+                finally
+                {
+                if (!updated)
                 {
                     //恢复
                     if (DealType == EDealType.add)
@@ -438,6 +446,7 @@ namespace Manager
                         mSelectedItem.TypeName = TypeName;
                     }
                   
+                }
                 }
             }
             catch (Exception e)
@@ -475,6 +484,7 @@ namespace Manager
                 }
                 catch (Exception e)
                 {
+                    mJobTypeContainer.Add(mSelectedItem);
                     CIRMessageBox.ShowError(string.Format("更新后台失败,原因:{0}", e.Message));
                     return false;
                 }

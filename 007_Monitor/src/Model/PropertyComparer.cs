@@ -39,7 +39,7 @@ namespace Monitor.Model
             MemberExpression accessPropertyExpression = Expression.Property(parameterExpression, propertyInfo);
 
             //create the target function
-            getPropertyValueFunc = Expression.Lambda<Func<T, object>>(accessPropertyExpression, parameterExpression).Compile();
+            getPropertyValueFunc = Expression.Lambda<Func<T, object>>(Expression.Convert(accessPropertyExpression, typeof(object)), parameterExpression).Compile();
         }
 
         #region IEqualityComparer<T> Members

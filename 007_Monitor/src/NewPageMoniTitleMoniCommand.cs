@@ -23,6 +23,10 @@ namespace Monitor
                 return;
             }
             MoniWindowBase mwb = cirMdiChild.GetCurrPage();
+            if (mwb == null)
+            {
+                return;
+            }
 
             // The filter depends on the source page: a flow gives app and flow name, an app gives
             // app name only, and a module gives module name only.

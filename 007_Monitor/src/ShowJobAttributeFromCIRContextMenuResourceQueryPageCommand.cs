@@ -77,6 +77,10 @@ namespace Monitor
                 {
                     return null;
                 }
+                if (modul.DataContainer_Job.SelectedJob == null)
+                {
+                    return null;
+                }
                 window = new JobAttributeDialogWindow(modul.DataContainer_Job.SelectedJob);
             }
             

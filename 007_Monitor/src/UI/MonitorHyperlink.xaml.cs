@@ -37,7 +37,7 @@ namespace Monitor.UI
         {
             // Runs after the text field is set, so the constructor's text shows on first display.
             mHyperlink = new Hyperlink(new Run(text));
-            this.Content = mHyperlink;
+            this.Content = new System.Windows.Controls.TextBlock(mHyperlink);
         }
 
         public MonitorHyperlink()

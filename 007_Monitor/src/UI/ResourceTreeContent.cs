@@ -139,7 +139,11 @@ namespace Monitor.UI
             // resource tree instead of being rebuilt.
             if (flow == null)
             {
-                Global.MainForm.MResourceTree.tree.RootNode.Items.Remove(parentnode);
+                var owner = parentnode.Parent as ItemsControl;
+                if (owner != null)
+                {
+                    owner.Items.Remove(parentnode);
+                }
                 return;
             }
 
@@ -151,8 +155,11 @@ namespace Monitor.UI
             string toolString = flow.FlowName + "\r\n备注：" + flow.Desc;
             parentnode.MTextBlock.Text = flow.FlowName;
            
-            CIRTreeViewItem node = AddOneNode(parentnode, flow.StartModul);
-            AddAllModulForFlow(node, flow.StartModul);
+            if (flow.StartModul != null)
+            {
+                CIRTreeViewItem node = AddOneNode(parentnode, flow.StartModul);
+                AddAllModulForFlow(node, flow.StartModul);
+            }
         }
 
         #endregion

@@ -263,7 +263,7 @@ namespace Monitor.UI
         /// <summary>
         /// When the task object is unchecked, its attribute boxes and their header are disabled and
         /// unchecked. Checking it again only re-enables them, so they stay unchecked. The page's
-        /// attribute list is not rebuilt here.
+        /// attribute list is rebuilt when they are cleared.
         /// </summary>
         private void SetStateJobCheckBoxes()
         {
@@ -281,6 +281,7 @@ namespace Monitor.UI
             {
                 mCheckBoxJob_All.IsChecked = mCheckBoxJobObject.IsChecked;
                 SetStateCheckBoxes(mCheckBoxJob_All.IsChecked.Value, mWrapPanelJobAttribute.Children);
+                SetJobPropertyInfos();
             }
         }
 

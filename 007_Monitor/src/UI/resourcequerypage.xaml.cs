@@ -295,8 +295,8 @@ namespace Monitor.UI
             foreach (var property in jobPropertyInfoList)
             {
                 // Each listed property is read again by name from the job's runtime type; a
-                // property whose value is null throws when converted to text.
-                input = job.GetType().GetProperty(property.Name).GetValue(job, null).ToString();
+                // property whose value is null is treated as empty text.
+                input = Convert.ToString(job.GetType().GetProperty(property.Name).GetValue(job, null));
                 if (MatchSearchText(input))
                 {
                     match = true;

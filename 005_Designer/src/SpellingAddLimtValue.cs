@@ -9,7 +9,7 @@ namespace Designer
     [TypeConverter(typeof(JobSpellingConverter))]//作业向导的属性表中，必须使用此属性，否则会有问题
     public class SpellingAddLimtValue : SpellingIntBase
     {
-        [Description("属性标志")]//在属性表中的描述信息
+        [Description("属性标志"), ReadOnly(false)]//在属性表中的描述信息
         public override EValueFlag Flag
         {
             get

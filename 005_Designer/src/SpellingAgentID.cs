@@ -49,7 +49,7 @@ using System.Windows;
         /// Each change writes the flag and agent name back into the job, so the job's AgentID stays
         /// in step with this editor.
         /// </summary>
-        [Description("属性标志")]
+        [Description("属性标志"), ReadOnly(false)]
         public override EValueFlag Flag
         {
             get

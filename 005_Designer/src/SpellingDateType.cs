@@ -15,7 +15,7 @@ namespace Designer
     [TypeConverter(typeof(JobSpellingConverter))]
     public class SpellingDateType : SpellingStringBase
     {
-        [System.ComponentModel.Description("属性标志")]
+        [System.ComponentModel.Description("属性标志"), ReadOnly(false)]
         public override EValueFlag Flag
         {
             set

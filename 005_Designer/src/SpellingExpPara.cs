@@ -14,7 +14,7 @@ namespace Designer
         /// <summary>
         /// 属性标志
         /// </summary>
-        [Description("属性标志")]
+        [Description("属性标志"), ReadOnly(false)]
         public override EValueFlag Flag
         {
             // Flag and Value both write the result back to the job at once, so the property grid

@@ -13,7 +13,7 @@ namespace Designer
     [TypeConverter(typeof(JobSpellingConverter))]
     public class SpellingIgnoreErr : SpellingStringBase
     {
-        [Description("属性标志")]
+        [Description("属性标志"), ReadOnly(false)]
         public override EValueFlag Flag
         {
             get

@@ -10,7 +10,7 @@ namespace Designer
     [TypeConverter(typeof(JobSpellingConverter))]
     public class SpellingLean : SpellingStringBase
     {
-        [Description("属性标志")]
+        [Description("属性标志"), ReadOnly(false)]
         public override EValueFlag Flag
         {
             get

@@ -6,7 +6,7 @@ namespace Designer
     [TypeConverter(typeof(JobSpellingConverter))]
     public class SpellingMaxNum : SpellingIntBase
     {
-        [Description("属性标志")]
+        [Description("属性标志"), ReadOnly(false)]
         public override EValueFlag Flag
         {
             get

@@ -15,7 +15,7 @@ namespace Designer
         /// <summary>
         /// 属性标志
         /// </summary>
-        [Description("属性标志")]
+        [Description("属性标志"), ReadOnly(false)]
         public override EValueFlag Flag
         {
             // Flag and Value both push the result straight into the job's Ostr, so the job always

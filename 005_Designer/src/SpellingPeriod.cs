@@ -22,7 +22,7 @@ namespace Designer
         /// <summary>
         /// 标志(0/1/2) = (新增任务/修改任务/删除任务)
         /// </summary>
-        [Description("属性标志")]
+        [Description("属性标志"), ReadOnly(false)]
         public override EValueFlag Flag
         {
             set

@@ -142,8 +142,9 @@ namespace Designer
                 CData_Modul modul = container.GetByName(job.Name);
                 if (modul == null)
                 {
-                    // After this message the call below still runs, with a null module.
+                    // The message is shown and no module is opened.
                     CIRPub.CIRMessageBox.ShowInfo("不存在模块" + job.Name);
+                    return;
                 }
                 Global.MainForm.MAvalonDockCtl.ShowModulDesignerJobRelation(modul);
 

@@ -129,9 +129,10 @@ namespace Monitor
                         CData_App cDataApp = Global.CIRData.DataContainer_App.GetByName(cDataFlow.InitAppName);
                         if (cDataApp == null)
                         {
-                            // A flow whose initial app is not found ends parsing for the rest of
-                            // this node's reply, not just this flow.
-                            break;
+                            // A flow whose initial app is not found is skipped, but the index
+                            // still advances.
+                            j++;
+                            continue;
                         }
                         cDataApp.DataContainer_Flow.Add(cDataFlow);
 

@@ -323,8 +323,8 @@ namespace Designer
 
             if (mLoginTypeComboBox.SelectedIndex == 1)
             {
-                mLoginUser.Text = "admin";
-                mLoginPassword.Password = "admin";
+                mLoginUser.Text = "";
+                mLoginPassword.Password = "";
                 mEMIP.Text = "";
                 mEMPort.Text = "18581";
             }

@@ -221,10 +221,10 @@ namespace Monitor
             //选择管理员监控模式
             if (this.mLoginTypeComboBox.SelectedIndex == 1)
             {
-                // Admin mode fills in default credentials and the default port, but leaves the IP
-                // for the user to enter.
-                this.mLoginUser.Text = "admin";
-                this.mLoginPassword.Password = "admin";
+                // Admin mode fills in the default port, but leaves the account and the IP for the
+                // user to enter.
+                this.mLoginUser.Text = "";
+                this.mLoginPassword.Password = "";
                 this.mEMIP.Text = "";
                 this.mEMPort.Text = "18581";
             }

@@ -543,7 +543,10 @@ namespace Manager
                     }
                     break;
                 case "cancel":
-                    DealType = EDealType.other; break;
+                    DealType = EDealType.other;
+                    mSelectedItem = dataGrid.SelectedItem as CData_CtlNode;
+                    LoadData();
+                    break;
                 default:
                     break;
             }

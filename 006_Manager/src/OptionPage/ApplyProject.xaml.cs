@@ -314,6 +314,8 @@ namespace Manager.OptionPage
                     break;
                 case "cancel":
                     DealType = EDealType.other;//切换到浏览状态
+                    mSelectedItem = dataGrid.SelectedItem as CData_App;
+                    LoadData();
                     break;
 
             }

@@ -1,4 +1,4 @@
-// Stand-in for AvalonDock written from this repo's callers (005_Designer): it is not the original
+// Stand-in for AvalonDock written from this repo's callers (Designer): it is not the original
 // library. The host of the panes; it keeps track of the active content and the active document.
 using System;
 using System.Windows;

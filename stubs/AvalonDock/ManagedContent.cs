@@ -1,4 +1,4 @@
-// Stand-in for AvalonDock written from this repo's callers (005_Designer): it is not the original
+// Stand-in for AvalonDock written from this repo's callers (Designer): it is not the original
 // library. The contents shown in the panes: documents and tool contents.
 using System;
 using System.ComponentModel;

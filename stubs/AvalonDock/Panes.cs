@@ -1,4 +1,4 @@
-// Stand-in for AvalonDock written from this repo's callers (005_Designer): it is not the original
+// Stand-in for AvalonDock written from this repo's callers (Designer): it is not the original
 // library. The panes: tab controls whose tabs are the contents.
 using System.Windows;
 using System.Windows.Controls;

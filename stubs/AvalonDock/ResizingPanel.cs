@@ -1,4 +1,4 @@
-// Stand-in for AvalonDock written from this repo's callers (005_Designer): it is not the original
+// Stand-in for AvalonDock written from this repo's callers (Designer): it is not the original
 // library. Lays out panes side by side or one above the other, with splitters between them.
 using System.Collections.Generic;
 using System.Windows;

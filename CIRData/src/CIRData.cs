@@ -1,257 +1,285 @@
-using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Xml;
+using System.Windows.Automation.Peers;
+
+using CIRPub;
+using CIRResources;
 
 namespace CIRData
 {
     /// <summary>
-    /// Syntax-only check. Only XmlException is caught and recorded in the shared container, so any
-    /// other exception reaches the caller.
+    /// Root of the editor's data model. It owns the control node, job type and application
+    /// containers, together with the compile and search results.
     /// </summary>
-    public class XMLCompile
+    public class CIRData
     {
-        /// <summary>
-        /// 对xml string进行语法检查
-        /// </summary>
-        /// <param name="XMLString"></param>
-        /// <returns>true 正常,false 异常</returns>
-        public bool Compile(string XMLString)
-        {
-            XmlDocument o = new XmlDocument();
-            try
-            {
-                o.LoadXml(XMLString);
-                return true;
-            }
-            catch (XmlException e)
-            {
-                // The cast picks the CData_Modul overload. The entry has no module and keeps the
-                // parser's line number.
-                mErrInfoContainer.Add((CData_Modul)null, e.LineNumber, EComileInfoType.Error, e.Message);
-                return false;
-            }
-        }
+        private CDataContainer_CtlNode mDataContainer_CtlNode;
+
+        private CDataContainer_JobType mDataContainer_JobType;
+
+        private CDataContainer_App mDataContainer_App;
+
+        //编译信息列表.
+        private CDataContainer_CompileErrInfo mCDataContainer_CompileErrInfo;
+
+        //搜索结果列表.
+        private CDataContainer_SearchResult mCDataContainer_SearchResult;
+
+        private CData_CompileInfo mCompileInfo;
+
+        private string mCIRName;
+
+        private CIRCompile mCIRCompile;
+
+        private CIRParCTLConfig mCIRParCTLConfig;
+
+        private CIRParFlowFile mCIRParFlowFile;
 
         /// <summary>
-        /// 对mModul中xml string进行语法检查
+        /// CIR Control Node container.        
         /// </summary>
-        /// <param name="mModul"></param>
-        /// <returns>true 正常,false 异常</returns>
-        public bool Compile(CData_Modul mModul)
+        public CDataContainer_CtlNode DataContainer_CtlNode
         {
-            // Same check as the string overload, but the error is recorded against the module so
-            // it can be cleared per module later.
-            XmlDocument o = new XmlDocument();
-            try
-            {
-                o.LoadXml(mModul.XMLString);
-                return true;
-            }
-            catch (XmlException e)
-            {
-                mErrInfoContainer.Add(mModul, e.LineNumber, EComileInfoType.Error, e.Message);
-                return false;
-            }
-        }
-
-        //结果集合
-        private CDataContainer_CompileErrInfo mErrInfoContainer;
-
-        //构造函数
-        public XMLCompile(CDataContainer_CompileErrInfo container)
-        {
-            mErrInfoContainer = container;
-        }
-
-    }
-
-    /// <summary>
-    /// Holds applications whose names and IDs must be unique. Add drops duplicates without
-    /// reporting them.
-    /// </summary>
-    public class CDataContainer_App
-    {
-        public EOptionState OptionState { get { return mOptionState; } }
-        public CIRData Parent { get { return mParent; } }
-        public List<CData_App> List { get { return mList; } }
-
-        //根据名称查对象
-        public CData_App GetByName(string name)
-        {
-            return mList.FirstOrDefault(c => c.AppName == name);
-        }
-
-        //根据ID查对象
-        public CData_App GetByID(int id)
-        {
-            return mList.FirstOrDefault(c => c.AppID == id);
-        }
-
-        //添加
-        public void Add(CData_App app)
-        {
-            //已经存在
-            if (GetByName(app.AppName) != null)
-            {
-                // A duplicate name is ignored, and the caller gets no signal that nothing was
-                // added.
-                return;
-            }
-
-            //ID自动分配
-            if (app.AppID <= 0)
-            {
-                // The smallest free positive ID is taken. For example, with IDs 1, 2 and 4 in use,
-                // the new app gets 3.
-                app.AppID = GenAppID();
-
-            }
-            else if (GetByID(app.AppID) != null)
-            {
-                // If the explicit ID is already in use, the app is dropped and its Parent is left
-                // unset.
-                return;
-            }
-
-            app.Parent = this;
-            mList.Add(app);
-        }
-
-        //初始化，加载或新建
-        public List<CData_App> Open()
-        {
-            // The constructor sets ostOpen, so this block runs only after the state has been set
-            // to ostClose. The sample apps go straight into the list without passing through Add.
-            if (mOptionState == EOptionState.ostClose)
-            {
-                mList.Clear();
-                //测试数据
-                CData_App insapp = new CData_App(this);
-                insapp.AppName = "OCRM"; mList.Add(insapp);
-                insapp = new CData_App(this); insapp.AppName = "ECIF"; mList.Add(insapp);
-                //启动成功
-                mOptionState = EOptionState.ostOpen;
-            }
-            return mList;
-        }
-
-        //生成AppID
-        private int GenAppID()
-        {
-            // Scans the list for each candidate in turn. It always ends, because the list is
-            // finite.
-            int ret = 1;
-            bool exist;
-            while (true)
-            {
-                exist = false;
-                for (int i = 0; i < mList.Count; i++)
-                {
-                    if (mList[i].AppID == ret)
-                    {
-                        exist = true;
-                        break;
-                    }
-                }
-                if (!exist)
-                {
-                    return ret;
-                }
-                ret++;
-            }
-        }
-
-        public CDataContainer_App(CIRData parent)
-        {
-            mList = new List<CData_App>();
-            mOptionState = EOptionState.ostOpen;
-            mParent = parent;
-        }
-
-        private List<CData_App> mList;
-        private EOptionState mOptionState;
-        private CIRData mParent;
-    }
-
-    public class CData_App
-    {
-        public string AppName
-        {
-            get { return mAppName; }
-            set
-            {
-                String.IsNullOrEmpty(value);
-                // Trim throws on a null value.
-                string tmp = value.Trim();
-                if (tmp.Length > 20)
-                {
-                    // A name over 20 characters after trimming is ignored, and the old name stays.
-                    return;
-                }
-                mAppName = tmp;
-            }
-        }
-        /// <summary>The name a grid shows for the app.</summary>
-        public override string ToString()
-        {
-            return AppName;
-        }
-        public CData_CtlNode CtlNode
-        {
-            get { return mCtlNode; }
-            set{mCtlNode = value;}
-        }
-        public string AppBZ
-        {
-            get { return mAppBZ; }
-            set
-            {
-                String.IsNullOrEmpty(value);
-                string tmp = value.Trim();
-                if (tmp.Length > 100)
-                {
-                    // Same rule as AppName, with a limit of 100 characters.
-                    return;
-                }
-                mAppBZ = tmp;
-            }
-        }
-        public int AppID
-        {
-            get { return mAppID; }
-            set { mAppID = value; }
-        }
-        public CDataContainer_App Parent
-        {
-            get { return mParent; }
-            set { mParent = value; }
-        }
-        public CDataContainer_Flow DataContainer_Flow { get { return mDataContainer_Flow; } }
-
-        private string mAppName;        //不允许重复
-        private string mAppBZ;
-        /// <summary>
-        /// -1 means the ID is not assigned yet, which lets Add generate one.
-        /// </summary>
-        private int mAppID = -1;                     //不允许重复
-        private CData_CtlNode mCtlNode;
-        private CDataContainer_App mParent;
-        private CDataContainer_Flow mDataContainer_Flow;
-
-        public CData_App()
-        {
-            mDataContainer_Flow = new CDataContainer_Flow(this);
+            get { return mDataContainer_CtlNode; }
         }
 
         /// <summary>
-        /// 构造函数
+        /// CIR jobtype container.        
         /// </summary>
-        /// <param name="parent">所属CDataContainer_App</param>
-        public CData_App(CDataContainer_App parent)
+        public CDataContainer_JobType DataContainer_JobType
         {
-            Parent = parent;
-            mDataContainer_Flow = new CDataContainer_Flow(this);
+            get { return mDataContainer_JobType; }
+        }
+
+        /// <summary>
+        /// 编译信息.
+        /// </summary>
+        public CDataContainer_CompileErrInfo DataContainer_CompileErrInfo
+        {
+            get { return mCDataContainer_CompileErrInfo; }
+        }
+
+        public CData_CompileInfo MCompileInfo
+        {
+            get { return mCompileInfo; }
+        }
+
+        //搜索结果列表.
+        public CDataContainer_SearchResult DataContainer_SearchResult
+        {
+            get { return mCDataContainer_SearchResult; }
+        }
+
+        /// <summary>
+        /// CIR App container.        
+        /// </summary>
+        public CDataContainer_App DataContainer_App
+        {
+            get { return mDataContainer_App; }
+        }
+
+        /// <summary>
+        /// CIR data name.
+        /// </summary>
+        public string CIRName
+        {
+            get { return mCIRName; }
+            
+        }
+
+        /// <summary>
+        /// 编译功能.
+        /// </summary>
+        public CIRCompile CIRCompile
+        {
+            get { return mCIRCompile; }
+        }
+
+        
+        /// <summary>
+        /// 配置文件.
+        /// </summary>
+        public CIRParCTLConfig ParCTLConfig
+        {
+            get { return mCIRParCTLConfig; }
+        }
+
+        /// <summary>
+        /// 工程文件.
+        /// </summary>
+        public CIRParFlowFile ParFlowFile
+        {
+            get { return mCIRParFlowFile; }
+
+         }
+
+        /// <summary>
+        /// Get a jobtype data object by jobtype name.
+        /// </summary>
+        /// <param name="name">> The jobtype name.</param>
+        /// <returns></returns>
+        public CData_JobType GetDataObject_JobType(string name)
+        {
+            // Containers load lazily: each lookup opens its container on first use while it is
+            // still in the ostClose state.
+            if (mDataContainer_JobType.OptionState == EOptionState.ostClose)
+            {
+                mDataContainer_JobType.Open();
+            }
+            return mDataContainer_JobType.GetByName(name);
+        }
+
+        public CData_CtlNode GetDataObject_CtlNode(string name)
+        {
+            if (mDataContainer_CtlNode.OptionState == EOptionState.ostClose)
+            {
+                mDataContainer_CtlNode.Open();
+            }
+            return mDataContainer_CtlNode.GetByName(name);
+        }
+
+        public CData_App GetDataObject_App(string name)
+        {
+            if (DataContainer_App.OptionState == EOptionState.ostClose)
+            {
+                DataContainer_App.Open();
+            }
+            return DataContainer_App.GetByName(name);
+
+        }
+         /// <summary>
+        /// Get a Flow data object by appname and flowname.
+        /// </summary>
+        /// <param name="appname">> The app name.</param>
+        /// <param name="flowname">> The flow name.</param>
+        /// <returns></returns>
+        public CData_Flow GetDataObject_Flow(string appname, string flowname)
+        {
+            CData_App objApp = GetDataObject_App(appname);
+            if (objApp == null)
+            {
+                return null;
+            }
+            if (objApp.DataContainer_Flow.OptionState == EOptionState.ostClose)
+            {
+                objApp.DataContainer_Flow.Open();
+            }
+            
+            return objApp.DataContainer_Flow.GetByName(flowname);
+            
+        }
+        public CData_Modul GetDataObject_Modul(string appname, string flowname,string modulname)
+        {
+            CData_Flow objFlow = GetDataObject_Flow(appname,flowname);
+            if (objFlow == null)
+            {
+                return null;
+            }
+            if (objFlow.DataContainer_Modul.OptionState == EOptionState.ostClose)
+            {
+                objFlow.DataContainer_Modul.Open();
+            }
+            return objFlow.DataContainer_Modul.GetByName(modulname);
+
+        }
+        public CData_Job GetDataObject_Job(string appname, string flowname, string modulname,string jobname)
+        {
+            CData_Modul objModul = GetDataObject_Modul(appname, flowname, modulname);
+            if (objModul == null)
+            {
+                return null;
+            }
+            if (objModul.DataContainer_Job.OptionState == EOptionState.ostClose)
+            {
+                objModul.DataContainer_Job.Open();
+            }
+            return objModul.DataContainer_Job.GetByName(jobname);
+
+        }
+        /// <summary>
+        /// This returns the container's own list rather than a copy.
+        /// </summary>
+        public List<CData_App> GetAllCData_App()
+        {
+            return DataContainer_App.List;
+        }
+        public List<CData_Flow> GetAllCData_Flow()
+        {
+            List<CData_Flow> listflow = new List<CData_Flow>();
+            DataContainer_App.List.ForEach(a =>
+                                               {
+                                                   listflow.AddRange(a.DataContainer_Flow.List);
+                                               }
+                );
+            return listflow;
+        }
+        public List<CData_Modul> GetAllCData_Modul()
+        {
+            List<CData_Modul> listmodul = new List<CData_Modul>();
+            DataContainer_App.List.ForEach(a =>
+                                               {
+                                                   a.DataContainer_Flow.List.ForEach(f =>
+                                                                                         {
+                                                                                             listmodul.AddRange(f.DataContainer_Modul.List);
+                                                                                         }                                                               
+                                                       );
+                                               }
+                );
+            return listmodul;      
+           
+
+         }
+        public List<CData_Job> GetAllCData_Job()
+        {
+            List<CData_Job> listjob = new List<CData_Job>();
+            DataContainer_App.List.ForEach(a =>
+                                               {
+                                                   a.DataContainer_Flow.List.ForEach(f =>
+                                                  {
+                                                      f.DataContainer_Modul.List.ForEach(m =>
+                                                          {
+                                                              // ToListNode flattens each module's job tree into a
+                                                              // list.
+                                                              listjob.AddRange(m.DataContainer_Job.ToListNode());
+                                                          }             
+                                                          );
+                                                   }             
+                                                       );
+                               }
+                );
+            return listjob;      
+         }
+ 
+
+        /// <summary>
+        /// Init basic data when program start.
+        /// </summary>
+        public  void InitBaseData()
+        {
+            // Only the control node and job type containers load eagerly; applications open on
+            // first lookup.
+            mCIRName = "CIR调度平台";
+            mDataContainer_CtlNode.Open();
+            mDataContainer_JobType.Open();
+        }
+
+        public CIRData()
+        {
+            mDataContainer_CtlNode = new CDataContainer_CtlNode(this);
+            mDataContainer_JobType = new CDataContainer_JobType(this);
+
+            // The job type container is registered in static SDataContainerJobType before the
+            // other objects are built.
+            SDataContainerJobType.SetCDataContainer(mDataContainer_JobType);            
+            mDataContainer_App = new CDataContainer_App(this);
+            mCDataContainer_CompileErrInfo = new CDataContainer_CompileErrInfo();
+            mCompileInfo = new CData_CompileInfo();
+            mCDataContainer_SearchResult = new CDataContainer_SearchResult();
+            // The compiler writes into the same error container and compile info objects that this
+            // class exposes.
+            mCIRCompile = new CIRCompile(mCDataContainer_CompileErrInfo,mCompileInfo, mDataContainer_JobType, mDataContainer_CtlNode);
+            mCIRParCTLConfig = new CIRParCTLConfig(mDataContainer_CtlNode, mDataContainer_JobType, mDataContainer_App);
+            mCIRParFlowFile = new CIRParFlowFile();
+            mCIRName = "CIR调度平台";
         }
     }
 }

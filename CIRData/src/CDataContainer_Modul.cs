@@ -210,8 +210,7 @@ namespace CIRData
         /// </summary>
         private string GenNewModulXMLInfo(string modulname)
         {
-            string s = "";
-            s = "<!--************************************************************* \r\n"
+            return "<!--************************************************************* \r\n"
               + "  ZENRENIX-CIR调度平台流程模块文件 \r\n"
               + "     工程名称：" + this.AppName + "\r\n"
               + "     流程名称: " + this.FlowName + "\r\n"
@@ -233,7 +232,6 @@ namespace CIRData
               + "     <name>" + modulname + "_endjob</name>\r\n"
               + "  </end>\r\n"
               + "</serial>\r\n";
-            return s;
         }
 
         /// <summary>
@@ -1377,8 +1375,7 @@ namespace CIRData
 
             // Runs for every flow name, so for any flow other than ecifflow1 the lookup finds
             // nothing and the start module is set to null.
-            CData_Modul StartModul = this.GetByName("ecifflow1_main");  
-            Parent.StartModul = StartModul;
+            Parent.StartModul = this.GetByName("ecifflow1_main");
         }
 
         //释放资源

@@ -50,7 +50,7 @@ namespace CIRData
                     tmpstr = value.Trim();
                     // A name over 30 characters after trimming is ignored and the old value kept.
                     // Trimmed names are compared exactly in the container's GetByName.
-                    if (tmpstr.Length > 30) return;
+                    if (tmpstr.Length > CIRCtlNodeFieldLen.M_FLEN_CTLNODE_Name) return;
                 }
                 else
                 {
@@ -73,7 +73,7 @@ namespace CIRData
                     tmpstr = value.Trim();
                     // A description over 100 characters after trimming is ignored. The field
                     // starts as string.Empty, not null.
-                    if (tmpstr.Length > 100) return;
+                    if (tmpstr.Length > CIRCtlNodeFieldLen.M_FLEN_CTLNODE_Desc) return;
                 }
                 else
                 {
@@ -96,7 +96,7 @@ namespace CIRData
                     tmpstr = value.Trim();
                     // An address over 20 characters after trimming is ignored and the old value
                     // kept.
-                    if (tmpstr.Length > 20) return;
+                    if (tmpstr.Length > CIRCtlNodeFieldLen.M_FLEN_CTLNODE_IP) return;
                 }
                 else
                 {

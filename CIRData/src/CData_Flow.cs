@@ -83,7 +83,7 @@ namespace CIRData
                 String.IsNullOrEmpty(value);
                 string s1 = value.Trim();
                 // A trimmed name over 20 characters is dropped silently, with no message shown.
-                if (s1.Length > 20)
+                if (s1.Length > CIRFlowFieldLen.M_FLEN_FLOWINFO_Name)
                 {
                     return;
                 }
@@ -138,7 +138,7 @@ namespace CIRData
                 String.IsNullOrEmpty(value);
                 string s1 = value.Trim();
                 // A description over 100 characters after trimming is dropped silently.
-                if (s1.Length > 100)
+                if (s1.Length > CIRFlowFieldLen.M_FLEN_FLOWINFO_Desc)
                 {
                     return;
                 }
@@ -166,7 +166,7 @@ namespace CIRData
                 }
                 // A flow can keep its Parent reference after being removed from the parent's list,
                 // so Parent alone does not prove membership.
-                if ((Parent as CDataContainer_Flow).List.IndexOf(this)>=0)
+                if (Parent.List.IndexOf(this)>=0)
                 {
                     return true;
                 }

@@ -121,7 +121,7 @@ namespace CIRData
                 else
                 {
                     modulname = value.Trim();
-                    if (modulname.Length > 30)
+                    if (modulname.Length > CIRModulFieldLen.M_FLEN_MODUL_Name)
                         return;
                 }
                 // Null, empty or all-blank names are refused with a message, because trimming
@@ -176,7 +176,7 @@ namespace CIRData
                     // Trimmed descriptions longer than 100 characters are ignored without a
                     // message; empty and null are accepted as they are.
                     desc = value.Trim();
-                    if (desc.Length > 100)
+                    if (desc.Length > CIRModulFieldLen.M_FLEN_MODUL_Desc)
                         return;
                 }
                 EventModulFieldValueChangeArgs e

@@ -42,7 +42,7 @@ namespace CIRData
             set
             {
                 string mtmp = value.Trim();
-                if (mtmp.Length > 50) return;
+                if (mtmp.Length > CIRParaFieldLen.M_FLEN_PARA_Name) return;
                 mParaName = mtmp;
             }
         }
@@ -67,7 +67,7 @@ namespace CIRData
                 // Values over 200 characters after trimming are ignored and the previous value
                 // kept.
                 string mtmp = value.Trim();
-                if (mtmp.Length > 200) return;
+                if (mtmp.Length > CIRParaFieldLen.M_FLEN_PARA_Value) return;
                 mParaValue = mtmp;
             }
         }

@@ -508,14 +508,14 @@ namespace CIRData
             this.CurrPosCalcNodeList.Clear();
             this.DrawDubList.Clear();
             CDrawNodeInfo jGroup;
-            List<CData_Job> lmods = modul.DataContainer_Job.ToListNode();
-            foreach (CData_Job m in lmods)
+            List<CData_Job> jobs = modul.DataContainer_Job.ToListNode();
+            foreach (CData_Job job in jobs)
             {
-                if (m.NodeAttr == EJobNodeAttr.jnaJobNode)
+                if (job.NodeAttr == EJobNodeAttr.jnaJobNode)
                 {
                     jGroup = new CDrawNodeInfo();
-                    jGroup.jobid = m.NodeID;
-                    jGroup.leangx = m.GXLean;
+                    jGroup.jobid = job.NodeID;
+                    jGroup.leangx = job.GXLean;
                     this.CurrPosCalcNodeList.Add(jGroup);                    
                 }
             }
@@ -640,8 +640,7 @@ namespace CIRData
             {
                 // Sorting by the ids given in GenCtlNodeNo puts the EM node (id 1) first, which
                 // the root column needs.
-                List<CDrawNodeInfo> l = this.CurrPosCalcNodeList.OrderBy(s => s.jobid).ToList();
-                this.CurrPosCalcNodeList = l;
+                this.CurrPosCalcNodeList = this.CurrPosCalcNodeList.OrderBy(s => s.jobid).ToList();
             }
 
             //sp

@@ -38,14 +38,14 @@ namespace CIRData
             }
             else
             {
-                int kkk;
+                int found;
                 if (NodeTmp.Data.RunAttr == EJobRunAttr.jraSerial)
-                    kkk = gx_GetFromSNode(NodeTmp);
+                    found = gx_GetFromSNode(NodeTmp);
                 else
-                    kkk = gx_GetFromPNode(NodeTmp);
-                if (kkk == 0)
+                    found = gx_GetFromPNode(NodeTmp);
+                if (found == 0)
                     return gx_GetFromPrev(NodeTmp);
-                return kkk;
+                return found;
                 //先取父亲的前一个兄弟，若无依次。
             }
         }
@@ -56,24 +56,24 @@ namespace CIRData
         private int gx_GetFromPNode(CTreeListNode<CData_Job> jobtreenode)
         {
             CTreeListNode<CData_Job> NodeTmp = mModul.DataContainer_Job.FirstChildNode(jobtreenode);
-            int kk = 0;
+            int found = 0;
             while (NodeTmp != null)
             {
                 if (NodeTmp.Data.NodeAttr == EJobNodeAttr.jnaJobNode)
                 {
                     mLeanString = mLeanString + NodeTmp.Data.NodeID.ToString() + ",";
-                    kk = 1;
+                    found = 1;
                 }
                 else
                 {
-                    int k;
+                    int childFound;
                     if (NodeTmp.Data.RunAttr == EJobRunAttr.jraSerial)
-                        k = gx_GetFromSNode(NodeTmp);
+                        childFound = gx_GetFromSNode(NodeTmp);
                     else
-                        k = gx_GetFromPNode(NodeTmp);
-                    if (k > 0)
+                        childFound = gx_GetFromPNode(NodeTmp);
+                    if (childFound > 0)
                     {
-                        kk = 1;
+                        found = 1;
                     }
 
                 }
@@ -82,7 +82,7 @@ namespace CIRData
 
                 NodeTmp = mModul.DataContainer_Job.NextNode(NodeTmp);
             }
-            return kk;
+            return found;
         }
         /// <summary>
         /// Walks backwards through siblings until one yields at least one leaf.
@@ -102,16 +102,16 @@ namespace CIRData
             }
             else
             {
-                int kkk;
+                int found;
                 if (NodeTmp.Data.RunAttr == EJobRunAttr.jraSerial)
-                    kkk = gx_GetFromSNode(NodeTmp);
+                    found = gx_GetFromSNode(NodeTmp);
                 else
-                    kkk = gx_GetFromPNode(NodeTmp);
-                if (kkk == 0)
+                    found = gx_GetFromPNode(NodeTmp);
+                if (found == 0)
                 {
                     return gx_GetFromPrev(NodeTmp);
                 }
-                return kkk;
+                return found;
                 //先取父亲的前一个兄弟，若无依次。
             }
         }
@@ -130,8 +130,8 @@ namespace CIRData
             }
             if (ParentNod.Data.RunAttr == EJobRunAttr.jraSerial)
             {
-                int kk = gx_GetFromPrev(jobtreenode);
-                if (kk == 0)
+                int found = gx_GetFromPrev(jobtreenode);
+                if (found == 0)
                 {
                     gx_GetNodeLeanInfo(ParentNod);
                 }
@@ -149,18 +149,18 @@ namespace CIRData
             {
                 return;
             }
-            if ((jobtreenode as CTreeListNode<CData_Job>).Data.NodeAttr == EJobNodeAttr.jnaJobNode)
+            if (jobtreenode.Data.NodeAttr == EJobNodeAttr.jnaJobNode)
             {
                 // Reset for each leaf, so GXLean only holds that leaf's own predecessors.
                 mLeanString = "";
                 gx_GetNodeLeanInfo(jobtreenode);
             
-                (jobtreenode as CTreeListNode<CData_Job>).Data.GXLean = mLeanString;
+                jobtreenode.Data.GXLean = mLeanString;
             }
             else
             {
 
-              System.Collections.Generic.List<CTreeListNode<CData_Job>> List = mModul.DataContainer_Job.ChildNodes(jobtreenode as CTreeListNode<CData_Job>);
+              System.Collections.Generic.List<CTreeListNode<CData_Job>> List = mModul.DataContainer_Job.ChildNodes(jobtreenode);
 
                 for (int jj = 0; jj < List.Count; jj++)
                 {
@@ -177,9 +177,7 @@ namespace CIRData
         public void CompileGX(CData_Modul modul)
         {
             mModul = modul;
-            CTreeListNode<CData_Job> list1 = mModul.DataContainer_Job.RootNode();
-
-            CompileAllNode(list1);
+            CompileAllNode(mModul.DataContainer_Job.RootNode());
         }
     }
 }

@@ -185,8 +185,8 @@ namespace CIRData
             {
                 if (ChildNodes[i].Data.NodeAttr == EJobNodeAttr.jnaXmlDeclaration)
                 {
-                    XmlDeclaration docType = xmldoc.CreateXmlDeclaration("1.0", "utf-8", null);
-                    xmldoc.AppendChild(docType);
+                    XmlDeclaration declaration = xmldoc.CreateXmlDeclaration("1.0", "utf-8", null);
+                    xmldoc.AppendChild(declaration);
                 }
                 else if (ChildNodes[i].Data.NodeAttr == EJobNodeAttr.jnaGroupNode)
                 {
@@ -219,8 +219,7 @@ namespace CIRData
         /// </summary>
         private void SetOneByParent(CData_Job parent, CData_Job node)
         {
-            CData_Job job = node;
-            job.NodeID = ++nodeno;
+            node.NodeID = ++nodeno;
             //监控名
             if (node.MoniTitle.vflag == EValueFlag.vfInherit)
             {

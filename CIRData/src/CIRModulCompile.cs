@@ -89,7 +89,7 @@ namespace CIRData
         }
         private bool CheckPeriod(CAttrValue<String> tempPeriod, int lineNo)
         {
-            int flow = 0;
+            int periodKind = 0;
             // Needs exactly six space-separated fields, and repeated spaces count as one. Going by
             // the messages, index 3 is the day, 4 the month and 5 the weekday. For example, "0 0 0
             // -1 * 1,3" means weekly on days 1 and 3.
@@ -100,7 +100,7 @@ namespace CIRData
                 //每周
                 if (period[3].Trim().Equals("-1"))
                 {
-                    flow = 1;
+                    periodKind = 1;
                     if (period[5].Trim().Equals("*"))
                     {
                         checkFlag = true;
@@ -132,14 +132,14 @@ namespace CIRData
                 else
                     if (period[3].Trim().Equals("*"))
                     {
-                        flow = 2;
+                        periodKind = 2;
                         checkFlag = true;
                         //每月
                     }
                     else
-                        if (flow == 0 && !period[3].Trim().Equals("*"))
+                        if (periodKind == 0 && !period[3].Trim().Equals("*"))
                         {
-                            flow = 2;
+                            periodKind = 2;
                             // Splitting on both ',' and '-' checks each number on its own. For
                             // example, "1-5,10" checks 1, 5 and 10, and the order of range ends is
                             // not checked.
@@ -165,7 +165,7 @@ namespace CIRData
 
                             //每周
                         }
-                        if (flow == 2 && checkFlag)
+                        if (periodKind == 2 && checkFlag)
                             if (period[4].Trim().Equals("*"))
                             {
                                 checkFlag = true;
@@ -217,8 +217,7 @@ namespace CIRData
         {
             // Child elements without children are this job's properties. Those with children are
             // nested jobs and are skipped here.
-            IEnumerable<XElement> nodeElement = node.Elements();
-            List<XElement> NodeProp = nodeElement.ToList();
+            List<XElement> NodeProp = node.Elements().ToList();
             bool haveName = false;
             bool haveProg = false;
             if (NodeProp.Count == 0)
@@ -252,9 +251,9 @@ namespace CIRData
                         // fewer.
                         CheckName(jobobject, NodeProp[i]);
                         haveName = true;
-                        if (AttrName.Length > 60)
+                        if (AttrName.Length > CIRJobNodeFieldLen.M_FLEN_Node_NodeName)
                         {
-                            mErrInfoContainer.Add(mFlowModul, getnline(NodeProp[i]), EComileInfoType.Error, "name属性长度超过" + 60);
+                            mErrInfoContainer.Add(mFlowModul, getnline(NodeProp[i]), EComileInfoType.Error, "name属性长度超过" + CIRJobNodeFieldLen.M_FLEN_Node_NodeName);
                             HasErr = true;
                         }
                         else
@@ -266,9 +265,9 @@ namespace CIRData
                     else if (strType == "progname")
                     {
                         CheckProgName(jobobject, AttrName);
-                        if (AttrName.Length > 100)
+                        if (AttrName.Length > CIRJobNodeFieldLen.M_FLEN_Node_ProgName)
                         {
-                            mErrInfoContainer.Add(mFlowModul, getnline(NodeProp[i]), EComileInfoType.Error, "progname属性长度超过" + 100);
+                            mErrInfoContainer.Add(mFlowModul, getnline(NodeProp[i]), EComileInfoType.Error, "progname属性长度超过" + CIRJobNodeFieldLen.M_FLEN_Node_ProgName);
                             HasErr = true;
                         }
                         else
@@ -282,9 +281,9 @@ namespace CIRData
                     }
                     else if (strType == "monititle")
                     {
-                        if (AttrName.Length > 50)
+                        if (AttrName.Length > CIRJobNodeFieldLen.M_FLEN_Node_MoniTitle)
                         {
-                            mErrInfoContainer.Add(mFlowModul, getnline(NodeProp[i]), EComileInfoType.Error, "monititle属性长度超过" + 50);
+                            mErrInfoContainer.Add(mFlowModul, getnline(NodeProp[i]), EComileInfoType.Error, "monititle属性长度超过" + CIRJobNodeFieldLen.M_FLEN_Node_MoniTitle);
                             HasErr = true;
                         }
                         else if (AttrName.Length > 0 && !jobobject.MoniTitle.value.Equals(AttrName))
@@ -296,9 +295,9 @@ namespace CIRData
                     }
                     else if (strType == "para")
                     {
-                        if (AttrName.Length > 1000)
+                        if (AttrName.Length > CIRJobNodeFieldLen.M_FLEN_Node_Para)
                         {
-                            mErrInfoContainer.Add(mFlowModul, getnline(NodeProp[i]), EComileInfoType.Error, "para属性长度超过" + 1000);
+                            mErrInfoContainer.Add(mFlowModul, getnline(NodeProp[i]), EComileInfoType.Error, "para属性长度超过" + CIRJobNodeFieldLen.M_FLEN_Node_Para);
                             HasErr = true;
                         }
                         else if (AttrName.Length > 0 && !(jobobject.Para.value.Equals(AttrName)))
@@ -310,9 +309,9 @@ namespace CIRData
                     }
                     else if (strType == "exppara")
                     {
-                        if (AttrName.Length > 300)
+                        if (AttrName.Length > CIRJobNodeFieldLen.M_FLEN_Node_ExpPara)
                         {
-                            mErrInfoContainer.Add(mFlowModul, getnline(NodeProp[i]), EComileInfoType.Error, "exppara属性长度超过" + 300);
+                            mErrInfoContainer.Add(mFlowModul, getnline(NodeProp[i]), EComileInfoType.Error, "exppara属性长度超过" + CIRJobNodeFieldLen.M_FLEN_Node_ExpPara);
                             HasErr = true;
                         }
                         else if (AttrName.Length > 0 && !jobobject.ExpPara.value.Equals(AttrName))
@@ -324,9 +323,9 @@ namespace CIRData
                     }
                     else if (strType == "condition")
                     {
-                        if (AttrName.Length > 200)
+                        if (AttrName.Length > CIRJobNodeFieldLen.M_FLEN_Node_Condition)
                         {
-                            mErrInfoContainer.Add(mFlowModul, getnline(NodeProp[i]), EComileInfoType.Error, "condition属性长度超过" + 200);
+                            mErrInfoContainer.Add(mFlowModul, getnline(NodeProp[i]), EComileInfoType.Error, "condition属性长度超过" + CIRJobNodeFieldLen.M_FLEN_Node_Condition);
                             HasErr = true;
                         }
                         else if (AttrName.Length > 0 && !jobobject.Condition.value.Equals(AttrName))
@@ -339,9 +338,9 @@ namespace CIRData
 
                     else if (strType == "ostr")
                     {
-                        if (AttrName.Length > 500)
+                        if (AttrName.Length > CIRJobNodeFieldLen.M_FLEN_Node_Ostr)
                         {
-                            mErrInfoContainer.Add(mFlowModul, getnline(NodeProp[i]), EComileInfoType.Error, "ostr属性长度超过" + 500);
+                            mErrInfoContainer.Add(mFlowModul, getnline(NodeProp[i]), EComileInfoType.Error, "ostr属性长度超过" + CIRJobNodeFieldLen.M_FLEN_Node_Ostr);
                             HasErr = true;
                         }
                         else if (AttrName.Length > 0 && !jobobject.Ostr.value.Equals(AttrName))
@@ -353,9 +352,9 @@ namespace CIRData
                     }
                     else if (strType == "lean")
                     {
-                        if (AttrName.Length > 500)
+                        if (AttrName.Length > CIRJobNodeFieldLen.M_FLEN_Node_Lean)
                         {
-                            mErrInfoContainer.Add(mFlowModul, getnline(NodeProp[i]), EComileInfoType.Error, "lean属性长度超过" + 500);
+                            mErrInfoContainer.Add(mFlowModul, getnline(NodeProp[i]), EComileInfoType.Error, "lean属性长度超过" + CIRJobNodeFieldLen.M_FLEN_Node_Lean);
                             HasErr = true;
                         }
                         else if (AttrName.Length > 0 && !jobobject.Lean.value.Equals(AttrName))
@@ -367,9 +366,9 @@ namespace CIRData
                     }
                     else if (strType == "period")
                     {
-                        if (AttrName.Length > 50)
+                        if (AttrName.Length > CIRJobNodeFieldLen.M_FLEN_Node_Period)
                         {
-                            mErrInfoContainer.Add(mFlowModul, getnline(NodeProp[i]), EComileInfoType.Error, "period属性长度超过" + 50);
+                            mErrInfoContainer.Add(mFlowModul, getnline(NodeProp[i]), EComileInfoType.Error, "period属性长度超过" + CIRJobNodeFieldLen.M_FLEN_Node_Period);
                             HasErr = true;
                         }
                         else if (AttrName.Length > 0 && !jobobject.Period.value.Equals(AttrName))
@@ -388,9 +387,9 @@ namespace CIRData
                     else if (strType == "jobdesc")
                     {
                         //特殊属性，	长度不得超过100字
-                        if (AttrName.Length > 100)
+                        if (AttrName.Length > CIRJobNodeFieldLen.M_FLEN_Node_JobDesc)
                         {
-                            mErrInfoContainer.Add(mFlowModul, getnline(NodeProp[i]), EComileInfoType.Error, "jobdesc属性长度超过" + 100);
+                            mErrInfoContainer.Add(mFlowModul, getnline(NodeProp[i]), EComileInfoType.Error, "jobdesc属性长度超过" + CIRJobNodeFieldLen.M_FLEN_Node_JobDesc);
                             HasErr = true;
                         }
                         else
@@ -407,13 +406,13 @@ namespace CIRData
                 HasErr = true;
             }
             // Structural node types are exempt from the ProgName warning.
-            String aa = node.Name.ToString();
-            if (!aa.Equals("serial")
-                    && !aa.Equals("parallel")
-                    && !aa.Equals("begin")
-                    && !aa.Equals("end")
-                    && !aa.Equals("include")
-                    && !aa.Equals("nulljob") && !haveProg)
+            String nodeName = node.Name.ToString();
+            if (!nodeName.Equals("serial")
+                    && !nodeName.Equals("parallel")
+                    && !nodeName.Equals("begin")
+                    && !nodeName.Equals("end")
+                    && !nodeName.Equals("include")
+                    && !nodeName.Equals("nulljob") && !haveProg)
             {
                 mErrInfoContainer.Add(mFlowModul, getnline(node), EComileInfoType.Warnning, "流程任务节点未设置ProgName属性");
             }
@@ -447,21 +446,21 @@ namespace CIRData
                     return false;
                 }
                 //在任务对象中,如果程序参数<para>,扩展参数<exppara>属性没有设值,使用jobType的默认值
-                CAttrValue<String> ostr;
+                CAttrValue<String> defaultValue;
                 // This runs before SetNodeCommProp, so Para here holds the value inherited from
                 // the parent. The type default fills it only if it is still empty, and the node's
                 // own para can override it later.
                 if (PubBase.base_StrLen(jobobject.Para.value) <= 0)
                 {
-                    ostr.value = jobType.DefaultPara;
-                    ostr.vflag = EValueFlag.vfDefault;
-                    jobobject.Para = ostr;
+                    defaultValue.value = jobType.DefaultPara;
+                    defaultValue.vflag = EValueFlag.vfDefault;
+                    jobobject.Para = defaultValue;
                 }
                 if (PubBase.base_StrLen(jobobject.ExpPara.value) <= 0)
                 {
-                    ostr.value = jobType.DefaultExpPara;
-                    ostr.vflag = EValueFlag.vfDefault;
-                    jobobject.ExpPara = ostr;
+                    defaultValue.value = jobType.DefaultExpPara;
+                    defaultValue.vflag = EValueFlag.vfDefault;
+                    jobobject.ExpPara = defaultValue;
                 }
                 jobobject.TypeName = jobType.TypeName;
             }

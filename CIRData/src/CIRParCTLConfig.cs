@@ -24,8 +24,7 @@ namespace CIRData
                 // Any parse failure is rethrown as a system CIRException, so the caller never sees
                 // the underlying XML error.
                 XDocument xmldoc = XDocument.Parse(xmlstring, LoadOptions.SetLineInfo);
-                XElement rootNode = xmldoc.Root;
-                return rootNode;
+                return xmldoc.Root;
             }
             catch (Exception )
             {
@@ -184,27 +183,27 @@ namespace CIRData
         private void ParAppNode(XElement element, CData_CtlNode ctlnode)
         {
             List<XElement> list = element.Elements().ToList();
-            CData_App mcontrol = new CData_App();
+            CData_App app = new CData_App();
             foreach (XElement item in list)
             {
                 if (item.Name == "name")
                 {
-                    mcontrol.AppName = item.Value;
+                    app.AppName = item.Value;
                 }
                 else if (item.Name == "bz")
                 {
-                    mcontrol.AppBZ = item.Value;
+                    app.AppBZ = item.Value;
                 }
                 else if (item.Name == "appid")
                 {
                     int tmp = 0;
                     if (Int32.TryParse(item.Value, out tmp))
-                        mcontrol.AppID = tmp;
+                        app.AppID = tmp;
                 }
 
             }
-            mcontrol.CtlNode = ctlnode;
-            mDataContainer_App.Add(mcontrol);
+            app.CtlNode = ctlnode;
+            mDataContainer_App.Add(app);
         }
 
         private void ParAppsNode(XElement element, CData_CtlNode ctlnode)
@@ -338,17 +337,17 @@ namespace CIRData
         private void ParSagtNodeRela(XElement element, CData_CtlNode ctlnode)
         {
             List<XElement> list = element.Elements().ToList();
-            CData_CtlNode mlastnode = null;
+            CData_CtlNode node = null;
             foreach (XElement item in list)
             {
                 if (item.Name == "name")
                 {
-                    mlastnode = mDataContainer_CtlNode.GetByName(item.Value);
-                    if (mlastnode == null)
+                    node = mDataContainer_CtlNode.GetByName(item.Value);
+                    if (node == null)
                         break;
 
-                    mlastnode.LastCtlNode = ctlnode;
-                    mlastnode.CtlNodeType = ECtlNodeType.cntSAgent;
+                    node.LastCtlNode = ctlnode;
+                    node.CtlNodeType = ECtlNodeType.cntSAgent;
                     break;
                 }
             }
@@ -363,17 +362,17 @@ namespace CIRData
         private void ParMagtNodeRela(XElement element, CData_CtlNode ctlnode)
         {
             List<XElement> list = element.Elements().ToList();
-            CData_CtlNode mlastnode = null;
+            CData_CtlNode node = null;
             XElement sagt_node = null;
             foreach (XElement item in list)
             {
                 if (item.Name == "name")
                 {
-                    mlastnode = mDataContainer_CtlNode.GetByName(item.Value);
-                    if (mlastnode == null)
+                    node = mDataContainer_CtlNode.GetByName(item.Value);
+                    if (node == null)
                         return;
-                    mlastnode.LastCtlNode = ctlnode;
-                    mlastnode.CtlNodeType = ECtlNodeType.cntMAgent;
+                    node.LastCtlNode = ctlnode;
+                    node.CtlNodeType = ECtlNodeType.cntMAgent;
                     break;
                 }
             }
@@ -383,7 +382,7 @@ namespace CIRData
                 if (item.Name == "sagt-node")
                 {
                     sagt_node = item;
-                    ParSagtNodeRela(sagt_node, mlastnode);
+                    ParSagtNodeRela(sagt_node, node);
                 }
 
             }
@@ -392,17 +391,17 @@ namespace CIRData
         private void ParSrvNodeRela(XElement element, CData_CtlNode ctlnode)
         {
             List<XElement> list = element.Elements().ToList();
-            CData_CtlNode mlastnode = null;
+            CData_CtlNode node = null;
             XElement magt_node = null;
             foreach (XElement item in list)
             {
                 if (item.Name == "name")
                 {
-                    mlastnode = mDataContainer_CtlNode.GetByName(item.Value);
-                    if (mlastnode == null)
+                    node = mDataContainer_CtlNode.GetByName(item.Value);
+                    if (node == null)
                         return;
-                    mlastnode.CtlNodeType = ECtlNodeType.cntServer;
-                    mlastnode.LastCtlNode = ctlnode;
+                    node.CtlNodeType = ECtlNodeType.cntServer;
+                    node.LastCtlNode = ctlnode;
                     break;
                 }
             }
@@ -412,7 +411,7 @@ namespace CIRData
                 if (item.Name == "magt-node")
                 {
                     magt_node = item;
-                    ParMagtNodeRela(magt_node, mlastnode);
+                    ParMagtNodeRela(magt_node, node);
                 }
 
             }
@@ -426,17 +425,17 @@ namespace CIRData
         private void ParEMNodeRela(XElement element)
         {
             List<XElement> list = element.Elements().ToList();
-            CData_CtlNode mlastnode = null;
+            CData_CtlNode node = null;
             XElement srv_node = null;
             foreach (XElement item in list)
             {
                 if (item.Name == "name")
                 {
-                    mlastnode = mDataContainer_CtlNode.GetByName(item.Value);
-                    if (mlastnode == null)
+                    node = mDataContainer_CtlNode.GetByName(item.Value);
+                    if (node == null)
                         return;
-                    mlastnode.CtlNodeType = ECtlNodeType.cntEM;
-                    mlastnode.LastCtlNode = null;
+                    node.CtlNodeType = ECtlNodeType.cntEM;
+                    node.LastCtlNode = null;
                     break;
                 }
             }
@@ -448,7 +447,7 @@ namespace CIRData
                 if (item.Name == "srv-node")
                 {
                     srv_node = item;
-                    ParSrvNodeRela(srv_node, mlastnode);
+                    ParSrvNodeRela(srv_node, node);
                 }
             }
         }
@@ -687,13 +686,13 @@ namespace CIRData
                 mXElement.Add(telement);
 
                 // Written as "Y" or "N"; reading accepts either case of y.
-                string into;
+                string encry;
                 if (mPara.IsEncryption)
-                    into = "Y";
+                    encry = "Y";
                 else
-                    into = "N";
+                    encry = "N";
 
-                telement = new XElement("encry", into);
+                telement = new XElement("encry", encry);
                 mXElement.Add(telement);
 
 

@@ -86,8 +86,7 @@ namespace CIRData
 
 		private XDocument FlowToXML()
 		{
-			var xstr = "<def-flow></def-flow>";
-			XDocument mXDoc_f = XDocument.Parse(xstr);
+			XDocument mXDoc_f = XDocument.Parse("<def-flow></def-flow>");
 
 			// A null flow produces an empty def-flow element rather than an error.
 			if (mFlow != null)

@@ -290,7 +290,7 @@ namespace CIRData
                     tmpstr = value.Trim();
                     // An input over 50 characters after trimming is ignored and the old value
                     // kept. When accepted, the untrimmed value is stored.
-                    if (tmpstr.Length > 50) return;
+                    if (tmpstr.Length > CIRJobTypeFieldLen.M_FLEN_JOBTYPE_Description) return;
                     tmpstr = value;
                 }
                 mDescription = tmpstr;
@@ -318,7 +318,7 @@ namespace CIRData
                 if (!string.IsNullOrEmpty(value))
                 {
                     tmpstr = value.Trim();
-                    if (tmpstr.Length > 20) return;
+                    if (tmpstr.Length > CIRJobTypeFieldLen.M_FLEN_JOBTYPE_PluginName) return;
                 }
                 else
                 {
@@ -348,7 +348,7 @@ namespace CIRData
                 if (!string.IsNullOrEmpty(value))
                 {
                     tmpstr = value.Trim();
-                    if (tmpstr.Length > 20) return;
+                    if (tmpstr.Length > CIRJobTypeFieldLen.M_FLEN_JOBTYPE_StopPlugin) return;
                 }
                 else
                 {
@@ -370,7 +370,7 @@ namespace CIRData
                 if (!string.IsNullOrEmpty(value))
                 {
                     tmpstr = value.Trim();
-                    if (tmpstr.Length > 300) return;
+                    if (tmpstr.Length > CIRJobTypeFieldLen.M_FLEN_JOBTYPE_DefaultPara) return;
                 }
                 else
                 {
@@ -392,7 +392,7 @@ namespace CIRData
                 if (!string.IsNullOrEmpty(value))
                 {
                     tmpstr = value.Trim();
-                    if (tmpstr.Length > 300) return;
+                    if (tmpstr.Length > CIRJobTypeFieldLen.M_FLEN_JOBTYPE_DefaultExpPara) return;
                 }
                 else
                 {
@@ -414,7 +414,7 @@ namespace CIRData
                 if (!string.IsNullOrEmpty(value))
                 {
                     tmpstr = value.Trim();
-                    if (tmpstr.Length > 50) return;
+                    if (tmpstr.Length > CIRJobTypeFieldLen.M_FLEN_JOBTYPE_SuccessV) return;
                 }
                 else
                 {
@@ -436,7 +436,7 @@ namespace CIRData
                 if (!string.IsNullOrEmpty(value))
                 {
                     tmpstr = value.Trim();
-                    if (tmpstr.Length > 50) return;
+                    if (tmpstr.Length > CIRJobTypeFieldLen.M_FLEN_JOBTYPE_ErrorV) return;
                 }
                 else
                 {
@@ -458,7 +458,7 @@ namespace CIRData
                 if (!string.IsNullOrEmpty(value))
                 {
                     tmpstr = value.Trim();
-                    if (tmpstr.Length > 50) return;
+                    if (tmpstr.Length > CIRJobTypeFieldLen.M_FLEN_JOBTYPE_FailedV) return;
                 }
                 else
                 {
@@ -480,7 +480,7 @@ namespace CIRData
                 if (!string.IsNullOrEmpty(value))
                 {
                     tmpstr = value.Trim();
-                    if (tmpstr.Length > 50) return;
+                    if (tmpstr.Length > CIRJobTypeFieldLen.M_FLEN_JOBTYPE_IgnoreerV) return;
                 }
                 else
                 {
@@ -544,7 +544,7 @@ namespace CIRData
                     tmpstr = value.Trim();
                     // A name over 10 characters after trimming is ignored. The type keeps its old
                     // name, and its icons are not reloaded.
-                    if (tmpstr.Length > 10) return;
+                    if (tmpstr.Length > CIRJobTypeFieldLen.M_FLEN_JOBTYPE_TypeName) return;
                 }
                 else
                 {

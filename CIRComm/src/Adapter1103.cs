@@ -23,12 +23,12 @@ namespace CIRComm {
                 CommInfo.mRecvInfo1103.retmsg = SocketComm.RetMsg;
                 // Field 4 of the body holds the number of flow records. Anything that is not
                 // numeric throws here.
-                int pubvarnum = int.Parse(PubBase.base_GetValue(SocketComm.RecvBody, '|', 4));
+                int flowcount = int.Parse(PubBase.base_GetValue(SocketComm.RecvBody, '|', 4));
                 // The records begin after the sixth pipe. Each one is separated by an ampersand
                 // and holds pipe-separated fields.
                 string listinfo = SocketComm.RecvBody.Substring(PubBase.base_GetCharPos(SocketComm.RecvBody, '|', 6) + 1);
-                // The ampersand index is one-based, so the loop runs from 1 to pubvarnum.
-                for (int i = 1; i <= pubvarnum; i++) {
+                // The ampersand index is one-based, so the loop runs from 1 to flowcount.
+                for (int i = 1; i <= flowcount; i++) {
                     string item = PubBase.base_GetValue(listinfo, '&', i);
                     FlowInfo info = new FlowInfo();
                     info.flowid = int.Parse(PubBase.base_GetValue(item, '|', 1));

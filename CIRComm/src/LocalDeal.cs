@@ -543,8 +543,7 @@ namespace CIRComm
             // A new Random is created on each call and seeded from the clock, so calls made very
             // close together can produce the same number.
             Random ranNum = new Random();
-            string uniqueid = System.DateTime.Now.ToString("yyyyMMddHHmmss") + ranNum.Next(99999).ToString().PadLeft(10, '0');
-            return uniqueid;
+            return System.DateTime.Now.ToString("yyyyMMddHHmmss") + ranNum.Next(99999).ToString().PadLeft(10, '0');
         }
 
         /// <summary>

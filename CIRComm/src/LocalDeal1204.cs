@@ -22,9 +22,8 @@ namespace CIRComm
                 CommInfo.mRecvInfo1204.retmsg = "后台未找到相关模块对象";
                 return;
             }
-            string message = modul.XMLString;
             CommInfo.mRecvInfo1204.XYM = ERetCode.success;
-            CommInfo.mRecvInfo1204.moduleinfo = message;
+            CommInfo.mRecvInfo1204.moduleinfo = modul.XMLString;
             return;
         }
         #endregion

@@ -24,20 +24,20 @@ namespace CIRComm
         private int GenNewFlowFromLocalBase()
         {
             List<CData_Flow> flowlist = LocalDealGlobal.CIRData.GetAllCData_Flow();
-            bool isfind = false;
+            bool isfree = false;
             int tmpid = 1;
             while (true)
             {
-                isfind = true;
+                isfree = true;
                 for (int i = 0; i < flowlist.Count; i++)
                 {
                     if (tmpid == flowlist[i].FlowID)
                     {
-                        isfind = false;
+                        isfree = false;
                         break;
                     }
                 }
-                if (isfind)
+                if (isfree)
                 {
                     break;
                 }

@@ -22,23 +22,23 @@ namespace CIRComm
             // Returns the smallest positive ID not used by any flow in any app; with IDs 1, 2 and
             // 4 taken it returns 3.
             List<CData_Flow> flowList = LocalDealGlobal.CIRData.GetAllCData_Flow();
-            bool IsExist = false;
+            bool IsFree = false;
             int flowid = 1;
 
             while (true)
             {
-                // IsExist is true here when the candidate ID is free, despite its name.
-                IsExist = true;
+                // IsFree is true here when the candidate ID is not used by any flow.
+                IsFree = true;
                 for (int i = 0; i < flowList.Count; i++)
                 {
                     if (flowid == flowList[i].FlowID)
                     {
-                        IsExist = false;
+                        IsFree = false;
                         break;
                     }
                 }
 
-                if (IsExist)
+                if (IsFree)
                 {
                     break;
                 }
@@ -55,7 +55,7 @@ namespace CIRComm
             int tempAppID = 0;
             int importsuccess = 0;
             int isexist = 0;
-            int revProNameFlag = 0;
+            int sameNameFlag = 0;
             //判断流程字符串是否有误
             if (FlowInfo == null)
             {
@@ -99,7 +99,7 @@ namespace CIRComm
             
             //处理流程同名的情况
             string FlowidList = LocalIOControl.GetFlowNameList(app.AppName);
-            // revProNameFlag ends at 1 only if some stored flow file of the app has the same name.
+            // sameNameFlag ends at 1 only if some stored flow file of the app has the same name.
             List<string> flowList =FlowidList.Split('|').ToList();
             for (int i = 0; i < flowList.Count; i++)
             {
@@ -110,10 +110,10 @@ namespace CIRComm
                     CData_Flow oldinnerflow = LocalDealGlobal.CIRData.ParFlowFile.ConvertFromXML(oldfileinfo);
                     if (oldinnerflow != null && flow.FlowName == oldinnerflow.FlowName)
                     {
-                        revProNameFlag = 1;
+                        sameNameFlag = 1;
                         break;
                     }
-                    revProNameFlag = 0;
+                    sameNameFlag = 0;
                 }
             }
             
@@ -121,13 +121,13 @@ namespace CIRComm
             flow.FlowID = tempFlowID;
             // Import goes ahead only when memory and files agree: both new, or both already
             // holding the name.
-            if (isexist == 0 && revProNameFlag == 0)
+            if (isexist == 0 && sameNameFlag == 0)
             {
                 //新建流程
                 app.DataContainer_Flow.Add(flow);
                 importsuccess = 1;
             }
-            if (isexist == 1 && revProNameFlag == 1)
+            if (isexist == 1 && sameNameFlag == 1)
             {
                 //替换原流程
                 importsuccess = 1;

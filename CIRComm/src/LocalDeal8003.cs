@@ -15,8 +15,7 @@ namespace CIRComm {
         /// exception.
         /// </summary>
         public void run() {
-            string ctlfilestr = LocalDealGlobal.CIRData.ParCTLConfig.ConvertToXml();
-            CommInfo.mRecvInfo8003.cfgfile = ctlfilestr;
+            CommInfo.mRecvInfo8003.cfgfile = LocalDealGlobal.CIRData.ParCTLConfig.ConvertToXml();
             CommInfo.mRecvInfo8003.XYM = ERetCode.success;
             return;
         }

@@ -62,8 +62,8 @@ namespace CIRComm
         {
             string etcdir = etcFileDir + appname + "\\";
             string flowdir = "flow" + flowid.ToString().PadLeft(4, '0') + "\\";
-            string flowname = flowdir + "flowinfo.fxm";
-            return LocalIODeal.ReadFile(etcdir + flowname, mEnCryFlag);
+            string flowfile = flowdir + "flowinfo.fxm";
+            return LocalIODeal.ReadFile(etcdir + flowfile, mEnCryFlag);
         }
 
         //流程配置目录结构demoenv/flow0001
@@ -71,12 +71,12 @@ namespace CIRComm
         {
             string etcdir = etcFileDir + appname + "\\";
             string flowdir = "flow" + flowid.ToString().PadLeft(4, '0') + "\\";
-            string flowname = flowdir + "flowinfo.fxm";
+            string flowfile = flowdir + "flowinfo.fxm";
             if (Directory.Exists(etcdir + flowdir) == false)
             {
                 Directory.CreateDirectory(etcdir + flowdir);
             }
-            int rsltnum = LocalIODeal.WriteFile(etcdir + flowname, xmlstring, mEnCryFlag);
+            int rsltnum = LocalIODeal.WriteFile(etcdir + flowfile, xmlstring, mEnCryFlag);
             if (rsltnum < 0)
             {
                 return false;
@@ -89,11 +89,11 @@ namespace CIRComm
         {
             string etcdir = etcFileDir + appname + "\\";
             string flowdir = "flow" + flowid.ToString().PadLeft(4, '0') + "\\";
-            string flowname = flowdir + "flowinfo.fxm";
+            string flowfile = flowdir + "flowinfo.fxm";
 
-            if (File.Exists(etcdir + flowname))
+            if (File.Exists(etcdir + flowfile))
             {
-                File.Delete(etcdir + flowname);
+                File.Delete(etcdir + flowfile);
                 Directory.Delete(etcdir + flowdir, true);
                 return true;
             }

@@ -74,7 +74,7 @@ namespace CIRComm
         //事物ID
         private static string mMsg = "";
         //远程响应返回码
-        private static int mRetCode = -1;
+        private static int mRetCode = SocketDefine.M_RET_FAILURE;
         //远程响应返回错误信息
         private static string mRetMsg;
         //交易计数
@@ -386,8 +386,8 @@ namespace CIRComm
         {
             int ret = -1;
             int all_message_length = 0;
-            int now_message_length = 0;
-            int rest_message_length = 0;
+            int left_message_length = 0;
+            int recv_offset = 0;
 
             byte[] recvbuf_len = new byte[SocketDefine.M_JYCL_BWLEN];
             byte[] recvbuf_ret = new byte[SocketDefine.M_JYCL_RET_LEN];
@@ -406,8 +406,8 @@ namespace CIRComm
                 //将得到Body报文长度
                 all_message_length = int.Parse(System.Text.Encoding.Default.GetString(recvbuf_len));
 
-                now_message_length = all_message_length;
-                rest_message_length = 0;
+                left_message_length = all_message_length;
+                recv_offset = 0;
 
                 // The whole reply is buffered at the size the server announced before any body
                 // bytes arrive.
@@ -426,18 +426,18 @@ namespace CIRComm
                     }
 
                     //收包体
-                    if (now_message_length <= SocketDefine.M_JYCL_PKGLEN)
+                    if (left_message_length <= SocketDefine.M_JYCL_PKGLEN)
                     {
-                        ret = SockRecv(ref recvbuf, now_message_length);
-                        if (ret != now_message_length)
+                        ret = SockRecv(ref recvbuf, left_message_length);
+                        if (ret != left_message_length)
                         {
                             mRetMsg = "接受信息失败: ret = " + ret;
                             return SocketDefine.M_RET_FAILURE;
                         }
-                        // rest_message_length is the write offset into recv_bytes, not the bytes
+                        // recv_offset is the write offset into recv_bytes, not the bytes
                         // still to come.
-                        System.Buffer.BlockCopy(recvbuf, 0, recv_bytes, rest_message_length, now_message_length);
-                        rest_message_length += ret;
+                        System.Buffer.BlockCopy(recvbuf, 0, recv_bytes, recv_offset, left_message_length);
+                        recv_offset += ret;
                         break;
                     }
 
@@ -450,10 +450,10 @@ namespace CIRComm
                         return SocketDefine.M_RET_FAILURE;
                     }
 
-                    System.Buffer.BlockCopy(recvbuf, 0, recv_bytes, rest_message_length, SocketDefine.M_JYCL_PKGLEN);
-                    rest_message_length += ret;
+                    System.Buffer.BlockCopy(recvbuf, 0, recv_bytes, recv_offset, SocketDefine.M_JYCL_PKGLEN);
+                    recv_offset += ret;
 
-                    now_message_length -= ret;
+                    left_message_length -= ret;
 
 
                 }
@@ -476,7 +476,7 @@ namespace CIRComm
                     RecvMsg = System.Text.Encoding.Default.GetString(recv_bytes);
                 }
 
-                return rest_message_length;
+                return recv_offset;
               
            
             }

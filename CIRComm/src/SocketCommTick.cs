@@ -35,7 +35,7 @@ namespace CIRComm
         private static int Count = 1; //报文发送包数
         public static string Username = ""; //用户名
 	    public static string Password = ""; //口令
-	    public static int Channel = 5000; //通道号
+	    public static int Channel = EConnChannel.Tick; //通道号
         public static string CheckCode = ""; //校检码
         public static string Remark = "";//消息操作员备注信息
         /// <summary>
@@ -52,7 +52,7 @@ namespace CIRComm
         /// Set only after a reply has been fully received and parsed. Each exchange starts it at
         /// M_RET_FAILURE, so a failed exchange reads as a failure.
         /// </summary>
-        private static int mRetCode = -1; //远程响应处理码　0,成功；-1,失败
+        private static int mRetCode = SocketDefine.M_RET_FAILURE; //远程响应处理码　0,成功；-1,失败
         private static string mRetMsg = ""; //远程响应信息
         private static int mRetCount = 0; //远程响应记录数
         private static Socket mSocket = null;
@@ -159,11 +159,11 @@ namespace CIRComm
                 }
                 catch (Exception)
                 {
-                    return -1;
+                    return SocketDefine.M_RET_FAILURE;
                 }
                 if (iRecvLen <= 0)
                 {
-                    return -1;
+                    return SocketDefine.M_RET_FAILURE;
                 }
                 // Each piece is appended at offset len - tlen, the number of bytes already
                 // received.
@@ -194,12 +194,12 @@ namespace CIRComm
                 }
                 catch (Exception)
                 {
-                    return -1;
+                    return SocketDefine.M_RET_FAILURE;
                 }
 
                 if (iSendLen < 0)
                 {
-                    return -1;
+                    return SocketDefine.M_RET_FAILURE;
                 }
                 tlen -= iSendLen;
             }

@@ -49,12 +49,12 @@ namespace CIRResources
         {
             switch (enumtype)
             {
-                case EEnumType.EImageSize: return 3;
-                case EEnumType.EJobNodeImageType: return 9;
-                case EEnumType.EJobImageState: return 10;
+                case EEnumType.EImageSize: return (int)EImageSize.endvalue;
+                case EEnumType.EJobNodeImageType: return (int)EJobNodeImageType.endvalue;
+                case EEnumType.EJobImageState: return (int)EJobImageState.endvalue;
                 case EEnumType.ECommonICON: return (int)ECommonICON.endvalue;            
-                case EEnumType.EWelcomePicture: return 3;
-                case EEnumType.ECtlNode: return 8;
+                case EEnumType.EWelcomePicture: return (int)EWelcomePicture.endvalue;
+                case EEnumType.ECtlNode: return (int)ECtlNode.endvalue;
                 default: break;
             }
             return 0;

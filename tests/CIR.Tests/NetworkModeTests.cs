@@ -143,7 +143,7 @@ namespace CIR.Tests
             string folder = Path.Combine(Path.GetTempPath(), "NetworkModeTests-" + Path.GetRandomFileName());
             Directory.CreateDirectory(folder);
             StringBuilder sb = new StringBuilder("<ctlconf>\n");
-            for (int i = 0; sb.Length < 3 * 102400; i++)
+            for (int i = 0; sb.Length < 3 * SocketDefine.M_JYCL_PKGLEN; i++)
             {
                 sb.Append("<node id=\"" + i + "\" name=\"控制节点" + i + "\"/>\n");
             }

@@ -79,21 +79,21 @@ namespace WELVEMEX
         {
             Color shadowcolor = PubBase.base_ChangeColor(mLineMainColor, -0.6);
             Color Highcolor = PubBase.base_ChangeColor(mLineMainColor, 0.5);
-            SolidColorBrush blackBrush = new SolidColorBrush(shadowcolor);
-            SolidColorBrush whiteBrush = new SolidColorBrush(Highcolor);
+            SolidColorBrush shadowBrush = new SolidColorBrush(shadowcolor);
+            SolidColorBrush highlightBrush = new SolidColorBrush(Highcolor);
             
             // The top group is added first, so the darker bottom group is painted over it where
             // they overlap.
             DrawingGroup dg = new DrawingGroup();
             GeometryDrawing geomDrawing = new GeometryDrawing();
             geomDrawing.Geometry = mGeometryGroupTop;
-            geomDrawing.Brush = whiteBrush;
-            geomDrawing.Pen = new Pen(whiteBrush, 1);
+            geomDrawing.Brush = highlightBrush;
+            geomDrawing.Pen = new Pen(highlightBrush, 1);
             dg.Children.Add(geomDrawing);
             geomDrawing = new GeometryDrawing();
             geomDrawing.Geometry = mGeometryGroupBottom;
-            geomDrawing.Brush = blackBrush;
-            geomDrawing.Pen = new Pen(blackBrush, 1);
+            geomDrawing.Brush = shadowBrush;
+            geomDrawing.Pen = new Pen(shadowBrush, 1);
             dg.Children.Add(geomDrawing);
 
             DrawingImage dgsource = new DrawingImage(dg);

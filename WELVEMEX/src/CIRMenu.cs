@@ -11,7 +11,7 @@ namespace WELVEMEX
         /// Vertical gradient from top to bottom: a 0.6-adjusted shade at 30%, the base colour at
         /// 94%, and a 0.9-adjusted shade at the bottom edge.
         /// </summary>
-        private LinearGradientBrush SetlBrush(Color color)
+        private LinearGradientBrush CreateGradientBrush(Color color)
         {
 
             GradientStopCollection collection = new GradientStopCollection();
@@ -24,8 +24,7 @@ namespace WELVEMEX
             stop = new GradientStop(color2, 1);
             collection.Add(stop);
 
-            LinearGradientBrush brush = new LinearGradientBrush(collection, new Point(0, 0), new Point(0, 1));
-            return brush;
+            return new LinearGradientBrush(collection, new Point(0, 0), new Point(0, 1));
         }
         public CIRMenu()
         {
@@ -34,9 +33,7 @@ namespace WELVEMEX
             subcolor.R = 180;
             subcolor.G = 191;
             subcolor.B = 209;
-            LinearGradientBrush Subbrush = SetlBrush(subcolor);
-
-            this.Background = Subbrush;
+            this.Background = CreateGradientBrush(subcolor);
         }
     }
 }

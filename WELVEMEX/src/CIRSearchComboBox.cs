@@ -76,7 +76,7 @@ namespace WELVEMEX
             set
             {
                 base.Width = value;
-                PopupMinWidth = (double)value + 3;           
+                PopupMinWidth = value + 3;           
             }
         }
 

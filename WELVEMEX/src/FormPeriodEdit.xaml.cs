@@ -21,20 +21,20 @@ namespace WELVEMEX
                 string s = mWeekAndDay.PeriodWeekAndDay;
                 string s1 = CIRPub.PubBase.base_GetFieldForSpace(s, 1);
                 string s2 = CIRPub.PubBase.base_GetFieldForSpace(s, 2);
-                string rrr;
+                string periodLine;
                 // Wildcards in all three selectors and all three boxes empty give an empty line. A
                 // single filled box, for example hour "2", gives "  2" style output with blank
                 // fields.
                 if (s1 == "*" && s2 == "*" && mPeriodMonth.PeriodMonthInfo == "*" && string.IsNullOrEmpty(textBoxWindowOpenMinutes.Text) && string.IsNullOrEmpty(textBoxMinute.Text) && string.IsNullOrEmpty(textBoxHour.Text))
                 {
-                    rrr = "";
+                    periodLine = "";
                 }
                 else
                 {
-                    rrr = textBoxWindowOpenMinutes.Text + "  " + textBoxMinute.Text + "  " + textBoxHour.Text + "  " + s1
+                    periodLine = textBoxWindowOpenMinutes.Text + "  " + textBoxMinute.Text + "  " + textBoxHour.Text + "  " + s1
  + "  " + mPeriodMonth.PeriodMonthInfo + "  " + s2;
                 }
-                return rrr;
+                return periodLine;
             }
             set
             {

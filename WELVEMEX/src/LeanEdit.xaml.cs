@@ -274,7 +274,6 @@ namespace WELVEMEX
         /// </summary>
         private void QuoteList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            var tempC = this.selectionModulesJobList.SelectedItem;
             this.selectedQuoteCollection.Clear();
         }
 

@@ -28,14 +28,14 @@ namespace WELVEMEX
         /// </summary>
         void MyScrollViewer_ScrollChanged(object sender, ScrollChangedEventArgs e)
         {
-            int cc = (int)VerticalOffset;
-            int dd = (int)HorizontalOffset;
+            int roundedVerticalOffset = (int)VerticalOffset;
+            int roundedHorizontalOffset = (int)HorizontalOffset;
             // These calls raise ScrollChanged again, but the second pass computes the same
             // offsets, so the handler settles after it.
-            this.ScrollToHorizontalOffset(dd);
+            this.ScrollToHorizontalOffset(roundedHorizontalOffset);
             // The small fraction added to the vertical offset is truncated away by the int cast on
             // the next pass, so the vertical offset also stays on whole steps.
-            this.ScrollToVerticalOffset((double)cc+0.399217221135070);
+            this.ScrollToVerticalOffset((double)roundedVerticalOffset+0.399217221135070);
         }
 
         public void Dispose()

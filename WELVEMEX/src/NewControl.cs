@@ -17,7 +17,7 @@ namespace WELVEMEX
     {
         protected bool mIsSelect;
         protected bool mHasSelect;
-        bool mIsFouce;
+        bool mIsMouseOver;
         bool mIsPressed;
         public event EventHandler Click;
         int mBorderWidth = 1;
@@ -46,7 +46,7 @@ namespace WELVEMEX
         /// </summary>
         /// <param name="color">主色调，笔刷色调根据主色调来自动设置</param>
         /// <returns>线性笔刷</returns>
-        private LinearGradientBrush SetlBrush(Color color)
+        private LinearGradientBrush CreateGradientBrush(Color color)
         {
             Color tempColor;
             GradientStopCollection gsc = new GradientStopCollection();
@@ -62,24 +62,23 @@ namespace WELVEMEX
             tempColor = PubBase.base_ChangeColor(color, 0.8);
             gs = new GradientStop(color, 1);
             gsc.Add(gs);
-            LinearGradientBrush lgb = new LinearGradientBrush(gsc, new Point(0, 0), new Point(0, 1));
-            return lgb;
+            return new LinearGradientBrush(gsc, new Point(0, 0), new Point(0, 1));
         }
         private void SetBrushNoSelectedAndMouseIn()
         {
             // The hover brush for the unselected state uses the main color changed by 0.4, and the
             // selected hover brush uses 0.15, so the two states look different.
             Color tempColor = PubBase.base_ChangeColor(mSelectedColor, 0.4);
-            lBrushNoSelectedAndMouseIn = SetlBrush(tempColor);
+            lBrushNoSelectedAndMouseIn = CreateGradientBrush(tempColor);
         }
         private void SetBrushSelected()
         {
-            lBrushSelected = SetlBrush(mSelectedColor);
+            lBrushSelected = CreateGradientBrush(mSelectedColor);
         }
         private void SetBrushSelectedAndMouseIn()
         {
             Color tempColor = PubBase.base_ChangeColor(mSelectedColor, 0.15);
-            lBrushSelectedAndMouseIn = SetlBrush(tempColor);
+            lBrushSelectedAndMouseIn = CreateGradientBrush(tempColor);
         }
         /// <summary>
         /// 根据主色调设计笔刷
@@ -181,7 +180,7 @@ namespace WELVEMEX
         {
             if (!mMouseEnabled)
                 return;
-            mIsFouce = true;
+            mIsMouseOver = true;
             // While the button is held down, entry keeps the current look, so a drag from
             // elsewhere shows no hover.
             if (e.LeftButton == System.Windows.Input.MouseButtonState.Released)
@@ -203,7 +202,7 @@ namespace WELVEMEX
         {
             if (!mMouseEnabled)
                 return;
-            mIsFouce = false;
+            mIsMouseOver = false;
             // Leaving cancels a pending press; releasing afterward does not raise Click.
             mIsPressed = false;
             base.OnMouseLeave(e);

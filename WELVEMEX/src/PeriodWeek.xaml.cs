@@ -71,8 +71,7 @@ namespace WELVEMEX
                 if (tmpstr.Length == 0 || select_week == 7)
                     return "*";
 
-                string rval = tmpstr.Substring(0, tmpstr.Length - 1);
-                return rval;
+                return tmpstr.Substring(0, tmpstr.Length - 1);
             }
             set
             {

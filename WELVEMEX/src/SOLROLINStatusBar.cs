@@ -81,18 +81,18 @@ namespace WELVEMEX
             if (mSOLROLINProgressBarStatusBarItem == null) return;
 
             // The request is clamped to 0..100; for example -5 becomes 0 and 130 becomes 100.
-            int backevent = 0;
+            int target = 0;
             if (p < 0)
             {
-                backevent = 0;
+                target = 0;
             }
             else if (p > 100)
             {
-                backevent = 100;
+                target = 100;
             }
             else
             {
-                backevent = p;
+                target = p;
             }
 
             IsShowProgressBar = true;
@@ -103,7 +103,7 @@ namespace WELVEMEX
             // The bar climbs one unit per pass with a DoEvents between steps, so a jump from 20 to
             // 60 paints 40 frames; a value below the current one moves nothing, because the bar
             // never steps backwards.
-            for (int i = 0; i < backevent - current; i++)
+            for (int i = 0; i < target - current; i++)
             {
 
                 mSOLROLINProgressBarStatusBarItem.MProgressBar.Value += 1;
@@ -111,7 +111,7 @@ namespace WELVEMEX
             }
             // Reaching 100 counts as finished: the bar is hidden and rewound to 0, so the next
             // call starts its climb from zero.
-            if (backevent == 100)
+            if (target == 100)
             {
                 IsShowProgressBar = false;
                 mSOLROLINProgressBarStatusBarItem.MProgressBar.Value = 0;

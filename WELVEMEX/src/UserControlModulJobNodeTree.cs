@@ -423,15 +423,15 @@ namespace WELVEMEX
 
                 // Walks up from the target to the root. If the dragged node is an ancestor of the
                 // target, the move would put the node inside its own subtree, so it is refused.
-                CTreeListNode<CData_Job> cyNNode = tgnode.Parent;
-                while (null != cyNNode)
+                CTreeListNode<CData_Job> ancestor = tgnode.Parent;
+                while (null != ancestor)
                 {
-                    if (cyNNode == stnode)
+                    if (ancestor == stnode)
                     {
                         CIRMessageBox.ShowAlert("节点不能变为自身的子节点");
                         return;
                     }
-                    cyNNode = cyNNode.Parent;
+                    ancestor = ancestor.Parent;
                 }
 
                 // Only the data is changed here. The tree is updated when RelationChanged fires
@@ -511,38 +511,38 @@ namespace WELVEMEX
             {
                 
 
-                EventRelationChangedArgs her = e as EventRelationChangedArgs;
-                if (null == her)
+                EventRelationChangedArgs relationArgs = e as EventRelationChangedArgs;
+                if (null == relationArgs)
                 {
                     return;
                 }
                 // A move detaches the existing item and reattaches it at the new place, so its
                 // children and handlers are kept without rebuilding.
-                if (her.RelationChangeFlag == ERelationChangeFlag.Move)
+                if (relationArgs.RelationChangeFlag == ERelationChangeFlag.Move)
                 {
                     CIRTreeViewItem tree_itemroot = tree.RootNode;
-                    CIRTreeViewItem tree_itemmove = DeleteOneItem(tree_itemroot, her.FromPos);
+                    CIRTreeViewItem tree_itemmove = DeleteOneItem(tree_itemroot, relationArgs.FromPos);
                     (tree_itemmove.Tag as CTreeListNode<CData_Job>).Data.Parent = mModulObject.DataContainer_Job;
 
-                    CIRTreeViewItem tree_itemto = FindItemByJob(her.ToPos.Data);
+                    CIRTreeViewItem tree_itemto = FindItemByJob(relationArgs.ToPos.Data);
                     if (null == tree_itemmove || null== tree_itemto)
                     {
                         return;
                     }
-                    AddTreeViewItem(tree_itemto, tree_itemmove, her.JobInsertWay);
+                    AddTreeViewItem(tree_itemto, tree_itemmove, relationArgs.JobInsertWay);
                 }
-                else if (her.RelationChangeFlag == ERelationChangeFlag.Delete)
+                else if (relationArgs.RelationChangeFlag == ERelationChangeFlag.Delete)
                 {
                     CIRTreeViewItem tree_itemroot = tree.RootNode;
-                    DeleteOneItem(tree_itemroot, her.ChangeJobTreeNode);
+                    DeleteOneItem(tree_itemroot, relationArgs.ChangeJobTreeNode);
                 }
                 else
                 {
                    
-                    CIRTreeViewItem tree_itemto = FindItemByJob(her.FromPos.Data);
+                    CIRTreeViewItem tree_itemto = FindItemByJob(relationArgs.FromPos.Data);
                     if (null != tree_itemto)
                     {
-                        AddOneItemNode(tree_itemto,her.ChangeJobTreeNode,her.JobInsertWay);
+                        AddOneItemNode(tree_itemto,relationArgs.ChangeJobTreeNode,relationArgs.JobInsertWay);
                     }
                 }
             }

@@ -41,13 +41,13 @@ namespace WELVEMEX
         /// </summary>
         void OpenDragLeave()
         {
-            this.dragLeave = new DragEventHandler(mouse_DragEnter);
+            this.dragLeave = new DragEventHandler(edge_DragLeave);
             this.leftBorder.DragLeave += this.dragLeave;
             this.topBorder.DragLeave += this.dragLeave;
             this.rightBorder.DragLeave += this.dragLeave;
             this.bottomBorder.DragLeave += this.dragLeave;
         }
-        void mouse_DragEnter(object sender, DragEventArgs e)
+        void edge_DragLeave(object sender, DragEventArgs e)
         {
             this.Visibility = Visibility.Hidden; 
             // Detaching by the event's own routed event removes the DragLeave handlers, so the

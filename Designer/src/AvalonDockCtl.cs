@@ -102,36 +102,36 @@ namespace Designer
         {
             if (sender is UserControlModulDesigner)
             {
-                UserControlModulDesigner desigkn = sender as UserControlModulDesigner;
-                if (desigkn.IsShowView)
+                UserControlModulDesigner designer = sender as UserControlModulDesigner;
+                if (designer.IsShowView)
                 {
-                    if (desigkn.XMLEditor.MEditor.Text != null && desigkn.XMLEditor.MEditor.Text != ""
-                        && desigkn.XMLEditor.MEditor.Text != desigkn.MDataModul.XMLString)
+                    if (designer.XMLEditor.MEditor.Text != null && designer.XMLEditor.MEditor.Text != ""
+                        && designer.XMLEditor.MEditor.Text != designer.MDataModul.XMLString)
                     {
                         // Pushing the text back only when it is non-empty and differs keeps an
                         // empty editor from wiping the module's stored XML before the recompile
                         // below.
-                        desigkn.MDataModul.XMLString = desigkn.XMLEditor.MEditor.Text;                        
+                        designer.MDataModul.XMLString = designer.XMLEditor.MEditor.Text;                        
                     }
                     // Recompile first so the drawn flow, tree and totals below are rebuilt from
                     // the XML just taken from the editor.
-                    Global.CIRData.CIRCompile.CompileModulCodeToTree(desigkn.MDataModul);
-                    desigkn.RelationForm.MDrawFlow.Draw();
-                    desigkn.TreeForm.LoadTree();
-                    desigkn.RefreshModulTotalPanle();
+                    Global.CIRData.CIRCompile.CompileModulCodeToTree(designer.MDataModul);
+                    designer.RelationForm.MDrawFlow.Draw();
+                    designer.TreeForm.LoadTree();
+                    designer.RefreshModulTotalPanle();
 
-                    Global.MainForm.MAvalonDockCtl.mDockableContentProperty.SelectedObject = desigkn.MDataModul.DataContainer_Job.SelectedJob;
+                    Global.MainForm.MAvalonDockCtl.mDockableContentProperty.SelectedObject = designer.MDataModul.DataContainer_Job.SelectedJob;
                     Global.MainForm.MAvalonDockCtl.mDockableContentNodeBox.IsShowNull = false;
 
                     // The job under the cursor in the XML text picks which job becomes selected in
                     // the graphical view.
-                    string jobname = desigkn.XMLEditor.GetCurrJobName();
+                    string jobname = designer.XMLEditor.GetCurrJobName();
                     bool isfind = false;
 
                     // Once the named job is met, isfind stays true, so the first jnaJobNode node at
                     // or after it is selected, not only an exact name match; if the name is never
                     // found nothing is selected.
-                    List<CIRData.CData_Job> ls = desigkn.MDataModul.DataContainer_Job.ToListNode();
+                    List<CIRData.CData_Job> ls = designer.MDataModul.DataContainer_Job.ToListNode();
                     for (int i = 0; i < ls.Count; i++)
                     {
                         if (ls[i].Name == jobname)
@@ -141,7 +141,7 @@ namespace Designer
                         {
                             if (ls[i].NodeAttr == CIRData.EJobNodeAttr.jnaJobNode)
                             {
-                                desigkn.MDataModul.DataContainer_Job.SelectedJob = ls[i];
+                                designer.MDataModul.DataContainer_Job.SelectedJob = ls[i];
                                 Commands.CMDRelationAndTreeToSelected.Run();
 
                                 break;
@@ -153,19 +153,19 @@ namespace Designer
                 {
                     // Leaving the graphical view reloads the editor only when its text differs
                     // from the model, so unchanged text keeps its cursor and undo state.
-                    if (desigkn.XMLEditor.MEditor.Text != desigkn.MDataModul.XMLString)
+                    if (designer.XMLEditor.MEditor.Text != designer.MDataModul.XMLString)
                     {
-                        desigkn.XMLEditor.Refresh();
+                        designer.XMLEditor.Refresh();
                     }
                     Global.MainForm.MAvalonDockCtl.mDockableContentProperty.SelectedObject = null;
                     Global.MainForm.MAvalonDockCtl.mDockableContentNodeBox.IsShowNull = true;
 
                     // The job selected in the graph is carried over by scrolling the XML editor to
                     // that job's name.
-                    if (desigkn.MDataModul.DataContainer_Job.SelectedJob != null)
+                    if (designer.MDataModul.DataContainer_Job.SelectedJob != null)
                     {
-                        string jobname = desigkn.MDataModul.DataContainer_Job.SelectedJob.Name;
-                        desigkn.XMLEditor.GotoForJobName(jobname);
+                        string jobname = designer.MDataModul.DataContainer_Job.SelectedJob.Name;
+                        designer.XMLEditor.GotoForJobName(jobname);
                     }
                 }
             }

@@ -24,23 +24,23 @@ namespace Designer
 
             // Copy the items first, because closing a document can remove it from
             // DocumentHost.Items and walking the live collection by index would then skip entries.
-            List<object> aa = new List<object>();
+            List<object> openDocuments = new List<object>();
 
             for (int i = 0; i < item.Count; i++)
             {
-                aa.Add(item[i]);
+                openDocuments.Add(item[i]);
             }
 
-            for (int i = 0; i < aa.Count; i++)
+            for (int i = 0; i < openDocuments.Count; i++)
 		    {
-                if (aa[i] is DocumentContentModulDesigner)
+                if (openDocuments[i] is DocumentContentModulDesigner)
                 {
-                    DocumentContentModulDesigner dt = aa[i] as DocumentContentModulDesigner;
+                    DocumentContentModulDesigner dt = openDocuments[i] as DocumentContentModulDesigner;
                     dt.Close();
                 }
-                else if (aa[i] is DocumentContentEditVariable)
+                else if (openDocuments[i] is DocumentContentEditVariable)
                 {
-                    DocumentContentEditVariable dt = aa[i] as DocumentContentEditVariable;
+                    DocumentContentEditVariable dt = openDocuments[i] as DocumentContentEditVariable;
                     dt.Close();                     
                 }
 		    }          

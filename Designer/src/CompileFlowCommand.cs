@@ -98,10 +98,10 @@ namespace Designer
 
                 // Counts only error-type entries for this flow. Warnings alone still count as a
                 // local success.
-                int iitem = (from i in Global.CIRData.DataContainer_CompileErrInfo.List
+                int errorCount = (from i in Global.CIRData.DataContainer_CompileErrInfo.List
                              where i.AppName == item.AppName && i.FlowName == item.FlowName && i.InfoType == EComileInfoType.Error
                              select i).ToList().Count;
-                if (iitem > 0)
+                if (errorCount > 0)
                 {
                     compileerr++;
                 }

@@ -110,14 +110,14 @@ namespace Designer
                         break;
                     }
 
-                    string modully = PubBase.base_GetValue(code, "0B57E56505C4", 1);
+                    string modulName = PubBase.base_GetValue(code, "0B57E56505C4", 1);
                     string modulstr = PubBase.base_GetValue(code, "0B57E56505C4", 2);
-                    if (modully == null || modulstr == null)
+                    if (modulName == null || modulstr == null)
                     {
                         count3++;
                         continue;
                     }
-                    CData_Modul md = flowData.DataContainer_Modul.GetByName(modully);
+                    CData_Modul md = flowData.DataContainer_Modul.GetByName(modulName);
                     if (md != null)
                     {
                         md.XMLString = modulstr;

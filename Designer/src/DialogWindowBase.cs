@@ -13,7 +13,7 @@ namespace Designer
     {
         private void InitContext()
         {
-            this.Owner = (Window)Global.MainForm;
+            this.Owner = Global.MainForm;
             this.ResizeMode = ResizeMode.NoResize;
             this.Background = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#F0F0F0"));
             this.FontFamily = new FontFamily("宋体");

@@ -185,12 +185,12 @@ namespace Designer
         {
             for (int i = 0; i < mShowList.Count; i++)
             {
-                var tempdocumang = mShowList[i];
-                if (sender == tempdocumang.Document)
+                var entry = mShowList[i];
+                if (sender == entry.Document)
                 {
                     // Returning straight after the removal avoids walking the collection after it
                     // has changed.
-                    mShowList.Remove(tempdocumang);
+                    mShowList.Remove(entry);
                     return;
                 }
             }

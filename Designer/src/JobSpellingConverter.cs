@@ -32,11 +32,11 @@ namespace Designer
                 }
                 else if (value is SpellingOstr)
                 {
-                    SpellingOstr mx = (SpellingOstr)value;
+                    SpellingOstr ostr = (SpellingOstr)value;
                     if (mIsShowFlag)
-                        return mx.Flag + ": " + mx.Value;
+                        return ostr.Flag + ": " + ostr.Value;
                     else
-                        return mx.Value;
+                        return ostr.Value;
                 }
                 else if (value is SpellingPara)
                 {

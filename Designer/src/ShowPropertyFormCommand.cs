@@ -6,8 +6,7 @@ namespace Designer
     {
         CData_Job FindSelectedJob()
         {
-            CData_Job job = null;
-            return job;
+            return null;
         }
         public override void Run()
         {

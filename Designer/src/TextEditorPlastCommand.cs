@@ -15,8 +15,8 @@ namespace Designer
                 if (Global.MainForm.dockManager.ActiveDocument is DocumentContentModulDesigner)
                 {
                     DocumentContentModulDesigner dt = Global.MainForm.dockManager.ActiveDocument as DocumentContentModulDesigner;
-                    ICSharpCode.TextEditor.TextArea xx = (dt.ModulDesigner.XMLEditor.MEditor as ICSharpCode.TextEditor.TextEditorControlBase).ActiveTextAreaControl.TextArea;
-                    xx.ExecuteDialogKey((Keys)Keys.Control | Keys.V);
+                    ICSharpCode.TextEditor.TextArea textArea = dt.ModulDesigner.XMLEditor.MEditor.ActiveTextAreaControl.TextArea;
+                    textArea.ExecuteDialogKey(Keys.Control | Keys.V);
                     dt = null;
                 }
         }

@@ -49,7 +49,7 @@ namespace Designer
                         CIRMessageBox.ShowAlert("请输入模块名称");
                         return;
                     }
-                    string toademodul = dialog.ModulName;
+                    string newModulName = dialog.ModulName;
 
                     // The 2720 request is sent before the local edit, so a server refusal leaves
                     // the text and the modules unchanged.
@@ -60,7 +60,7 @@ namespace Designer
                     CommInfo.mSendInfo2720.svrid = flow.Parent.Parent.CtlNode.CtlID;
                     CommInfo.mSendInfo2720.appid = flow.Parent.Parent.AppID;
                     CommInfo.mSendInfo2720.flowid = flow.FlowID;
-                    CommInfo.mSendInfo2720.modulname = toademodul;
+                    CommInfo.mSendInfo2720.modulname = newModulName;
                     CommInfo.mSendInfo2720.uniqueid = Global.UniqueID;
                     CIRAdapters.MAdapter2720.Run();
                     if (CommInfo.mRecvInfo2720.XYM != ERetCode.success)
@@ -68,13 +68,13 @@ namespace Designer
                         CIRMessageBox.ShowError(CommInfo.mRecvInfo2720.retmsg);
                         return;
                     }
-                    string xmlStr = "<include> \r\n<name>" + toademodul + "</name> \r\n</include> \r\n";
+                    string xmlStr = "<include> \r\n<name>" + newModulName + "</name> \r\n</include> \r\n";
 
                     // The selection is replaced before the local module is created, so a Create
                     // failure leaves the include in the text.
                     selectionManager.ReplaceSelectedText(xmlStr);
                      
-                    CData_Modul newmodul = flow.DataContainer_Modul.Create(toademodul, null);
+                    CData_Modul newmodul = flow.DataContainer_Modul.Create(newModulName, null);
                     if (newmodul == null)
                     {
                         CIRMessageBox.ShowError("新增模块失败");
@@ -84,7 +84,7 @@ namespace Designer
                     
                     // The new module wraps the moved text in a serial node between generated begin
                     // and end jobs named after the module.
-                    string xml = "<!--************************************************************* \r\n  TASKCTL-CIR调度平台流程模块文件 \r\n     工程名称：" + newmodul.AppName + "\r\n     流程名称: " + newmodul.FlowName + "\r\n     模块名称: " + newmodul.ModulName + "\r\n                                                             \r\n*****************************************************************-->\r\n<serial>\r\n  <name>" + toademodul + "_rootnode</name>\r\n  <begin>\r\n     <name>" + toademodul + "_beginjob</name>\r\n  </begin>\r\n" + selectedText + "\r\n  <end>\r\n     <name>" + toademodul + "_endjob</name>\r\n  </end>\r\n</serial>\r\n";
+                    string xml = "<!--************************************************************* \r\n  TASKCTL-CIR调度平台流程模块文件 \r\n     工程名称：" + newmodul.AppName + "\r\n     流程名称: " + newmodul.FlowName + "\r\n     模块名称: " + newmodul.ModulName + "\r\n                                                             \r\n*****************************************************************-->\r\n<serial>\r\n  <name>" + newModulName + "_rootnode</name>\r\n  <begin>\r\n     <name>" + newModulName + "_beginjob</name>\r\n  </begin>\r\n" + selectedText + "\r\n  <end>\r\n     <name>" + newModulName + "_endjob</name>\r\n  </end>\r\n</serial>\r\n";
 
                     DocumentContentModulDesigner docToModul = Global.MainForm.MAvalonDockCtl.FindDocumentContentModulDesignerByModulObject(newmodul);
                     docToModul.ModulDesigner.XMLEditor.MEditor.Text = Global.CIRData.CIRCompile.FormatXML(xml);

@@ -39,9 +39,9 @@ namespace Designer
             // The length limits are set here, not in the XAML. A name holds at most 50 characters
             // and a value at most 200.
             textBoxParaName.MaxLines = 1;
-            textBoxParaName.MaxLength = 50;
+            textBoxParaName.MaxLength = CIRParaFieldLen.M_FLEN_PARA_Name;
             textBoxParaValue.MaxLines = 1;
-            textBoxParaValue.MaxLength = 200;
+            textBoxParaValue.MaxLength = CIRParaFieldLen.M_FLEN_PARA_Value;
         }
 
         public event EventHandler GridChanged;

@@ -126,15 +126,15 @@ namespace Designer
         /// The flag controls mirroring. With 0 the node is also copied into WrapPanelAll. With 1 or
         /// 2 it is not, which keeps the recursion one level deep.
         /// </summary>
-        private void AddOneNode(MyWrapPanel ufgrid, ImageSource source, string name,string tooltip,int flag)
+        private void AddOneNode(MyWrapPanel panel, ImageSource source, string name,string tooltip,int flag)
         {
             // Each panel gets its own button instance, because a WPF element can have only one
             // parent.
-            UserContrlNodeButton upanel = new UserContrlNodeButton(source, name);
-            upanel.MToolTip = tooltip;
-            upanel.Name = name;//define new element name
+            UserContrlNodeButton nodeButton = new UserContrlNodeButton(source, name);
+            nodeButton.MToolTip = tooltip;
+            nodeButton.Name = name;//define new element name
 
-            ufgrid.AddNode(upanel);
+            panel.AddNode(nodeButton);
 
             if (flag == 1||flag == 2)
                 return;

@@ -38,7 +38,7 @@ namespace Manager
             }
             for (int i = 0; i < mList.Count; i++)
                 {
-                    currCtlNode = (CData_CtlNode)mList[i];
+                    currCtlNode = mList[i];
 
                     lastCtlNode = currCtlNode.LastCtlNode;
                     if (lastCtlNode!=null)

@@ -37,18 +37,17 @@ namespace Manager
             mLineToPos.Y =topos.y- height / 2-1; // 往上一点 1
 
             GenLineBody();
-            GenLineHead();
             GenLineTail();
+            GenLineHead();
         }
 
         /// <summary>
-        /// Despite the variable name, this builds any open or closed polyline from the points in
-        /// order.
+        /// Builds an open or closed polyline from the points in order.
         /// </summary>
-        private StreamGeometry BuildRegularPolygon(System.Windows.Point[] values,bool isClosed,bool isfilled)
+        private StreamGeometry BuildPolyline(System.Windows.Point[] values,bool isClosed,bool isfilled)
         {
-            StreamGeometry triangle = new StreamGeometry();
-            using (StreamGeometryContext ctx = triangle.Open())
+            StreamGeometry geometry = new StreamGeometry();
+            using (StreamGeometryContext ctx = geometry.Open())
             {
                 ctx.BeginFigure(values[0], isfilled, isClosed); // isFilled:IsClosed 的值确定起始线段和终止的线段是否与起始点相交  
                 for (int i = 1; i < values.Length; i++)
@@ -56,8 +55,8 @@ namespace Manager
                     ctx.LineTo(values[i], true, false); //IsSmoothJoin:是否建立平滑连接
                 }
             }
-            triangle.FillRule = FillRule.EvenOdd;
-            return triangle;
+            geometry.FillRule = FillRule.EvenOdd;
+            return geometry;
         }
         private void GenLineBody()
         {//圆滑折线身，用四条点
@@ -73,29 +72,28 @@ namespace Manager
             c2.Y =c1.Y;
 
             System.Windows.Point[] points = { mLineFromPos, c1, c2, mLineToPos };
-            LineBody = BuildRegularPolygon(points, false, false);               
+            LineBody = BuildPolyline(points, false, false);               
         }
         /// <summary>
-        /// Despite its name, this draws the 2 by 3 square at the start and stores it in LineHead.
+        /// Draws the 2 by 3 square at the start and stores it in LineHead.
         /// </summary>
-        private void GenLineTail()
+        private void GenLineHead()
         {//方形线头
             int h = 3;
             int w = 1;
             System.Windows.Point[] points = { new System.Windows.Point(mLineFromPos.X-w,mLineFromPos.Y), new System.Windows.Point(mLineFromPos.X+w,mLineFromPos.Y), new System.Windows.Point(mLineFromPos.X+w,mLineFromPos.Y+h),
                                               new System.Windows.Point(mLineFromPos.X-w,mLineFromPos.Y+h)};
-            LineHead = BuildRegularPolygon(points, true, true);
+            LineHead = BuildPolyline(points, true, true);
         }
         /// <summary>
-        /// Despite its name, this draws the 4 by 5 arrow with its tip on the end point and stores
-        /// it in LineTail.
+        /// Draws the 4 by 5 arrow with its tip on the end point and stores it in LineTail.
         /// </summary>
-        private void GenLineHead()
+        private void GenLineTail()
         {//箭头
             int h = 5;
             int w = 2;
             System.Windows.Point[] points = { new System.Windows.Point(mLineToPos.X-w,mLineToPos.Y-h), mLineToPos, new System.Windows.Point(mLineToPos.X+w, mLineToPos.Y-h) };
-            LineTail = BuildRegularPolygon(points, true, true);
+            LineTail = BuildPolyline(points, true, true);
         }
     }
 }

@@ -270,12 +270,12 @@ namespace Manager
             {
                 return;
             }
-            string userIP = item.Tag.ToString().Split('@')[0];
+            string userName = item.Tag.ToString().Split('@')[0];
             string ipport = item.Tag.ToString().Split('@')[1];
             string ip = ipport.Split(':')[0];
             string port = ipport.Split(':')[1];
 
-            mLoginUser.Text = userIP;
+            mLoginUser.Text = userName;
             mEMIP.Text = ip;
             mEMPort.Text = port;
             // The password is never stored with a saved login, so it is cleared and focused for

@@ -240,7 +240,7 @@ HorizontalAlignment.Center };
                 }
                 var flowInfo = CIRPub.PubBase.base_GetValue(tagInfo, "0B57E56505C2", 1);
 
-                CData_Flow flowobject = Global.CIRData.ParFlowFile.ConvertFromXML(flowInfo) as CData_Flow;
+                CData_Flow flowobject = Global.CIRData.ParFlowFile.ConvertFromXML(flowInfo);
                 // Records that cannot be parsed or whose application is unknown are skipped, and
                 // the index still moves on.
                 if (flowobject == null)

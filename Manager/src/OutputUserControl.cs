@@ -108,7 +108,7 @@ namespace Manager
             // setting IsSelected throws.
             if (mPreviewGrid.SelectedSingleItem != null)
             {
-                CIRTreeViewItem item = mOutputTree.MTree.FindItemFromRootByTag(mPreviewGrid.SelectedSingleItem.Flow) as CIRTreeViewItem;
+                CIRTreeViewItem item = mOutputTree.MTree.FindItemFromRootByTag(mPreviewGrid.SelectedSingleItem.Flow);
                 item.IsSelected = true;//注意 树的切换事件（依次是：ListBoxItem的Click、TreeViewItem的GotFocus、TreeViewItem的IsSelected）
             }
         }
@@ -313,7 +313,7 @@ namespace Manager
             CIRTreeViewItem p;
             foreach (CData_Flow item in mPreviewGrid.SelectedFlows)
             {
-                p = mOutputTree.MTree.FindItemFromRootByTag(item) as CIRTreeViewItem;
+                p = mOutputTree.MTree.FindItemFromRootByTag(item);
                 if (p != null)
                 {
                     p.IsChecked = false;

@@ -58,7 +58,7 @@ namespace Manager
             this.dataGrid.SelectionChanged += new SelectionChangedEventHandler(dataGrid_SelectionChanged);
             this.dataGrid.LoadingRow += new EventHandler<DataGridRowEventArgs>(dataGrid_LoadingRow);
 
-            this.KeyUp += new KeyEventHandler(FlowCustomGrid_KeyUp);
+            this.KeyUp += new KeyEventHandler(PreviewGrid_KeyUp);
         }
 
         /// <summary>
@@ -183,7 +183,7 @@ namespace Manager
         {
         }
 
-        private void FlowCustomGrid_KeyUp(object sender, KeyEventArgs e)
+        private void PreviewGrid_KeyUp(object sender, KeyEventArgs e)
         {
         }
 

@@ -519,8 +519,7 @@ namespace Manager
         private void Button_Click(object sender, RoutedEventArgs e)
         {
             CIRButton btn = sender as CIRButton;
-            string tmpTag = btn.Tag.ToString();
-            switch (tmpTag)
+            switch (btn.Tag.ToString())
             {
                 case "add":
                     DealType = EDealType.add;

@@ -366,8 +366,7 @@ namespace Manager
                     ctl.state = 5;
                 }
 
-                string strret = "节点" + mCurrAppCtlNodeButton.CtlNode.Name + "启动成功";
-                CIRMessageBox.ShowInfo(strret);
+                CIRMessageBox.ShowInfo("节点" + mCurrAppCtlNodeButton.CtlNode.Name + "启动成功");
             }
             else
             {
@@ -404,8 +403,7 @@ namespace Manager
                     ctl.state = 2;
                 }
 
-                string strret = "节点" + mCurrAppCtlNodeButton.CtlNode.Name + "停止成功";
-                CIRMessageBox.ShowInfo(strret);
+                CIRMessageBox.ShowInfo("节点" + mCurrAppCtlNodeButton.CtlNode.Name + "停止成功");
             }
             else
             {
@@ -418,8 +416,7 @@ namespace Manager
             CIRButton btn = sender as CIRButton;
             // The Tag values "start" and "stop" set in the XAML pick the action. Any other tag
             // does nothing.
-            string tb = btn.Tag.ToString();
-            switch (tb)
+            switch (btn.Tag.ToString())
             {
                 case "start":
                         StartNode();

@@ -505,8 +505,7 @@ namespace Manager
             CIRButton me = sender as CIRButton;
             // The button tag chooses the action. Delete and save return to the other state only
             // when they succeed, so a failed validation keeps the form editable.
-            string tag = me.Tag.ToString();
-            switch (tag)
+            switch (me.Tag.ToString())
             {
                 case "add":
                     DealType = EDealType.add;

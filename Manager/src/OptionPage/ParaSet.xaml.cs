@@ -300,7 +300,7 @@ namespace Manager.OptionPage
 
             string oldName = string.Empty;
             string oldValue = string.Empty;
-            bool oldPa = false;
+            bool oldIsEncryption = false;
             ParaType oldType = ParaType.comm;
             // Placeholder so the edit rollback always has a node to re-add into. When an item
             // exists, it is replaced by that item's real parent.
@@ -309,7 +309,7 @@ namespace Manager.OptionPage
             {
                 oldName = mSelectedItem.ParaName;
                 oldValue = mSelectedItem.ParaValue;
-                oldPa = mSelectedItem.IsEncryption;
+                oldIsEncryption = mSelectedItem.IsEncryption;
                 oldType = mSelectedItem.Type;
                 ctlNode = mSelectedItem.Parent.Parent as CData_CtlNode;
             }
@@ -340,7 +340,7 @@ namespace Manager.OptionPage
                         SelectedSvr.DataContainer_CtlNodePara.List.Remove(mSelectedItem);
                         mSelectedItem.ParaName = oldName;
                         mSelectedItem.ParaValue = oldValue;
-                        mSelectedItem.IsEncryption = oldPa;
+                        mSelectedItem.IsEncryption = oldIsEncryption;
                         mSelectedItem.Type = oldType;
                         ctlNode.DataContainer_CtlNodePara.List.Add(mSelectedItem);
                     }
@@ -356,7 +356,7 @@ namespace Manager.OptionPage
                     SelectedSvr.DataContainer_CtlNodePara.List.Remove(mSelectedItem);
                     mSelectedItem.ParaName = oldName;
                     mSelectedItem.ParaValue = oldValue;
-                    mSelectedItem.IsEncryption = oldPa;
+                    mSelectedItem.IsEncryption = oldIsEncryption;
                     mSelectedItem.Type = oldType;
                     ctlNode.DataContainer_CtlNodePara.List.Add(mSelectedItem);
                 }

@@ -80,7 +80,7 @@ namespace Monitor
                 if (CIRMessageBox.ShowConfirm(string.Format("流程{0}数据异常,建议重新启动系统", e.UserState))
                     == MessageBoxResult.Yes)
                 {
-                    ((Window)Global.MainForm).Close();
+                    Global.MainForm.Close();
                 }
             }
             else if (e.ProgressPercentage == 99)
@@ -89,7 +89,7 @@ namespace Monitor
                 if (CIRMessageBox.ShowConfirm(string.Format("任务{0}数据异常,建议重新启动系统", e.UserState))
                     == MessageBoxResult.Yes)
                 {
-                    ((Window)Global.MainForm).Close();
+                    Global.MainForm.Close();
                 }
             }
         }
@@ -129,14 +129,14 @@ namespace Monitor
             int val = 0;
             DateTime time = DateTime.Now;
 
-            foreach (CData_CtlNode dataAdapter in Global.CIRData.DataContainer_CtlNode.List)
+            foreach (CData_CtlNode ctlNode in Global.CIRData.DataContainer_CtlNode.List)
             {
                 // Only server-type control nodes are queried.
-                if (dataAdapter.CtlNodeType == ECtlNodeType.cntServer)
+                if (ctlNode.CtlNodeType == ECtlNodeType.cntServer)
                 {
                     // The shared send buffer is cleared and filled for this node before each call.
                     CommInfo.mSendInfo1202.clear();
-                    CommInfo.mSendInfo1202.svrid = dataAdapter.CtlID;
+                    CommInfo.mSendInfo1202.svrid = ctlNode.CtlID;
                     CIRAdapters.MAdapter1202.RunTick();
                     if (CommInfo.mRecvInfo1202.XYM == ERetCode.success)
                     {

@@ -26,10 +26,10 @@ namespace Monitor
                     if (mMoni.MModul != null)
                     {
                         // The flow is the module's grandparent in the data tree.
-                        CData_Flow flowname = mMoni.MModul.Parent.Parent;
+                        CData_Flow flow = mMoni.MModul.Parent.Parent;
                         // When the flow has no start module, the view is left unchanged.
-                        if (flowname.StartModul == null) return;
-                        mMoni.MModul = flowname.StartModul;
+                        if (flow.StartModul == null) return;
+                        mMoni.MModul = flow.StartModul;
                     }
                 }
             }

@@ -86,10 +86,10 @@ namespace Monitor
             CIRMenuItem obj = sender as CIRMenuItem;
             if (obj == null) { return; }
             string userName = obj.Tag.ToString().Split('@')[0];
-            string ip = obj.Tag.ToString().Split('@')[1];
-            string loginIP = ip.Split(':')[0];
+            string ipPort = obj.Tag.ToString().Split('@')[1];
+            string loginIP = ipPort.Split(':')[0];
             // This needs a ':' in every saved address, or index 1 is out of range.
-            string loginPort = ip.Split(':')[1];
+            string loginPort = ipPort.Split(':')[1];
             this.mLoginUser.Text = userName;
             this.mEMIP.Text = loginIP;
             this.mEMPort.Text = loginPort;

@@ -69,7 +69,7 @@ namespace Monitor
             {
                 OnMdiChildAdded(newMdiChild, EventArgs.Empty);
             }
-            (newMdiChild as CIRMdiChild).NewPage(moniwin);  
+            newMdiChild.NewPage(moniwin);  
         }
 
         public void AddQueryForm(Monitor.UI.UserControlResourceQuery form)

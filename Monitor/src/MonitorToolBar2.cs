@@ -18,47 +18,46 @@ namespace Monitor
             // the toolbar.
             this.AddBlank(3);
 
-            // Icons are picked by casting raw numbers to ECommonICON.
-            this.AddCMDButton(Commands.CMDJobLock, (ECommonICON)111, 
+            this.AddCMDButton(Commands.CMDJobLock, ECommonICON.BMJobLock, 
                 "任务锁定", Control.MainWindowCommandBinding.Common);
 
-            this.AddCMDButton(Commands.CMDJobLockCancel, (ECommonICON)112,
+            this.AddCMDButton(Commands.CMDJobLockCancel, ECommonICON.BMJobLockCancel,
                 "锁定取消", Control.MainWindowCommandBinding.Common);
 
             this.AddChild(new UserControlSeparator());
 
-            this.AddCMDButton(Commands.CMDJobEnable, (ECommonICON)113,
+            this.AddCMDButton(Commands.CMDJobEnable, ECommonICON.BMJobEnable,
                 "启用任务", Control.MainWindowCommandBinding.Common);
 
-            this.AddCMDButton(Commands.CMDJobDisable, (ECommonICON)114,
+            this.AddCMDButton(Commands.CMDJobDisable, ECommonICON.BMJobDisable,
                 "禁用任务", Control.MainWindowCommandBinding.Common);
 
             this.AddChild(new UserControlSeparator());
 
-            this.AddCMDButton(Commands.CMDJobPeriodEnable, (ECommonICON)117,
+            this.AddCMDButton(Commands.CMDJobPeriodEnable, ECommonICON.BMJobPeriodEnable,
                 "启用日期判断", Control.MainWindowCommandBinding.Common);
 
-            this.AddCMDButton(Commands.CMDJobPeriodDisable, (ECommonICON)118,
+            this.AddCMDButton(Commands.CMDJobPeriodDisable, ECommonICON.BMJobPeriodDisable,
                "禁用日期判断", Control.MainWindowCommandBinding.Common);
 
             this.AddChild(new UserControlSeparator());
 
-            this.AddCMDButton(Commands.CMDJobSkip, (ECommonICON)119, "强制通过",
+            this.AddCMDButton(Commands.CMDJobSkip, ECommonICON.BMJobSkip, "强制通过",
                 Control.MainWindowCommandBinding.Common);
 
             // The rerun button runs CMDJobReRun when clicked directly; its drop-down offers the
             // same command and the rerun of every depended-on job.
-            MenuButton button = new MenuButton("任务重跑", Commands.CMDJobReRun, (ECommonICON)120, 
+            MenuButton button = new MenuButton("任务重跑", Commands.CMDJobReRun, ECommonICON.BMJobReRun, 
                 Control.MainWindowCommandBinding.Common);
 
             CIRContextMenu menu = new CIRContextMenu();
-            menu.Items.Add(new CIRMenuItem("当前任务重跑", Commands.CMDJobReRun, (ECommonICON)158, Control.MainWindowCommandBinding.Common));
-            menu.Items.Add(new CIRMenuItem("所有被依赖任务重跑", Commands.CMDJobReRunForLean, (ECommonICON)158, Control.MainWindowCommandBinding.Common));
+            menu.Items.Add(new CIRMenuItem("当前任务重跑", Commands.CMDJobReRun, ECommonICON.NULLICON, Control.MainWindowCommandBinding.Common));
+            menu.Items.Add(new CIRMenuItem("所有被依赖任务重跑", Commands.CMDJobReRunForLean, ECommonICON.NULLICON, Control.MainWindowCommandBinding.Common));
             button.Menu = menu;
 
             this.AddChild(button);  
 
-            this.AddCMDButton(Commands.CMDJobBreak, (ECommonICON)121, "任务中断",
+            this.AddCMDButton(Commands.CMDJobBreak, ECommonICON.BMJobBreak, "任务中断",
                 Control.MainWindowCommandBinding.Common);
         }
 

@@ -37,30 +37,30 @@ namespace Monitor
             // Only works from a resource query page; any other active window gives null.
             if (mdiChild.Content.GetType() != typeof(UserControlResourceQuery)) return null;
 
-            UserControlResourceQuery mResourcetree = mdiChild.Content as UserControlResourceQuery;
-            if (mResourcetree == null) return null;
+            UserControlResourceQuery resourceQuery = mdiChild.Content as UserControlResourceQuery;
+            if (resourceQuery == null) return null;
 
-            if (mResourcetree.SelectItem == null) return null;
+            if (resourceQuery.SelectItem == null) return null;
 
-            if (mResourcetree.SelectItem.Tag is CData_App)
+            if (resourceQuery.SelectItem.Tag is CData_App)
             {
                 page = NewPage();
                 // For an app node the app name is taken from the tree item's Name, not from the
                 // data object.
-                page.AppName = mResourcetree.SelectItem.Name;
+                page.AppName = resourceQuery.SelectItem.Name;
             }
-            else if (mResourcetree.SelectItem.Tag is CData_Flow)
+            else if (resourceQuery.SelectItem.Tag is CData_Flow)
             {
-                CData_Flow flowInfo = mResourcetree.SelectItem.Tag as CData_Flow;
+                CData_Flow flowInfo = resourceQuery.SelectItem.Tag as CData_Flow;
                 if (flowInfo == null) return null;
 
                 page = NewPage();
                 page.AppName = flowInfo.AppName;
                 page.FlowName = flowInfo.FlowName;
             }
-            else if (mResourcetree.SelectItem.Tag is CData_Modul)
+            else if (resourceQuery.SelectItem.Tag is CData_Modul)
             {
-                CData_Modul modulinfo = mResourcetree.SelectItem.Tag as CData_Modul;
+                CData_Modul modulinfo = resourceQuery.SelectItem.Tag as CData_Modul;
                 if (modulinfo == null) return null;
 
                 page = NewPage();
@@ -71,7 +71,7 @@ namespace Monitor
 
             // Keeps the main resource tree in step with the node the window was opened for.
             if (page != null)
-                Global.MainForm.MResourceTree.SelectedItem = mResourcetree.SelectItem.Tag;
+                Global.MainForm.MResourceTree.SelectedItem = resourceQuery.SelectItem.Tag;
 
             return page;
 

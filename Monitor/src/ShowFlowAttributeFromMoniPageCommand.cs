@@ -16,8 +16,8 @@ namespace Monitor
             CData_Flow mCData_Flow = GetSelectedFlowFromMdi();
             if (mCData_Flow != null)
             {
-                FlowAttributeDialogWindow smaw = new FlowAttributeDialogWindow(mCData_Flow);
-                smaw.ShowDialog();
+                FlowAttributeDialogWindow dialog = new FlowAttributeDialogWindow(mCData_Flow);
+                dialog.ShowDialog();
             }
         }
     }

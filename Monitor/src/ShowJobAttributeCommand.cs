@@ -28,7 +28,7 @@ namespace Monitor
         /// <returns>所选任务</returns>
         CData_Job GetJobFromMoniWindowBase()
         {
-            CData_Job window = null;
+            CData_Job selectedJob = null;
             //获得当前活动子窗口,仅处理CIRPage
             CIRMdiChild mdi = Global.MainForm.MMdiManager.CurrMidChild as CIRMdiChild;
             if (mdi == null)
@@ -52,7 +52,7 @@ namespace Monitor
                 {
                     return null;
                 }
-                window = selectdJob;
+                selectedJob = selectdJob;
                  
             }
             //如果是作业监控
@@ -63,11 +63,11 @@ namespace Monitor
                 {
                     return null;
                 }
-                window = job;
+                selectedJob = job;
             }
-            // Any other page type leaves window null, so Run shows nothing and CanExecute is
+            // Any other page type leaves selectedJob null, so Run shows nothing and CanExecute is
             // false.
-            return window;
+            return selectedJob;
         }
 
         /// <summary>

@@ -32,24 +32,24 @@ namespace Monitor
             {
                 return null;
             }
-            UserControlResourceQuery monw = mdiChild.Content as UserControlResourceQuery;
-            if (monw == null)
+            UserControlResourceQuery resourceQuery = mdiChild.Content as UserControlResourceQuery;
+            if (resourceQuery == null)
             {
                 return null;
             }
-            if (monw.SelectItem == null)
+            if (resourceQuery.SelectItem == null)
             {
                 return null;
             }
             // A module row gives itself; a flow row gives its start module; any other tag gives
             // null.
-            if (monw.SelectItem.Tag is CData_Modul)
+            if (resourceQuery.SelectItem.Tag is CData_Modul)
             {
-                modul = monw.SelectItem.Tag as CData_Modul;
+                modul = resourceQuery.SelectItem.Tag as CData_Modul;
             }
-            else if(monw.SelectItem.Tag  is CData_Flow)
+            else if(resourceQuery.SelectItem.Tag  is CData_Flow)
             {
-                CData_Flow flow = monw.SelectItem.Tag as CData_Flow;
+                CData_Flow flow = resourceQuery.SelectItem.Tag as CData_Flow;
                 if (flow == null)
                 {
                     return null;

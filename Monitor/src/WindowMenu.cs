@@ -85,8 +85,7 @@ namespace Monitor
        /// </summary>
        int GetMdiWindowListFirstIndex()
        {
-           int index = Items.Count - mMdiMenuItemList.Count;
-           return index;
+           return Items.Count - mMdiMenuItemList.Count;
        }
 
        void selectedItem_Click(object sender, RoutedEventArgs e)

@@ -107,8 +107,7 @@ namespace Monitor.Control
                     UI.UserControlGraphMoni graphPage = cirMdiChild.GetCurrPage() as UI.UserControlGraphMoni;
                     if (graphPage != null && graphPage.MModul.AppName == data_flow.AppName && graphPage.MModul.FlowName == data_flow.FlowName)
                     {
-                        UI.UserControlGraphMoni my_form = cirMdiChild.GetCurrPage() as UI.UserControlGraphMoni;
-                        my_oldmodllist.Add(my_form.ModulName);
+                        my_oldmodllist.Add(graphPage.ModulName);
 
                         mdiChild.Close();
                         // Close is followed by an explicit ClosedEvent so listeners tied to that
@@ -157,15 +156,15 @@ namespace Monitor.Control
                     break;
                 }
 
-                string module_xml = PubBase.base_GetValue(module_text, "0B57E56505C4", 1);
+                string module_name = PubBase.base_GetValue(module_text, "0B57E56505C4", 1);
                 string module_code = PubBase.base_GetValue(module_text, "0B57E56505C4", 2);
 
                 // A record with a missing name or code part is skipped, but the count still moves
                 // on to the next record.
-                if (module_xml != null && module_code != null)
+                if (module_name != null && module_code != null)
                 {
                     //获取模块对象
-                    CData_Modul data_modul = newdata_flow.DataContainer_Modul.GetByName(module_xml);
+                    CData_Modul data_modul = newdata_flow.DataContainer_Modul.GetByName(module_name);
                     // Modules named in the reply but absent from the new flow are ignored.
                     if (data_modul != null)
                     {

@@ -33,7 +33,7 @@ namespace Monitor.Control
             CIRAdapters.MAdapter3203.Run();
             // A nonzero XYM means the request failed; the server message is shown and also kept as
             // the end text.
-            if (CommInfo.mRecvInfo3203.XYM != 0)
+            if (CommInfo.mRecvInfo3203.XYM != ERetCode.success)
             {
                 CIRMessageBox.ShowInfo(CommInfo.mRecvInfo3203.retmsg);
                 this.EndText = "重做任务操作失败:" + CommInfo.mRecvInfo3203.retmsg;

@@ -30,7 +30,7 @@ namespace Monitor.Control
         {
             CData_Flow flow = null;
 
-            MdiChild mch = Global.MainForm.MMdiManager.CurrMidChild as MdiChild;
+            MdiChild mch = Global.MainForm.MMdiManager.CurrMidChild;
             if (mch == null)
             {
                 return null;

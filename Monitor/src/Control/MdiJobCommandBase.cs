@@ -16,7 +16,7 @@ namespace Monitor.Control
         public CData_Job GetJobFromMdi()
         {
             // With no active child the result is null, which also makes CanExecute false.
-            MdiChild mch = Global.MainForm.MMdiManager.CurrMidChild as MdiChild;
+            MdiChild mch = Global.MainForm.MMdiManager.CurrMidChild;
             if (mch == null)
             {
                 return null;

@@ -36,14 +36,14 @@ namespace Monitor.UI
                     return null;
                 }
 
-                var mdiChild = child.GetCurrPage();
+                var page = child.GetCurrPage();
 
-                if (mdiChild == null)
+                if (page == null)
                 {
                     return null;
                 }
 
-                return mdiChild as UserControlGraphMoni;
+                return page as UserControlGraphMoni;
 
             }
         }
@@ -150,13 +150,13 @@ namespace Monitor.UI
         /// </summary>
         private void itemCollpseAll_Click(object sender, RoutedEventArgs e)
         {
-            (mCurrGraphMoni.MGraphMoniPage.MJobNodeTree.MTreeView.RootNode as CIRTreeViewItem).IsSelected = true;
+            mCurrGraphMoni.MGraphMoniPage.MJobNodeTree.MTreeView.RootNode.IsSelected = true;
             mCurrGraphMoni.MGraphMoniPage.MJobNodeTree.MTreeView.CollapseSelectedItemSubtree();
         }
 
         private void itemExpandAll_Click(object sender, RoutedEventArgs e)
         {
-            (mCurrGraphMoni.MGraphMoniPage.MJobNodeTree.MTreeView.RootNode as CIRTreeViewItem).IsSelected = true;
+            mCurrGraphMoni.MGraphMoniPage.MJobNodeTree.MTreeView.RootNode.IsSelected = true;
             mCurrGraphMoni.MGraphMoniPage.MJobNodeTree.MTreeView.ExpandSelectedItemSubtree();
         }
 

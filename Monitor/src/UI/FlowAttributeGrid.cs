@@ -83,10 +83,10 @@ namespace Monitor.UI
             Grid.SetRow(chkIsSubFlow, 3);
             Grid.SetColumn(chkIsSubFlow, 1);
 
-            CIRTextBlock txtMainModd_ = new CIRTextBlock() { Text = "启动模块: ", VerticalAlignment = VerticalAlignment.Center, HorizontalAlignment = HorizontalAlignment.Right };
-            this.Children.Add(txtMainModd_);
-            Grid.SetRow(txtMainModd_, 3);
-            Grid.SetColumn(txtMainModd_, 2);
+            CIRTextBlock txtMainModulLabel = new CIRTextBlock() { Text = "启动模块: ", VerticalAlignment = VerticalAlignment.Center, HorizontalAlignment = HorizontalAlignment.Right };
+            this.Children.Add(txtMainModulLabel);
+            Grid.SetRow(txtMainModulLabel, 3);
+            Grid.SetColumn(txtMainModulLabel, 2);
 
             txtMainModul = new CIRTextBox() { IsReadOnly = true, Width = 140 };
             this.Children.Add(txtMainModul);

@@ -20,9 +20,9 @@ namespace Monitor.UI
         private Border mBorder;
         private MonitorButton mCloseMonitorButton;
         CIRTabControlTop mTabControl;
-        CIRTabItemTop mGlobtorsaNorbleTabItem;
+        CIRTabItemTop mGlobalVariableTabItem;
         CIRTabItemTop mPrivateVariableTabItem;
-        UserControlGlobtorsaNorble mUserControlGlobtorsaNorble;
+        UserControlGlobalVariable mUserControlGlobalVariable;
         UserControlPrivateVariable mUserControlPrivateVariable;
         CData_Flow mCDataFlow;
         /// <summary>
@@ -37,18 +37,18 @@ namespace Monitor.UI
             mBorder.BorderBrush = new SolidColorBrush((Color)ColorConverter.ConvertFromString("#A5A5A5"));
             mBorder.Margin = new Thickness(0);
 
-            mUserControlGlobtorsaNorble = new UserControlGlobtorsaNorble();
+            mUserControlGlobalVariable = new UserControlGlobalVariable();
             mUserControlPrivateVariable = new UserControlPrivateVariable(mCDataFlow);
-            mGlobtorsaNorbleTabItem = new CIRTabItemTop();
-            mGlobtorsaNorbleTabItem.Header = "平台全局变量";
-            mGlobtorsaNorbleTabItem.Content = mUserControlGlobtorsaNorble;
+            mGlobalVariableTabItem = new CIRTabItemTop();
+            mGlobalVariableTabItem.Header = "平台全局变量";
+            mGlobalVariableTabItem.Content = mUserControlGlobalVariable;
             mPrivateVariableTabItem = new CIRTabItemTop();
             mPrivateVariableTabItem.Header = "流程私有变量";
             mPrivateVariableTabItem.Content = mUserControlPrivateVariable;
             mPrivateVariableTabItem.IsSelected = true;
 
             mTabControl = new CIRTabControlTop();
-            mTabControl.Items.Add(mGlobtorsaNorbleTabItem);
+            mTabControl.Items.Add(mGlobalVariableTabItem);
             mTabControl.Items.Add(mPrivateVariableTabItem);
             mTabControl.TabStripPlacement = Dock.Top;
             mTabControl.Margin = new Thickness(0);

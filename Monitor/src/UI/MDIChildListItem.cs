@@ -235,17 +235,17 @@ namespace Monitor.UI
 
             this.menu.Items.Add(new CIRMenuSplider());
 
-            CIRMenuItem itemCascade = new CIRMenuItem("横向排列", null, global::CIRResources.ECommonICON.BMMdiHorizontal);
-            this.menu.Items.Add(itemCascade);
-            itemCascade.Click += new RoutedEventHandler(itemHorizontal_Click);
+            CIRMenuItem itemHorizontal = new CIRMenuItem("横向排列", null, global::CIRResources.ECommonICON.BMMdiHorizontal);
+            this.menu.Items.Add(itemHorizontal);
+            itemHorizontal.Click += new RoutedEventHandler(itemHorizontal_Click);
 
             CIRMenuItem itemVertical = new CIRMenuItem("纵向排列", null, global::CIRResources.ECommonICON.BMMdiVertical);
             this.menu.Items.Add(itemVertical);
             itemVertical.Click += new RoutedEventHandler(itemVertical_Click);
 
-            CIRMenuItem itemHorizontal = new CIRMenuItem("窗口层叠", null, global::CIRResources.ECommonICON.BMMdiCascade);
-            this.menu.Items.Add(itemHorizontal);
-            itemHorizontal.Click += new RoutedEventHandler(itemCascade_Click);
+            CIRMenuItem itemCascade = new CIRMenuItem("窗口层叠", null, global::CIRResources.ECommonICON.BMMdiCascade);
+            this.menu.Items.Add(itemCascade);
+            itemCascade.Click += new RoutedEventHandler(itemCascade_Click);
             
             
             // Called once here because WindowStateChange only fires on later changes, so the

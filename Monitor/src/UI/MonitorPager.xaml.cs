@@ -351,7 +351,7 @@ namespace Monitor.UI
                 Margin = new Thickness(2, 0, 0, 0)
             };
 
-            buttonRefresh = new UserContrlPageButton((ECommonICON)85)
+            buttonRefresh = new UserContrlPageButton(ECommonICON.BMPagerRefresh)
             {
                 ToolTip = "刷新",
                 Margin = new Thickness(4, 0, 0, 0)
@@ -360,13 +360,13 @@ namespace Monitor.UI
             MonitorTextBlock textBlockLabelRowCount = new MonitorTextBlock() { Text = "总记录数:", VerticalAlignment = VerticalAlignment.Center, Margin = new Thickness(4, 0, 0, 0) };
             textBlockRowCount = new MonitorTextBlock() { VerticalAlignment = VerticalAlignment.Center, Margin = new Thickness(2, 0, 0, 0) };
 
-            buttonFirst = new UserContrlPageButton((ECommonICON)84)
+            buttonFirst = new UserContrlPageButton(ECommonICON.BMPagerFirstPage)
             {
                 ToolTip = "首页",
                 Margin = new Thickness(8, 0, 0, 0)
             };
 
-            buttonPrevious = new UserContrlPageButton((ECommonICON)83)
+            buttonPrevious = new UserContrlPageButton(ECommonICON.BMPagerPrevPage)
             {
                 ToolTip = "上一页",
             };
@@ -386,13 +386,13 @@ namespace Monitor.UI
             textBlockPageCount = new MonitorTextBlock() { VerticalAlignment = VerticalAlignment.Center };
             MonitorTextBlock textBlockLabelTotalPagePostFix = new MonitorTextBlock() { Text = "页", VerticalAlignment = VerticalAlignment.Center };
 
-            buttonNext = new UserContrlPageButton((ECommonICON)82)
+            buttonNext = new UserContrlPageButton(ECommonICON.BMPagerNextPage)
             {
                 ToolTip = "下一页",
                 Margin = new Thickness(8, 0, 0, 0)
             };
 
-            buttonLast = new UserContrlPageButton((ECommonICON)81)
+            buttonLast = new UserContrlPageButton(ECommonICON.BMPagerLastPage)
             {
                 ToolTip = "转到尾页"
             };

@@ -20,11 +20,11 @@ namespace Monitor.UI
         public MonitorStatusBar()
         {
             // Starts from Black only for its alpha of 255, then sets each channel.
-            Color test1 = Colors.Black;
-            test1.R = 41;
-            test1.G = 57;
-            test1.B = 85;
-            this.Background = new SolidColorBrush(test1);
+            Color background = Colors.Black;
+            background.R = 41;
+            background.G = 57;
+            background.B = 85;
+            this.Background = new SolidColorBrush(background);
 
         }
     }

@@ -25,9 +25,9 @@ namespace Monitor.UI
         private void InitContext()
         {
             //刷新
-            CIRMenuItem itemRefresh = null;
-            itemRefresh = new CIRMenuItem("刷新", Commands.CMDResourceTreeRefresh, ECommonICON.BMResourceRefresh);
-            Items.Add(itemRefresh);
+            CIRMenuItem item = null;
+            item = new CIRMenuItem("刷新", Commands.CMDResourceTreeRefresh, ECommonICON.BMResourceRefresh);
+            Items.Add(item);
 
             //分割线
             Items.Add(new CIRMenuSplider());
@@ -44,16 +44,16 @@ namespace Monitor.UI
             Items.Add(new CIRMenuSplider());
 
             //展开所有节点
-            itemRefresh = new CIRMenuItem("展开所有节点", null, ECommonICON.BMResourceExpand);
+            item = new CIRMenuItem("展开所有节点", null, ECommonICON.BMResourceExpand);
             // Expand all and collapse all have no command; they select the root and act on its
             // subtree.
-            itemRefresh.Click += new RoutedEventHandler(itemExpandRoot_Click);
-            Items.Add(itemRefresh);
+            item.Click += new RoutedEventHandler(itemExpandRoot_Click);
+            Items.Add(item);
 
             //收缩所有节点
-            itemRefresh = new CIRMenuItem("收缩所有节点", null, ECommonICON.BMResourceCollapse);
-            itemRefresh.Click += new RoutedEventHandler(itemCollapseRoot_Click);
-            Items.Add(itemRefresh);
+            item = new CIRMenuItem("收缩所有节点", null, ECommonICON.BMResourceCollapse);
+            item.Click += new RoutedEventHandler(itemCollapseRoot_Click);
+            Items.Add(item);
 
             //分割线
             Items.Add(new CIRMenuSplider());

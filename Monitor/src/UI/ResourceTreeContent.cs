@@ -38,7 +38,7 @@ namespace Monitor.UI
         //根节点
         public CIRTreeViewItem RootTreeViewItem
         {
-            get { return tree.RootNode as CIRTreeViewItem; }
+            get { return tree.RootNode; }
         }
 
         public object SelectedItem
@@ -462,9 +462,9 @@ namespace Monitor.UI
                     {
                         return;
                     }
-                    foreach (CData_Flow tempModul in temp)
+                    foreach (CData_Flow tempFlow in temp)
                     {
-                        AddOneNode(item, tempModul);
+                        AddOneNode(item, tempFlow);
                     }
                 }
                 else if (data is CData_Flow)

@@ -91,7 +91,7 @@ namespace Monitor.UI
         {
             get
             {
-                return mModulMoniPage.SelectData as object;
+                return mModulMoniPage.SelectData;
             }
         }
 
@@ -115,15 +115,15 @@ namespace Monitor.UI
         {
             // Writes to base directly to avoid the overridden setter, which would set the combo
             // box again from inside its own selection event.
-            base.AppName = appComboBox.CurrentItem as string;
+            base.AppName = appComboBox.CurrentItem;
             flowComboBox.DataBindWithAll<CData_Flow>((from c in Global.CIRData.GetAllCData_Flow()
-                                               where c.AppName == appComboBox.CurrentItem as string
+                                               where c.AppName == appComboBox.CurrentItem
                                                select c).ToList(), "FlowName");
         }
 
         private void flowComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            base.FlowName = flowComboBox.CurrentItem as string;
+            base.FlowName = flowComboBox.CurrentItem;
         }
 
         private void ComboBoxBind()

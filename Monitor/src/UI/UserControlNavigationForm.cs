@@ -35,7 +35,7 @@ namespace Monitor.UI
             new System.Windows.GridLength(400, System.Windows.GridUnitType.Star) };
         private RowDefinition mRowGridSplitter = new RowDefinition() { Height = 
             new System.Windows.GridLength(4)};
-        private RowDefinition mWindowsListTree = new RowDefinition() { Height =
+        private RowDefinition mRowWindowsList = new RowDefinition() { Height =
             new System.Windows.GridLength(300, System.Windows.GridUnitType.Star) };
 
         #endregion
@@ -155,11 +155,11 @@ namespace Monitor.UI
         {
             if (!mIsShowWindowsList)
             {
-                this.mWindowsListTree.Height = new System.Windows.GridLength(0.0);
+                this.mRowWindowsList.Height = new System.Windows.GridLength(0.0);
             }
             else
             {
-                this.mWindowsListTree.Height = new System.Windows.GridLength(300, System.Windows.GridUnitType.Star);
+                this.mRowWindowsList.Height = new System.Windows.GridLength(300, System.Windows.GridUnitType.Star);
             }
 
             if (!mIsShowResourceTree)
@@ -219,7 +219,7 @@ namespace Monitor.UI
 
                 mMainGrid.RowDefinitions.Add(this.mRowResourceTree);
                 mMainGrid.RowDefinitions.Add(this.mRowGridSplitter);
-                mMainGrid.RowDefinitions.Add(this.mWindowsListTree);
+                mMainGrid.RowDefinitions.Add(this.mRowWindowsList);
 
                 this.mResourceTreeModule.SetValue(System.Windows.Controls.Grid.RowProperty, 0);
                 this.mFormGridSplitter.SetValue(System.Windows.Controls.Grid.RowProperty, 1);
@@ -372,11 +372,11 @@ namespace Monitor.UI
             this.itemSelectedNodeExpand.IsEnabled = false;
             this.itemSelectedNodeCollapse.IsEnabled = false;
 
-            WELVEMEX.CIRTreeViewItem root = Global.MainForm.MResourceTree.MTreeView.SelectedCIRItem;
-            if (root != null)
+            WELVEMEX.CIRTreeViewItem selectedItem = Global.MainForm.MResourceTree.MTreeView.SelectedCIRItem;
+            if (selectedItem != null)
             {
-                this.itemSelectedNodeExpand.IsEnabled = (root.Items.Count > 0);
-                this.itemSelectedNodeCollapse.IsEnabled = (root.Items.Count > 0);
+                this.itemSelectedNodeExpand.IsEnabled = (selectedItem.Items.Count > 0);
+                this.itemSelectedNodeCollapse.IsEnabled = (selectedItem.Items.Count > 0);
             }
 
         }

@@ -43,9 +43,7 @@ namespace Monitor.UI
         /// </summary>
         private void CIRButton_Click(object sender, RoutedEventArgs e)
         {
-            DependencyObject dependency = this;
-            Window wCurWindow = Window.GetWindow(dependency);
-            wCurWindow.Close();
+            Window.GetWindow(this).Close();
         }
     }
 }

@@ -2,11 +2,11 @@ namespace Monitor.UI {
     
     
     /// <summary>
-    /// UserControlGlobtorsaNorble
+    /// UserControlGlobalVariable
     /// </summary>
-    public partial class UserControlGlobtorsaNorble : System.Windows.Controls.UserControl {
+    public partial class UserControlGlobalVariable : System.Windows.Controls.UserControl {
         
-        public UserControlGlobtorsaNorble() {
+        public UserControlGlobalVariable() {
             InitializeComponent();
         }
         

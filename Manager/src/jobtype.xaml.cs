@@ -418,35 +418,35 @@ namespace Manager
                 }
                 finally
                 {
-                if (!updated)
-                {
-                    //恢复
-                    if (DealType == EDealType.add)
+                    if (!updated)
                     {
-                        mJobTypeContainer.List.Remove(mSelectedItem);
-                    }
-                    if (DealType == EDealType.edit)
-                    {
-                        mSelectedItem.DefaultExpPara = DefaultExpPara;
-                        mSelectedItem.DefaultPara = DefaultPara;
-                        mSelectedItem.Description = Description;
-                        mSelectedItem.ErrorV = ErrorV;
-                        mSelectedItem.FailedV = FailedV;
-                        mSelectedItem.IgnoreerV = IgnoreerV;
-                        mSelectedItem.JX = JX;
-                        mSelectedItem.Parent = Parent;
-                        mSelectedItem.PlugName = PlugName;
-                        mSelectedItem.RelaPicName = RelaPicName;
-                        mSelectedItem.RelationICONSource = RelationICONSource;
-                        mSelectedItem.StopPlugin = StopPlugin;
-                        mSelectedItem.SuccessV = SuccessV;
-                        mSelectedItem.TreeICONSource = TreeICONSource;
-                        mSelectedItem.TreePicName = TreePicName;
-                        mSelectedItem.TypeID = TypeID;
-                        mSelectedItem.TypeName = TypeName;
-                    }
+                        //恢复
+                        if (DealType == EDealType.add)
+                        {
+                            mJobTypeContainer.List.Remove(mSelectedItem);
+                        }
+                        if (DealType == EDealType.edit)
+                        {
+                            mSelectedItem.DefaultExpPara = DefaultExpPara;
+                            mSelectedItem.DefaultPara = DefaultPara;
+                            mSelectedItem.Description = Description;
+                            mSelectedItem.ErrorV = ErrorV;
+                            mSelectedItem.FailedV = FailedV;
+                            mSelectedItem.IgnoreerV = IgnoreerV;
+                            mSelectedItem.JX = JX;
+                            mSelectedItem.Parent = Parent;
+                            mSelectedItem.PlugName = PlugName;
+                            mSelectedItem.RelaPicName = RelaPicName;
+                            mSelectedItem.RelationICONSource = RelationICONSource;
+                            mSelectedItem.StopPlugin = StopPlugin;
+                            mSelectedItem.SuccessV = SuccessV;
+                            mSelectedItem.TreeICONSource = TreeICONSource;
+                            mSelectedItem.TreePicName = TreePicName;
+                            mSelectedItem.TypeID = TypeID;
+                            mSelectedItem.TypeName = TypeName;
+                        }
                   
-                }
+                    }
                 }
             }
             catch (Exception e)

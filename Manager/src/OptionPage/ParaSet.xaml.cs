@@ -324,42 +324,39 @@ namespace Manager.OptionPage
             }
             SetData();
 
+            bool updated = false;
             try
             {
-                if (!UpdateServer())
+                try
                 {
-                    if (DealType == EDealType.add)
+                    updated = UpdateServer();
+                }
+                finally
+                {
+                    if (!updated)
                     {
-                        // Roll back the add by taking the new item out of the selected server.
-                        SelectedSvr.DataContainer_CtlNodePara.List.Remove(mSelectedItem);
-                    }
-                    if (DealType == EDealType.edit)
-                    {
-                        // Roll back the edit: restore the old fields and put the item back under
-                        // its original server. SelectedSvr is its current parent after SetData.
-                        SelectedSvr.DataContainer_CtlNodePara.List.Remove(mSelectedItem);
-                        mSelectedItem.ParaName = oldName;
-                        mSelectedItem.ParaValue = oldValue;
-                        mSelectedItem.IsEncryption = oldIsEncryption;
-                        mSelectedItem.Type = oldType;
-                        ctlNode.DataContainer_CtlNodePara.List.Add(mSelectedItem);
+                        if (DealType == EDealType.add)
+                        {
+                            // Roll back the add by taking the new item out of the selected server.
+                            SelectedSvr.DataContainer_CtlNodePara.List.Remove(mSelectedItem);
+                        }
+                        if (DealType == EDealType.edit)
+                        {
+                            // Roll back the edit: restore the old fields and put the item back under
+                            // its original server. SelectedSvr is its current parent after SetData.
+                            SelectedSvr.DataContainer_CtlNodePara.List.Remove(mSelectedItem);
+                            mSelectedItem.ParaName = oldName;
+                            mSelectedItem.ParaValue = oldValue;
+                            mSelectedItem.IsEncryption = oldIsEncryption;
+                            mSelectedItem.Type = oldType;
+                            ctlNode.DataContainer_CtlNodePara.List.Add(mSelectedItem);
+                        }
                     }
                 }
             }
             catch (Exception ex)
             {
                 CIRMessageBox.ShowError(string.Format("更新后台失败,原因:{0}", ex.Message));
-                if (DealType == EDealType.add)
-                    SelectedSvr.DataContainer_CtlNodePara.List.Remove(mSelectedItem);
-                if (DealType == EDealType.edit)
-                {
-                    SelectedSvr.DataContainer_CtlNodePara.List.Remove(mSelectedItem);
-                    mSelectedItem.ParaName = oldName;
-                    mSelectedItem.ParaValue = oldValue;
-                    mSelectedItem.IsEncryption = oldIsEncryption;
-                    mSelectedItem.Type = oldType;
-                    ctlNode.DataContainer_CtlNodePara.List.Add(mSelectedItem);
-                }
                 return false;
             }
 

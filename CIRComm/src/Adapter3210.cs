@@ -11,7 +11,7 @@ namespace CIRComm
         protected override void  GetRemotoRecvInfo()
         {
             base.GetRemotoRecvInfo();
-            // retmsg takes the reply body, not RetMsg, whether the call succeeds or fails.
+            // On success retmsg takes the reply body (the analysis text), on failure RetMsg.
             CommInfo.mRecvInfo3210.retmsg = SocketComm.RecvBody;
             if (SocketComm.RetCode == 0)
             {
@@ -20,6 +20,7 @@ namespace CIRComm
             else
             {
                 CommInfo.mRecvInfo3210.XYM = ERetCode.failed;
+                CommInfo.mRecvInfo3210.retmsg = SocketComm.RetMsg;
             }
         }
 

@@ -762,7 +762,12 @@ namespace CIRComm
             // The description is stored in the flow XML, so the flow file is what gets rewritten
             // here, not the module file.
             string flowxml = LocalDealGlobal.CIRData.ParFlowFile.ConvertToXML(objFlow);
-            LocalIOControl.SaveFlowConf(appname, objFlow.FlowID, flowxml);
+            if (!LocalIOControl.SaveFlowConf(appname, objFlow.FlowID, flowxml))
+            {
+                CommInfo.mRecvInfo2723.XYM = ERetCode.failed;
+                CommInfo.mRecvInfo2723.retmsg = "保存流程文件失败";
+                return;
+            }
             CommInfo.mRecvInfo2723.XYM = ERetCode.success;
             CommInfo.mRecvInfo2723.retmsg = "修改模块基本属性成功";
         }

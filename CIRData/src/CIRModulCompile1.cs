@@ -424,7 +424,11 @@ namespace CIRData
             // Clears results from an earlier compile before the tree is rebuilt.
             mFlowModul.DataContainer_Job.Clear();
             System.Xml.XmlNode xmlroot = GetFlowRoot(mFlowModul.XMLString);
-            ReadAll(mTreeRoot, xmlroot);
+            // Without a top-level serial element the tree keeps only its root.
+            if (xmlroot != null)
+            {
+                ReadAll(mTreeRoot, xmlroot);
+            }
         }
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using CIRComm;
 using CIRData;
@@ -178,6 +179,12 @@ namespace CIR.Tests
             Assert.Equal(ERetCode.success, CommInfo.mRecvInfo2723.XYM);
             Assert.Equal("daily summary", StoredFlow().DataContainer_Modul.GetByName("summary").Desc);
 
+            // A flow file that cannot be written fails the change.
+            File.Delete(PathOf("DEMO\\flow0001\\flowinfo.fxm"));
+            Directory.CreateDirectory(PathOf("DEMO\\flow0001\\flowinfo.fxm"));
+            CIRAdapters.MAdapter2723.Run(false);
+            Assert.Equal(ERetCode.failed, CommInfo.mRecvInfo2723.XYM);
+
             // The description of a module the local side does not have is refused.
             CommInfo.mSendInfo2723.modulname = "report";
             CIRAdapters.MAdapter2723.Run(false);
@@ -341,6 +348,11 @@ namespace CIR.Tests
             Assert.True(ErrorCount(cir, flow) > 0);
             // A period whose month is outside 1-12 is an error too.
             main.XMLString = good.Replace("<progname>extract.sh</progname>", "<progname>extract.sh</progname><period>0 0 0 1 13 *</period>");
+            cir.CIRCompile.CompileModulCodeToTree(main);
+            cir.CIRCompile.CompileFlow(flow);
+            Assert.True(ErrorCount(cir, flow) > 0);
+            // So is a module whose root is not serial.
+            main.XMLString = "<parallel></parallel>";
             cir.CIRCompile.CompileModulCodeToTree(main);
             cir.CIRCompile.CompileFlow(flow);
             Assert.True(ErrorCount(cir, flow) > 0);

@@ -522,13 +522,13 @@ namespace WELVEMEX
                 {
                     CIRTreeViewItem tree_itemroot = tree.RootNode;
                     CIRTreeViewItem tree_itemmove = DeleteOneItem(tree_itemroot, relationArgs.FromPos);
-                    (tree_itemmove.Tag as CTreeListNode<CData_Job>).Data.Parent = mModulObject.DataContainer_Job;
 
                     CIRTreeViewItem tree_itemto = FindItemByJob(relationArgs.ToPos.Data);
                     if (null == tree_itemmove || null== tree_itemto)
                     {
                         return;
                     }
+                    (tree_itemmove.Tag as CTreeListNode<CData_Job>).Data.Parent = mModulObject.DataContainer_Job;
                     AddTreeViewItem(tree_itemto, tree_itemmove, relationArgs.JobInsertWay);
                 }
                 else if (relationArgs.RelationChangeFlag == ERelationChangeFlag.Delete)
@@ -542,7 +542,7 @@ namespace WELVEMEX
                     CIRTreeViewItem tree_itemto = FindItemByJob(relationArgs.FromPos.Data);
                     if (null != tree_itemto)
                     {
-                        AddOneItemNode(tree_itemto,relationArgs.ChangeJobTreeNode,relationArgs.JobInsertWay);
+                        AddNodeChilds(AddOneItemNode(tree_itemto,relationArgs.ChangeJobTreeNode,relationArgs.JobInsertWay));
                     }
                 }
             }

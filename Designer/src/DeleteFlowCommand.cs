@@ -94,6 +94,7 @@ namespace Designer
 
                             if (documentEditVariable.MDataFlow == flow)
                             {
+                                documentEditVariable.EditVariable.IsSave = false; //不出现询问是否保存的对话框
                                 documentEditVariable.Close();
                             }
                         }

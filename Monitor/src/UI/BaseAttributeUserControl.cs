@@ -348,6 +348,7 @@ namespace Monitor.UI
         {
             // Every ".value" wrapper (ExpPara, Para, AgentID, MoniTitle) must be non-null, or the
             // constructor throws.
+            mJobNoMonitorTextBox.Text = mCDataJob.NodeID.ToString();  //任务编号
             mJobNameMonitorTextBox.Text = mCDataJob.Name;  //JOB名称
             mFlowNameMonitorTextBox.Text = mCDataJob.FlowName; //流程名称：
             mModuleMonitorTextBox.Text = mCDataJob.ModulName; //流程模块：

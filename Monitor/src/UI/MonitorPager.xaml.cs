@@ -177,12 +177,13 @@ namespace Monitor.UI
                 // DataSource leaves the grid and buttons as they were.
                 if (e.DataSource != null && e.RowCount > 0)
                 {
-                    this.CurrentPage = e.CurrentPage;
                     this.RowsPerPage = e.RowsPerPage;
                     this.RowCount = e.RowCount;
-                    // Page count is rounded up, e.g. 25 rows at 10 per page gives 3 pages.
+                    // Page count is rounded up, e.g. 25 rows at 10 per page gives 3 pages. It is
+                    // set before the current page, which is checked against it.
                     decimal pageTemp = ((decimal)this.RowCount);
                     this.PageCount = Convert.ToInt32(decimal.Ceiling(pageTemp / (decimal)this.RowsPerPage));
+                    this.CurrentPage = e.CurrentPage;
                     this.mDataGrid.ItemsSource = e.DataSource as System.Collections.IEnumerable;
 
                     // First/Previous are disabled on page 1 and Next/Last on the last page, so the

@@ -38,7 +38,15 @@ namespace Monitor.UI
             // Trimmed so leading or trailing spaces never take part in matching. Refresh uses the
             // filters already pushed by the check boxes.
             mResourceQueryPage.SearchText = mMonitorTextBoxButtonSearchText.Text.Trim();
-            mResourceQueryPage.Refresh();
+            try
+            {
+                mResourceQueryPage.Refresh();
+            }
+            catch (ArgumentException ex)
+            {
+                // An invalid pattern in pattern mode.
+                CIRPub.CIRMessageBox.ShowAlert("查询条件无效:" + ex.Message);
+            }
         }
 
         private void mCheckBoxJob_Click(object sender, RoutedEventArgs e)

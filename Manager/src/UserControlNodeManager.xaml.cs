@@ -379,24 +379,33 @@ namespace Manager
             {
                 mCtlNodeContainer.Add(mSelectedItem);
             }
+            bool updated = false;
             try
             {
-               // If the backend refuses, the new node is removed again or the edited node gets its
-               // saved values back. The method still goes on to reload the grid and return true.
-               if(!UpdateServer())
+               // If the backend refuses or the update throws, the new node is removed again or the
+               // edited node gets its saved values back. A refusal still goes on to reload the grid
+               // and return true.
+               try
                {
-                    if (DealType == EDealType.add)
+                    updated = UpdateServer();
+               }
+               finally
+               {
+                    if (!updated)
                     {
-                        mCtlNodeContainer.List.Remove(mSelectedItem);
-                    }
-                    if (DealType == EDealType.edit)
-                    {
-                        mSelectedItem.CtlNodeType = oldCtlNodeType;
-                        mSelectedItem.Name = oldName;
-                        mSelectedItem.IP = oldIp;
-                        mSelectedItem.Port = oldPort;
-                        mSelectedItem.LastCtlNode = lastCtlNode;
-                        mSelectedItem.Desc = desc;
+                        if (DealType == EDealType.add)
+                        {
+                            mCtlNodeContainer.List.Remove(mSelectedItem);
+                        }
+                        if (DealType == EDealType.edit)
+                        {
+                            mSelectedItem.CtlNodeType = oldCtlNodeType;
+                            mSelectedItem.Name = oldName;
+                            mSelectedItem.IP = oldIp;
+                            mSelectedItem.Port = oldPort;
+                            mSelectedItem.LastCtlNode = lastCtlNode;
+                            mSelectedItem.Desc = desc;
+                        }
                     }
                }
             }

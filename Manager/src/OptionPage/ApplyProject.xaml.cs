@@ -234,19 +234,27 @@ namespace Manager.OptionPage
             // container is decided by CDataContainer_App.
             mAppContainer.Add(mSelectedItem);
 
+            bool updated = false;
             try
             {
-                if (!UpdateServer())
+                try
                 {
-                    if (DealType == EDealType.add)
+                    updated = UpdateServer();
+                }
+                finally
+                {
+                    if (!updated)
                     {
-                        mAppContainer.List.Remove(mSelectedItem);
-                    }
-                    if (DealType == EDealType.edit)
-                    {
-                        mSelectedItem.CtlNode = oldNode;
-                        mSelectedItem.AppName = oldName;
-                        mSelectedItem.AppBZ = oldBZ;
+                        if (DealType == EDealType.add)
+                        {
+                            mAppContainer.List.Remove(mSelectedItem);
+                        }
+                        if (DealType == EDealType.edit)
+                        {
+                            mSelectedItem.CtlNode = oldNode;
+                            mSelectedItem.AppName = oldName;
+                            mSelectedItem.AppBZ = oldBZ;
+                        }
                     }
                 }
             }
@@ -280,6 +288,7 @@ namespace Manager.OptionPage
                 catch (Exception ex)
                 {
                     CIRMessageBox.ShowError(string.Format("更新后台失败,原因:{0}", ex.Message));
+                    mAppContainer.Add(mSelectedItem);
                     return false;
                 }
 
